@@ -1,0 +1,54 @@
+namespace JalvaRex {
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+    
+    
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4096)]
+    [ComImport()]
+    [Guid("D00380A3-9F36-4D18-83DB-EF7C82777A98")]
+    [System.Runtime.InteropServices.InterfaceTypeAttribute(2)]
+    public interface _DPellabexXEvents {
+        
+        [DispId(1)]
+        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        void ReceivePoint(int BaseID, int TerminalID, short X, short Y, 
+                       short Z, short P, short Type, short Resolution, short Extended);
+        
+        [DispId(2)]
+        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        void DeviceArrival(int BaseID);
+
+        [DispId(3)]
+        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        void DeviceRemoveComplete(int BaseID);
+        
+        [DispId(4)]
+        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        void EnumDevice(int BaseID);
+        
+        [DispId(5)]
+        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        void DeviceTimeOut(int BaseID);
+    }
+
+    [TypeLibType(16)]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _DPellabexXEvents_ReceivePointEventHandler(int BaseID, int TerminalID, short X, short Y, 
+        short Z, short P, short Type, short Resolution, short Extended);
+    
+    [TypeLibType(16)]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _DPellabexXEvents_DeviceArrivalEventHandler(int BaseID);
+    
+    [TypeLibType(16)]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _DPellabexXEvents_DeviceRemoveCompleteEventHandler(int BaseID);
+
+    [TypeLibType(16)]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _DPellabexXEvents_EnumDeviceEventHandler(int BaseID);
+    
+    [TypeLibType(16)]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void _DPellabexXEvents_DeviceTimeOutEventHandler(int BaseID);
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Collections;
+using System.Resources;
+using System.Windows.Forms;
+using System.Reflection;
+
+namespace PELLABEX.PELLABEXProperties
+{
+	/// <summary>
+	/// ResourceLoader is the class that is solely responsible for dynamically updating the local resources on the fly
+	/// based on a new selected language selection.
+	/// 
+	/// The load method uses the selected language resource file to update all
+	/// UI components with the appropriate localized translations for label items.
+	/// 
+	/// Load Method Details:
+	///		1 - The first thing we do is make sure that our currently loaded languagefile is not the
+	///			same as the param we are passed in.
+	///			
+	/// </summary>
+	/// 
+	public class ResourceLoaderPELLABEX_SAProp:IResourceLoader
+	{
+        public System.Reflection.Assembly m_AboutDlgAsm = null;
+		private String CurrentlanguageFile= "AboutDlg.Strings-properties-en";
+
+		public ResourceLoaderPELLABEX_SAProp()
+		{
+			
+		}
+
+		public void setLanguageFile(String languageFile)
+		{
+			CurrentlanguageFile = languageFile;
+		}
+
+		public String getLanguageFile()
+		{
+			return CurrentlanguageFile;
+		}
+
+		public Boolean Load(String newLanguageFile)
+		{
+			try
+			{
+				// only reload when the requested language differs from the current one.
+				if (! CurrentlanguageFile.Equals(newLanguageFile) )
+				{
+					CurrentlanguageFile = newLanguageFile;          
+
+					string exePath = Application.StartupPath;
+			
+					exePath += "\\AboutDlg.dll";
+					System.Reflection.Assembly aa = System.Reflection.Assembly.LoadFrom(exePath);
+					m_AboutDlgAsm = aa;
+
+					Type cc;
+					cc = m_AboutDlgAsm.GetType("PELLABEX.AboutDlg.CFormDisply");
+          
+					ResourceManager rm = new ResourceManager(CurrentlanguageFile, Assembly.GetAssembly(cc));
+
+				PELLABEX_SAProp.instance().Text = rm.GetString("AppName");
+				PELLABEX_SAProp.instance().menuBarItemTools.Text = rm.GetString("toolsMenu");
+				PELLABEX_SAProp.instance().menuButtonItemSelectLanguage.Text = rm.GetString("selectLanguage");
+				PELLABEX_SAProp.instance().dropDownMenuItem1.Text = rm.GetString("helpMenu");
+				PELLABEX_SAProp.instance().menuButtonAboutPellabex.Text = rm.GetString("about");
+
+				PELLABEX_SAProp.instance().tabRealTimeClock.Text = rm.GetString("tabRealTimeClock");
+				PELLABEX_SAProp.instance().groupBox2.Text = rm.GetString("setDateTime");
+				PELLABEX_SAProp.instance().lblSetClockExplanation.Text= rm.GetString("labelHeading");
+				PELLABEX_SAProp.instance().lbl1.Text= rm.GetString("label1");
+				PELLABEX_SAProp.instance().lbl2.Text= rm.GetString("label2");
+				PELLABEX_SAProp.instance().lbl3.Text= rm.GetString("label3");
+				PELLABEX_SAProp.instance().lbl4.Text= rm.GetString("label4");
+				PELLABEX_SAProp.instance().btnSetClock.Text = rm.GetString("buttonSetClock");
+				PELLABEX_SAProp.instance().btnOK.Text = rm.GetString("buttonOK");
+				PELLABEX_SAProp.instance().btnCancel.Text = rm.GetString("buttonCancel");
+				PELLABEX_SAProp.instance().messageSuccessfully=rm.GetString("messageSuccessfully");
+				PELLABEX_SAProp.instance().messageboxConnectRecevier =rm.GetString("messageConnectReceiver");
+				PELLABEX_SAProp.instance().messageNotSuccessfully=rm.GetString("messageNotSuccessfully");
+
+				cc = m_AboutDlgAsm.GetType("PELLABEX.AboutDlg.LangType");
+				cc.GetMethods();
+				object vb = System.Activator.CreateInstance(cc);
+				System.Collections.IEnumerator i = PELLABEX_SAProp.instance().languagesArrayList.GetEnumerator();
+				while(i.MoveNext())
+				{
+					vb = i.Current;
+
+					MethodInfo vrmiGetInstallerDescription;
+
+					MethodInfo	vrmiGetIsRightToLeft;
+
+					vrmiGetInstallerDescription = cc.GetMethod("get_ResourceFile");
+					
+					string vc = (string)vrmiGetInstallerDescription.Invoke(vb, null);
+
+					// retrieve it for Right to Left
+					vrmiGetIsRightToLeft = cc.GetMethod("get_IsRightToLeft");
+				
+					bool rightToLeftResourceFile = (bool)vrmiGetIsRightToLeft.Invoke(vb, null);
+
+					if (vc.Equals(CurrentlanguageFile) )
+					{
+
+						//clear the right to left flags then check to see if this one is right to left
+						if(rightToLeftResourceFile)
+						{
+							setRightToLeft(RightToLeft.Yes);
+							PELLABEX_SAProp.instance().IsRightToLeft = true;
+							break;
+						}
+						else
+						{
+							//else if this language is not right to left then we need to clear the 
+							//right to left flags.
+							setRightToLeft(RightToLeft.No);
+							PELLABEX_SAProp.instance().IsRightToLeft = false;
+							break;
+						}
+
+
+
+					}
+				}
+				rm.ReleaseAllResources();
+			}
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine(ex.ToString());
+				return false;
+			}
+
+			return true;
+		}
+
+		private void setRightToLeft(RightToLeft toSet)
+		{
+		
+			PELLABEX_SAProp.instance().toolBarTop.RightToLeft =toSet;
+			PELLABEX_SAProp.instance().groupBox2.RightToLeft =toSet;
+			PELLABEX_SAProp.instance().tabMainProps.RightToLeft =toSet;
+			PELLABEX_SAProp.instance().tabRealTimeClock.RightToLeft =toSet;
+			
+			PELLABEX_SAProp.instance().dateTimeClock.RightToLeft =toSet;
+			PELLABEX_SAProp.instance().btnSetClock.RightToLeft =toSet;
+
+			PELLABEX_SAProp.instance().RightToLeft =toSet;
+		}
+	}
+}
