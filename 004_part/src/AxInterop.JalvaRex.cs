@@ -4,25 +4,25 @@ namespace AxJalvaRex {
     [System.Windows.Forms.AxHost.ClsidAttribute("{f319a269-da20-4b02-8a31-5c90d6f155d8}")]
     [System.ComponentModel.DefaultEventAttribute("ReceivePoint")]
     [System.ComponentModel.DesignTimeVisibleAttribute(true)]
-    public class AxGaldaLio : System.Windows.Forms.AxHost {
+    public class AxPellabexX : System.Windows.Forms.AxHost {
         
-        private JalvaRex._DGaldaLio ocx;
+        private JalvaRex._DPellabexX ocx;
         
-        private AxGaldaLioEventMulticaster eventMulticaster;
+        private AxPellabexXEventMulticaster eventMulticaster;
         
         private System.Windows.Forms.AxHost.ConnectionPointCookie cookie;
         
-        public event _DGaldaLioEvents_DeviceTimeOutEventHandler DeviceTimeOut;
+        public event _DPellabexXEvents_DeviceTimeOutEventHandler DeviceTimeOut;
         
-        public event _DGaldaLioEvents_EnumDeviceEventHandler EnumDevice;
+        public event _DPellabexXEvents_EnumDeviceEventHandler EnumDevice;
         
-        public event _DGaldaLioEvents_DeviceRemoveCompleteEventHandler DeviceRemoveComplete;
+        public event _DPellabexXEvents_DeviceRemoveCompleteEventHandler DeviceRemoveComplete;
         
-        public event _DGaldaLioEvents_DeviceArrivalEventHandler DeviceArrival;
+        public event _DPellabexXEvents_DeviceArrivalEventHandler DeviceArrival;
         
-        public event _DGaldaLioEvents_ReceivePointEventHandler ReceivePoint;
+        public event _DPellabexXEvents_ReceivePointEventHandler ReceivePoint;
 
-        public AxGaldaLio() : 
+        public AxPellabexX() : 
                 base("f319a269-da20-4b02-8a31-5c90d6f155d8") {
             this.SetAboutBoxDelegate(new System.Windows.Forms.AxHost.AboutBoxDelegate(this.AboutBox));
         }
@@ -216,10 +216,21 @@ namespace AxJalvaRex {
             this.ocx.StartConnection();
         }
         
+        protected override void CreateHandle() {
+            if ((System.Environment.OSVersion.Platform == System.PlatformID.Win32NT)) {
+                base.CreateHandle();
+            }
+            else if ((this.ocx == null)) {
+                // No ActiveX host here: the receiver stand-in raises its events into the multicaster.
+                this.eventMulticaster = new AxPellabexXEventMulticaster(this);
+                this.ocx = new JalvaRex.PellabexXReceiver(this.eventMulticaster);
+            }
+        }
+        
         protected override void CreateSink() {
             try {
-                this.eventMulticaster = new AxGaldaLioEventMulticaster(this);
-                this.cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(JalvaRex._DGaldaLioEvents));
+                this.eventMulticaster = new AxPellabexXEventMulticaster(this);
+                this.cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(JalvaRex._DPellabexXEvents));
             }
             catch (System.Exception ) {
             }
@@ -235,80 +246,80 @@ namespace AxJalvaRex {
         
         protected override void AttachInterfaces() {
             try {
-                this.ocx = ((JalvaRex._DGaldaLio)(this.GetOcx()));
+                this.ocx = ((JalvaRex._DPellabexX)(this.GetOcx()));
             }
             catch (System.Exception ) {
             }
         }
         
-        internal void RaiseOnDeviceTimeOut(object sender, _DGaldaLioEvents_DeviceTimeOutEvent e) {
+        internal void RaiseOnDeviceTimeOut(object sender, _DPellabexXEvents_DeviceTimeOutEvent e) {
             if ((this.DeviceTimeOut != null)) {
                 this.DeviceTimeOut(sender, e);
             }
         }
         
-        internal void RaiseOnEnumDevice(object sender, _DGaldaLioEvents_EnumDeviceEvent e) {
+        internal void RaiseOnEnumDevice(object sender, _DPellabexXEvents_EnumDeviceEvent e) {
             if ((this.EnumDevice != null)) {
                 this.EnumDevice(sender, e);
             }
         }
         
-        internal void RaiseOnDeviceRemoveComplete(object sender, _DGaldaLioEvents_DeviceRemoveCompleteEvent e) {
+        internal void RaiseOnDeviceRemoveComplete(object sender, _DPellabexXEvents_DeviceRemoveCompleteEvent e) {
             if ((this.DeviceRemoveComplete != null)) {
                 this.DeviceRemoveComplete(sender, e);
             }
         }
         
-        internal void RaiseOnDeviceArrival(object sender, _DGaldaLioEvents_DeviceArrivalEvent e) {
+        internal void RaiseOnDeviceArrival(object sender, _DPellabexXEvents_DeviceArrivalEvent e) {
             if ((this.DeviceArrival != null)) {
                 this.DeviceArrival(sender, e);
             }
         }
         
-        internal void RaiseOnReceivePoint(object sender, _DGaldaLioEvents_ReceivePointEvent e) {
+        internal void RaiseOnReceivePoint(object sender, _DPellabexXEvents_ReceivePointEvent e) {
             if ((this.ReceivePoint != null)) {
                 this.ReceivePoint(sender, e);
             }
         }
     }
 
-    public class _DGaldaLioEvents_DeviceTimeOutEvent {
+    public class _DPellabexXEvents_DeviceTimeOutEvent {
         
         public int baseID;
         
-        public _DGaldaLioEvents_DeviceTimeOutEvent(int baseID) {
+        public _DPellabexXEvents_DeviceTimeOutEvent(int baseID) {
             this.baseID = baseID;
         }
     }
 
-    public class _DGaldaLioEvents_EnumDeviceEvent {
+    public class _DPellabexXEvents_EnumDeviceEvent {
         
         public int baseID;
         
-        public _DGaldaLioEvents_EnumDeviceEvent(int baseID) {
+        public _DPellabexXEvents_EnumDeviceEvent(int baseID) {
             this.baseID = baseID;
         }
     }
 
-    public class _DGaldaLioEvents_DeviceRemoveCompleteEvent {
+    public class _DPellabexXEvents_DeviceRemoveCompleteEvent {
         
         public int baseID;
         
-        public _DGaldaLioEvents_DeviceRemoveCompleteEvent(int baseID) {
+        public _DPellabexXEvents_DeviceRemoveCompleteEvent(int baseID) {
             this.baseID = baseID;
         }
     }
 
-    public class _DGaldaLioEvents_DeviceArrivalEvent {
+    public class _DPellabexXEvents_DeviceArrivalEvent {
         
         public int baseID;
         
-        public _DGaldaLioEvents_DeviceArrivalEvent(int baseID) {
+        public _DPellabexXEvents_DeviceArrivalEvent(int baseID) {
             this.baseID = baseID;
         }
     }
 
-    public class _DGaldaLioEvents_ReceivePointEvent {
+    public class _DPellabexXEvents_ReceivePointEvent {
         
         public int baseID;
         
@@ -328,7 +339,7 @@ namespace AxJalvaRex {
         
         public short extended;
         
-        public _DGaldaLioEvents_ReceivePointEvent(int baseID, int terminalID, short x, short y, short z, short p, short type, short resolution, short extended) {
+        public _DPellabexXEvents_ReceivePointEvent(int baseID, int terminalID, short x, short y, short z, short p, short type, short resolution, short extended) {
             this.baseID = baseID;
             this.terminalID = terminalID;
             this.x = x;
@@ -341,47 +352,47 @@ namespace AxJalvaRex {
         }
     }
     
-    public class AxGaldaLioEventMulticaster : JalvaRex._DGaldaLioEvents {
+    public class AxPellabexXEventMulticaster : JalvaRex._DPellabexXEvents {
         
-        private AxGaldaLio parent;
+        private AxPellabexX parent;
         
-        public AxGaldaLioEventMulticaster(AxGaldaLio parent) {
+        public AxPellabexXEventMulticaster(AxPellabexX parent) {
             this.parent = parent;
         }
 
         public virtual void DeviceTimeOut(int baseID) {
-            _DGaldaLioEvents_DeviceTimeOutEvent e = new _DGaldaLioEvents_DeviceTimeOutEvent(baseID);
+            _DPellabexXEvents_DeviceTimeOutEvent e = new _DPellabexXEvents_DeviceTimeOutEvent(baseID);
             this.parent.RaiseOnDeviceTimeOut(this.parent, e);
         }
         
         public virtual void EnumDevice(int baseID) {
-            _DGaldaLioEvents_EnumDeviceEvent e = new _DGaldaLioEvents_EnumDeviceEvent(baseID);
+            _DPellabexXEvents_EnumDeviceEvent e = new _DPellabexXEvents_EnumDeviceEvent(baseID);
             this.parent.RaiseOnEnumDevice(this.parent, e);
         }
         
         public virtual void DeviceRemoveComplete(int baseID) {
-            _DGaldaLioEvents_DeviceRemoveCompleteEvent e = new _DGaldaLioEvents_DeviceRemoveCompleteEvent(baseID);
+            _DPellabexXEvents_DeviceRemoveCompleteEvent e = new _DPellabexXEvents_DeviceRemoveCompleteEvent(baseID);
             this.parent.RaiseOnDeviceRemoveComplete(this.parent, e);
         }
         
         public virtual void DeviceArrival(int baseID) {
-            _DGaldaLioEvents_DeviceArrivalEvent e = new _DGaldaLioEvents_DeviceArrivalEvent(baseID);
+            _DPellabexXEvents_DeviceArrivalEvent e = new _DPellabexXEvents_DeviceArrivalEvent(baseID);
             this.parent.RaiseOnDeviceArrival(this.parent, e);
         }
         
         public virtual void ReceivePoint(int baseID, int terminalID, short x, short y, short z, short p, short type, short resolution, short extended) {
-            _DGaldaLioEvents_ReceivePointEvent e = new _DGaldaLioEvents_ReceivePointEvent(baseID, terminalID, x, y, z, p, type, resolution, extended);
+            _DPellabexXEvents_ReceivePointEvent e = new _DPellabexXEvents_ReceivePointEvent(baseID, terminalID, x, y, z, p, type, resolution, extended);
             this.parent.RaiseOnReceivePoint(this.parent, e);
         }
     }
 
-    public delegate void _DGaldaLioEvents_DeviceArrivalEventHandler(object sender, _DGaldaLioEvents_DeviceArrivalEvent e);
+    public delegate void _DPellabexXEvents_DeviceArrivalEventHandler(object sender, _DPellabexXEvents_DeviceArrivalEvent e);
 
-    public delegate void _DGaldaLioEvents_DeviceRemoveCompleteEventHandler(object sender, _DGaldaLioEvents_DeviceRemoveCompleteEvent e);
+    public delegate void _DPellabexXEvents_DeviceRemoveCompleteEventHandler(object sender, _DPellabexXEvents_DeviceRemoveCompleteEvent e);
 
-    public delegate void _DGaldaLioEvents_DeviceTimeOutEventHandler(object sender, _DGaldaLioEvents_DeviceTimeOutEvent e);
+    public delegate void _DPellabexXEvents_DeviceTimeOutEventHandler(object sender, _DPellabexXEvents_DeviceTimeOutEvent e);
 
-    public delegate void _DGaldaLioEvents_EnumDeviceEventHandler(object sender, _DGaldaLioEvents_EnumDeviceEvent e);
+    public delegate void _DPellabexXEvents_EnumDeviceEventHandler(object sender, _DPellabexXEvents_EnumDeviceEvent e);
 
-    public delegate void _DGaldaLioEvents_ReceivePointEventHandler(object sender, _DGaldaLioEvents_ReceivePointEvent e);
+    public delegate void _DPellabexXEvents_ReceivePointEventHandler(object sender, _DPellabexXEvents_ReceivePointEvent e);
 }

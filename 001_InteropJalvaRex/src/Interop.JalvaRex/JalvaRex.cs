@@ -88,5 +88,15 @@ namespace JalvaRex
 
 		[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(-552)]
 		public virtual extern void AboutBox();
+
+		public virtual extern event _DPellabexXEvents_ReceivePointEventHandler ReceivePoint;
+
+		public virtual extern event _DPellabexXEvents_DeviceArrivalEventHandler DeviceArrival;
+
+		public virtual extern event _DPellabexXEvents_DeviceRemoveCompleteEventHandler DeviceRemoveComplete;
+
+		public virtual extern event _DPellabexXEvents_EnumDeviceEventHandler EnumDevice;
+
+		public virtual extern event _DPellabexXEvents_DeviceTimeOutEventHandler DeviceTimeOut;
 	}
 }

@@ -31,24 +31,19 @@ namespace JalvaRex {
         void DeviceTimeOut(int BaseID);
     }
 
-    [TypeLibType(16)]
     [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void _DPellabexXEvents_ReceivePointEventHandler(int BaseID, int TerminalID, short X, short Y, 
         short Z, short P, short Type, short Resolution, short Extended);
     
-    [TypeLibType(16)]
     [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void _DPellabexXEvents_DeviceArrivalEventHandler(int BaseID);
     
-    [TypeLibType(16)]
     [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void _DPellabexXEvents_DeviceRemoveCompleteEventHandler(int BaseID);
 
-    [TypeLibType(16)]
     [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void _DPellabexXEvents_EnumDeviceEventHandler(int BaseID);
     
-    [TypeLibType(16)]
     [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void _DPellabexXEvents_DeviceTimeOutEventHandler(int BaseID);
 }

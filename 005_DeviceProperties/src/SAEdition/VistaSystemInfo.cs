@@ -24,7 +24,7 @@ namespace WindowsEdition
 		{
 			ProductType productType = ProductType.NotVista;
 			// Make sure we actually have Longhorn IL or greater.
-			if( Environment.OSVersion.Version.Major >= 6 )
+			if( Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6 )
 			{
 				NativeMethods.GetProductInfo(
 					osMajorVersion, osMinorVersion,
