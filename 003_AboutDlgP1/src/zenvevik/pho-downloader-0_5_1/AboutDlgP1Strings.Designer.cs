@@ -12,14 +12,14 @@ namespace AboutDlgP1 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Strings_zalvito_ru {
+    internal class Strings_penink_ru {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
         private static global::System.Globalization.CultureInfo resourceCulture;
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal Strings_zalvito_ru() {
+        internal Strings_penink_ru() {
         }
         
         /// <summary>
@@ -29,7 +29,7 @@ namespace AboutDlgP1 {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AboutDlgP1.Strings-zalvito-ru", typeof(Strings_zalvito_ru).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AboutDlgP1.Strings-penink-ru", typeof(Strings_penink_ru).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
