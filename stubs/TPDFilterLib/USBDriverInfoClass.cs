@@ -16,7 +16,3 @@ namespace TPDFilterLib
 		}
 	}
 }
-
-namespace TPDFilterLib.Conversion
-{
-}

@@ -1,0 +1,28 @@
+namespace welleZa
+{
+    using TD.SandBar;
+
+    /// <summary>
+    /// This is the toolbar button that drops down a Color Menu.
+    /// </summary>
+    public class ColorMenu : DropDownMenuItem
+    {
+        public ColorMenu() : 
+            base() { }
+
+        protected override PopupMenu CreatePopup(IPopupMenuHost host)
+        {
+            return new ColorMenuPopup(this, host);
+        }
+
+        // the chosen color is the checked one
+        protected override void OnItemActivate(MenuItemBase item)
+        {
+            foreach (MenuButtonItem colorItem in Items)
+            {
+                colorItem.Checked = colorItem == item;
+            }
+            base.OnItemActivate(item);
+        }
+    }
+}
