@@ -4,8 +4,7 @@ namespace PenInkEditor
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using PenInkApp.IO;
-		using Rennerex.Company.Product.Name;
+	using PELLABEX.PELLABEXProperties;
 
 	public class pageSetupForm : System.Windows.Forms.Form
 	{

@@ -43,6 +43,8 @@ namespace Microsoft.Ink
 
         public DrawingAttributes DrawingAttributes { get => da; set => da = value ?? new DrawingAttributes(); }
 
+        public Point[] GetPoints() => (Point[])Points.Clone();
+
         internal Stroke Clone() => new Stroke((Point[])Points.Clone(), da.Clone());
 
         internal Rectangle Bounds

@@ -7,15 +7,11 @@ using System.Diagnostics;
 using Agilix.Ink.Scribble;
 using Agilix.Ink;
 using System.IO;
-using Printers;
 using System.Globalization;
 using welleZa;
 using System.Drawing.Imaging;
 using Utility;
-using ExposureReducer;
-using AntiMC;
 using System.Resources;
-using EyeFinder;
 using TD.SandBar;
 
 namespace PenInkEditor

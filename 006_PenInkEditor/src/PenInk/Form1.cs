@@ -16,8 +16,6 @@ namespace PenInkEditor
 	using TD.SandBar;
 	using TD.SandDock;
 	using Agilix.Ink.Scribble;
-    using colorPickerTool;
-    using QPEyeLib;
     using welleZa;
 
 	using System.Security;

@@ -70,6 +70,7 @@ namespace PenInkEditor
 		{
 			ANT = 0,
 			ELI = 1,
+			FILE_NONE = -1,
 		}
 
 		public enum GRID : short
@@ -118,7 +119,19 @@ namespace PenInkEditor
 			RIGHT = 1,
 			BOTTOM = 2,
 			LEFT = 3,
+			DOWN = TOP,		// the receiver at the top of the page looks down it
+			UP = BOTTOM,	// and at the bottom, up it
 		}
+
+		// where the receiver is clipped on the page (BaseStationPlace), clockwise from the top
+		private const short U_RECEIVER_PLACE_UP = 0;
+		private const short U_RECEIVER_PLACE_UP_RIGHT = 1;
+		private const short U_RECEIVER_PLACE_RIGHT = 2;
+		private const short U_RECEIVER_PLACE_DOWN_RIGHT = 3;
+		private const short U_RECEIVER_PLACE_DOWN = 4;
+		private const short U_RECEIVER_PLACE_DOWN_LEFT = 5;
+		private const short U_RECEIVER_PLACE_LEFT = 6;
+		private const short U_RECEIVER_PLACE_UP_LEFT = 7;
 
 		private void Form1_Enter(object sender, System.EventArgs e)
 		{			
@@ -182,10 +195,10 @@ namespace PenInkEditor
 			}
 		}
 
-		private void menuButtonItemSabasta_Activate(object sender, System.EventArgs e)
+		private void menuButtonItemValrotro_Activate(object sender, System.EventArgs e)
 		{
-			menuButtonItemSabasta.Checked = !menuButtonItemSabasta.Checked;
-			toolBarStandAlone.Visible = menuButtonItemSabasta.Checked;
+			menuButtonItemValrotro.Checked = !menuButtonItemValrotro.Checked;
+			toolBarStandAlone.Visible = menuButtonItemValrotro.Checked;
 		}
 
 		private void menuButtonItemStandard_Activate(object sender, System.EventArgs e)

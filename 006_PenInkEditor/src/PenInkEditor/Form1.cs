@@ -10,7 +10,7 @@ using TD.SandBar;
 using System.Runtime.InteropServices;
 using System.IO;
 using Agilix.Ink.Filters;
-using ColorPicker;
+using welleZa;
 using System.Timers;
 using System.Net.Sockets;
 using System.Threading;
@@ -1393,159 +1393,15 @@ namespace PenInkEditor
 		#region Top level controls
 
 		#region MainMenu
-        private TD.SandBar.MenuBarItem menuItem1;
-        private TD.SandBar.MenuButtonItem menuItemOpen;
-        private TD.SandBar.MenuButtonItem menuItemSaveAs;
-        private TD.SandBar.MenuButtonItem menuItemPrint;
-        private TD.SandBar.MenuButtonItem menuItem_Exit;
-        private TD.SandBar.MenuBarItem menuItem2;
-        private TD.SandBar.MenuButtonItem menuItemUndo;
-        private TD.SandBar.MenuButtonItem menuItemRedo;
-        private TD.SandBar.MenuButtonItem menuItemCut;
-        private TD.SandBar.MenuButtonItem menuItemCopy;
-        private TD.SandBar.MenuButtonItem menuItemPaste;
-        private TD.SandBar.MenuButtonItem menuItemDelete;
-        private TD.SandBar.MenuButtonItem menuButtonItemFindNext;
-        private TD.SandBar.MenuButtonItem menuButtonItemConvertToText;
-        private TD.SandBar.MenuButtonItem menuButtonItemInsertPicture;
-        private TD.SandBar.MenuButtonItem menuButtonItemInsertPageContext;
-        private TD.SandBar.MenuButtonItem menuButtonItemDeletePageContext;
-        private TD.SandBar.MenuBarItem menuBarItem3;
-        private TD.SandBar.MenuButtonItem menuButtonItemInsertPage;
-        private TD.SandBar.MenuButtonItem menuButtonItemDeletePage;
-        private TD.SandBar.MenuBarItem menuBarItem4;
-        private TD.SandBar.MenuButtonItem menuButtonItemHelp;
-        private TD.SandBar.MenuButtonItem menuItemAbout;
-        private TD.SandBar.ToolBar toolBarStandard;
-        private TD.SandBar.ButtonItem buttonNewPage;
-        private TD.SandBar.ButtonItem buttonSave;
-        private TD.SandBar.ButtonItem buttonEmail;
-        private TD.SandBar.ButtonItem buttonOpenDocument;
-        private TD.SandBar.ButtonItem dropDownMenuUndo;
-        private TD.SandBar.ButtonItem dropDownMenuRedo;
-        private TD.SandBar.ButtonItem buttonCut;
-        private TD.SandBar.ButtonItem buttonCopy;
-        private TD.SandBar.ButtonItem buttonPaste;
-        private TD.SandBar.ButtonItem buttonPrint;
-        private System.Windows.Forms.HScrollBar hScrollBar1;
-        private System.Windows.Forms.VScrollBar vScrollBar1;
-        private ContextMenuBarItem contextMenu1;
-        private ContextMenuBarItem contextMenuBarItem1;
-        private TD.SandBar.MenuBarItem menuBarItem5;
-        private MenuBarItem menuBarItem1;
-        private MenuBarItem menuBarItem2;
-        private MenuButtonItem smenuButtonItemSavePageAs;
-        private MenuButtonItem menuItemSave;
-        private MenuButtonItem menuItemNewFile;
-        private MenuButtonItem menuButtonItemSendFile;
-        private MenuButtonItem menuButtonItemSendasPDF;
-        private MenuButtonItem menuButtonItemPrintPreview;
-        private TD.SandBar.ToolBar toolBarDesign;
-        private ButtonItem buttonItemFindText;
-        private ButtonItem toolBarButtonMarker;
-        private ButtonItem toolBarButtonEraser;
-        private ButtonItem buttonItemMouseMode;
-        private StatusBarItem statusBarItemConnection;
-        private MenuButtonItem menuButtonItemFind;
-        private ButtonItem buttonItemShapeRecognizer;
-        private MenuButtonItem menuButtonItemStandard;
-        private MenuButtonItem menuButtonItemDesign;
-        private TD.SandBar.ToolBar toolBarStandAlone;
-        private ButtonItem buttonItemPlay;
-        private ButtonItem buttonItemStop;
-        private ButtonItem buttonItemErase;
-        private MenuButtonItem menuButtonItemPreferences;
-        private DropDownMenuItem toolBarButtonPen;
-        private DropDownMenuItem dropDownMenuItemColors;
-        private MenuButtonItem menuButtonItemExport;
-        private TD.SandBar.ToolBar toolBarPages;
-        private ButtonItem buttonItemRemovePage;
-        private ButtonItem buttonItemNewPage;
-        private ComboBoxItem comboBoxZoom;
-        private MenuButtonItem menuButtonItemCopyContext;
-        private MenuButtonItem menuButtonItemPasteContext;
-        private MenuButtonItem menuButtonItemDeleteContext;
-        private MenuButtonItem menuButtonItemSelectAll;
-        private MenuButtonItem menuButtonItemConvertToTextContext;
-        private MenuButtonItem menuButtonItemInsertPictureContext;
-        private MenuButtonItem menuButtonItemInsertHyperLinkContext;
-        private MenuButtonItem menuButtonItemRotateInk;
-        private MenuButtonItem menuButtonItemValrotro;
-        private MenuButtonItem menuButtonItemSelectLanguage;
-        private MenuButtonItem menuButtonItemZoom;
-        private MenuButtonItem menuButtonItemZoom400;
-        private MenuButtonItem menuButtonItemZoom200;
-        private MenuButtonItem menuButtonItemZoom175;
-        private MenuButtonItem menuButtonItemZoom150;
-        private MenuButtonItem menuButtonItemZoom125;
-        private MenuButtonItem menuButtonItemZoom100;
-        private MenuButtonItem menuButtonItemZoom75;
-        private MenuButtonItem menuButtonItemZoom50;
-        private MenuButtonItem menuButtonItemGrid;
-        private MenuButtonItem menuButtonItemNoneGrid;
-        private MenuButtonItem menuButtonItemLegalGrid;
-        private MenuButtonItem menuButtonItem5X5Grid;
-        private MenuButtonItem menuButtonItemMargin;
-        private MenuButtonItem menuButtonItemMarginNone;
-        private MenuButtonItem menuButtonItemMarginLeft;
-        private MenuButtonItem menuButtonItemMarginRight;
-        private MenuButtonItem menuButtonItemSetRecevierPosition;
-        private MenuBarItem menuBarItemTools;
-        private Agilix.Ink.Scribble.Scribble m_scribble;
-        private MenuButtonItem menuButtonToolbars;
-        private MenuButtonItem menuButtonItemPages;
-        private MenuButtonItem menuButtonItemFormatText;
-        private MenuButtonItem menuButtonItemPagesThumbnails;
-        private MenuBarItem menuBarItem6;
-        private MenuButtonItem menuButtonItemOfflinePlayDisplayMode;
-        private MenuButtonItem menuButtonItemRecentFiles;
-        private TD.SandBar.ToolBar toolBarFormatText;
-        private ComboBoxItem comboBoxItemFonts;
-        private ComboBoxItem comboBoxItemFontSize;
-        private ButtonItem buttonItemBold;
-        private ButtonItem buttonItemItalic;
-        private ButtonItem buttonItemUnderLine;
-        private DropDownMenuItem dropDownMenuItemTextColor;
-        private ButtonItem buttonItemLeftJustify;
-        private ButtonItem buttonItemCenterJustify;
-        private ButtonItem buttonItemRightJustify;
-        private ButtonItem buttonItemTextNumbers;
-        private ButtonItem buttonItemTextBullets;
-        private ButtonItem buttonItemRecognizeAsText;
-        private MenuButtonItem menuButtonItemInsertHyperLink;
-        private System.Windows.Forms.Timer timerFocus;
-        private ButtonItem buttonItemPreviousPage;
-        private ButtonItem buttonItemNextPage;
         #endregion
 
         #region Other
-        private TD.SandBar.StatusBar statusBar2;
-        private SandBarManager sandBarManager1;
-        private TD.SandBar.ToolBarContainer leftSandBarDock;
-        private TD.SandBar.ToolBarContainer rightSandBarDock;
-        private TD.SandBar.ToolBarContainer bottomSandBarDock;
-        private TD.SandBar.ToolBarContainer topSandBarDock;
-        private SaveFileDialog saveFileDialog1;
-        private OpenFileDialog openFileDialog1;
-        private StatusBarItem statusBarItemPages;
-        private StatusBarItem statusBarItemZoom;
-        private StatusBarItem statusBarItemRecognition;
         #endregion
 		#endregion
-        private TD.SandDock.SandDockManager sandDockManager1;
-        private TD.SandDock.DockableWindow dockableWindow1;
-        private TD.SandDock.DockContainer dockContainer1;
 
         #region Scribble Controls
-        private AxJalvaRex.AxPellabexX axPellabexX1;
-        private SaveFileDialog savePageAsFileDialog;
-        private OpenFileDialog openPictureFileDialog;
         #endregion
 
-        private DocumentPresentation documentPresentation1;
-        private AxTPDFilterLib.AxTPDFilter axTPDFilter1;
-        private System.Timers.Timer timerEmail;
-        private System.Windows.Forms.Timer timerFirstLoad;
        
     }
 }

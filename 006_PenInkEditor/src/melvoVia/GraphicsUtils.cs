@@ -728,7 +728,7 @@ namespace PenInkEditor
 			}
 			tmpFile = tmpFile + "p1.pdf";
 			//create file to send
-			altaNia.FileExportPDF export = new altaNia.FileExportPDF();
+			pellabexFiles.FileExportPDF export = new pellabexFiles.FileExportPDF();
 			export.document = Form1.instance().m_scribble.Document;
 			export.fileName =tmpFile;
 			export.Export(Form1.instance().exportlabel);

@@ -1,4 +1,4 @@
-using ColorPicker;
+using welleZa;
 using Agilix.Ink.Scribble;
 using Agilix.Ink;
 using System;

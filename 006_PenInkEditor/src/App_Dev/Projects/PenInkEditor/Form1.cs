@@ -10,7 +10,6 @@ using Agilix.Ink.Controls;
 using Agilix.Ink.Scribble;
 using Microsoft.Ink;
 using WindowsEdition;
-using ColorPicker;
 using welleZa;
 
 namespace PenInkEditor
@@ -122,7 +121,7 @@ namespace PenInkEditor
 
         public Form1()
         {
-            if ((int)ProductInfo.m_ProductNumber == (int)ProductInfo.PRODUCT_NUM.PRODUCT_ELITOUCH_REAL)
+            if ((int)ProductInfo.m_ProductNumber == (int)ProductInfo.PRODUCT_NUMBER.PRODUCT_ELITOUCH_REAL)
             {
                 m_bRealTime = true;
             }
@@ -303,7 +302,7 @@ namespace PenInkEditor
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
            
-            if ((int)ProductInfo.m_ProductNumber == (int)ProductInfo.PRODUCT_NUM.PRODUCT_ELITOUCH_REAL)
+            if ((int)ProductInfo.m_ProductNumber == (int)ProductInfo.PRODUCT_NUMBER.PRODUCT_ELITOUCH_REAL)
             {
                 menuBarItemTools.Items.Remove(menuButtonItemSetRecevierPosition);
                 menuItem3.Items.Remove(menuButtonItemPlayData);
@@ -816,7 +815,7 @@ namespace PenInkEditor
             DCDrawSupport._SetPixelSize(PixelSizeCorrectionForDisplay, PixelSizeCorrectionForDisplay2);
             DCDrawSupport._ChangeBorderSize(0.8f);
             DCDrawSupport._SetDrawDC(DC);
-            if ((int)ProductInfo.m_ProductNumber == (int)ProductInfo.PRODUCT_NUM.PRODUCT_ELITOUCH_REAL)
+            if ((int)ProductInfo.m_ProductNumber == (int)ProductInfo.PRODUCT_NUMBER.PRODUCT_ELITOUCH_REAL)
                 DCDrawSupport._SetIcons(m_graphicsUtils.penIcon.GetHicon(), 1, 32, 32, m_graphicsUtils.penIcon.GetHicon(), 1, 32, 32);
             DCDrawSupport._SetWorkArea(0, 0, Screen.PrimaryScreen.WorkingArea.Width, Screen.PrimaryScreen.WorkingArea.Height);
         }

@@ -14,13 +14,13 @@ using Agilix.Ink;
 using TD.Eyefinder;
 
 using TPDFilterLib;
-using TPDFilterLib.Conversion;
 
 using AxTPDFilterLib;
 using AxJalvaRex;
 using Microsoft.Ink;
 
 using welleZa;
+using PELLABEX.PELLABEXProperties;
 
 namespace PenInkEditor
 {
@@ -211,21 +211,7 @@ namespace PenInkEditor
 		private bool pellabexConnectionClosed = false;
 		private string EPOSKEY;
 
-		public enum GRID
-		{
-			//constants defined in order of listing on the GRID menu
-			G_NONE,//0
-			G_LEGAL,//1
-			G_SQUARE//2
-		};
 
-		public enum MARGIN
-		{
-			//constants defined in order of listing on the MARGIN menu
-			M_NONE,//0
-			M_LEFT,//1
-			M_RIGHT//2
-		};
 		//******************* E S C   K E Y   F U N C T I O N              **********************
 		//	1 - Just Exit the app 
 		//	2 - Exit the App only when the app has been called from Meerkat
@@ -237,49 +223,12 @@ namespace PenInkEditor
             kIgnore,
             kLast
         };
-		public enum TOOL
-		{
-			//constants defined corresponding to choices of drawing tools for mouse and penstyluses
-			T_NONE,// 0 do not draw
-			T_DRAW,//1 draw using pen with selected inkstyle
-			T_POINT,//2 draw using a highlighter pen
-			T_MARK,//3 highlight selected areas using a thicker firm highlighter "pen"
-			T_ERASER,//4 delete ink strokes or text by passing a large, wide eraser head over marks
-			T_RECTANGLE,// draw using a rectangle tool
-			T_OVAL,//6 draw using an oval tool
-			T_SCROLL,//7 sscroll through the document rather than make marks in it
-			T_HAND,//8 temporarily use the hand tool for scrolling
-			T_TEXT,//9 temporarily use the pointer tool for editing
-			T_TEXT_CREATION,//10 temporarily use the text tool to create a text box
-			T_FIELD,					//11 temporarily use the field tool to create a field box
-			T_SELECT,					//12 select objects, formerly T_POINTER
-			T_SELECTALL,				//13 select all
-			T_PICTURE_CREATION,//14 temporarily use the picture tool to create a picture by insert method
-			T_MOVE_IMAGE,				//15  Moving an image on the Page
-			T_MOVE_FIELD,				//16   Moving a Field on the Page,
-			T_RESIZE_IMAGE,			//17    resize an Image on the Page
-			T_RESIZE_FIELD,			//18    resize a Field on the Page
-			T_MOVE_TABLE,				//19		moving bounding box of a table on the page
-			T_RESIZE_TABLE,			//20		resize bounding box
-			T_MOVE_TABLE_COL,		//21		moving column divider
-			T_MOVE_TABLE_ROW,		//22		moving row divider
-			T_SELECT_TABLE_COLS,	//23		select a group of columns in the table
-			T_SELECT_TABLE_ROWS,	//24		select a group of rows in the table
-			T_ADD,						//25  Adding a Point while in Edit mode
-			T_REMOVE,					//26  Removing a Point while in Edit mode
-			T_EDITLINE,					//27  Editing a Line in Edit Mode
-			T_GROUP_SELECT,			// 28    select a rectangle area when the user dragged onto
-			T_GROUP_MOVE,				// 29    move the selected drawings 
-            T_LINK,                   //30 ctrl+click a field to open it's value as an http link
-			T_RIBBON_SELECT,			//31 select a ribbon
-            T_Last,
-        };
 
-        private GRID grid = GRID.G_NONE;
-		private MARGIN margin = MARGIN.M_LEFT;
+        private GRID grid = GRID.NONE;
+		private MARGIN margin = MARGIN.LEFT;
 
-		public TOOL  currentTool = Form1.TOOL.T_DRAW;
-		public TOOL lastTool = Form1.TOOL.T_DRAW; // for moving between GROUP_SELECT in and out
+		public TOOL  currentTool = Form1.TOOL.PEN;
+		public TOOL lastTool = Form1.TOOL.PEN; // for moving between GROUP_SELECT in and out
 		public TD.SandBar.MenuButtonItem menuButtonItemCutContext;
 		public TD.SandBar.MenuButtonItem menuButtonItemCopyContext;
 		public TD.SandBar.MenuButtonItem menuButtonItemRecentFiles;

@@ -16,6 +16,7 @@ using TD.SandDock;
 using OpenDlg;
 using welleZa;
 using TPDFilterLib;
+using PELLABEX.PELLABEXProperties;
 
 namespace PenInkEditor
 {
@@ -316,7 +317,7 @@ namespace PenInkEditor
 				op.Places.Add(CSIDLPlace.MyNetworkPlaces);
 				op.Init();
 
-				op.OpenDialog.Filter = this.appName + " files (*.ant)|*.ant|Eli files (*.eli)|*.eli";
+				op.OpenDialog.Filter = appName + " files (*.ant)|*.ant|Eli files (*.eli)|*.eli";
 				op.OpenDialog.FilterIndex = ((this.m_bRealTime == true) ? 1 : 2);
 				op.OpenDialog.RestoreDirectory = true;
 
@@ -407,7 +408,7 @@ namespace PenInkEditor
 							this.m_FilePath = newFileName;
 							this.m_FileName = Path.GetFileNameWithoutExtension(newFileName);
 							this.CurFileName = newFileName;
-							this.Text = newFileName + " - " + this.appName;
+							this.Text = newFileName + " - " + appName;
 							Stationery stationery = m_scribble.Document.Pages[0].Stationery;
 							this.margin = MARGIN.NONE;
 							if (stationery.LeftMarginLineStyle == StationeryLineStyle.Colored)
@@ -475,7 +476,7 @@ namespace PenInkEditor
 					this.m_FilePath = newFileName;
 					this.m_FileName = Path.GetFileNameWithoutExtension(newFileName);
 					this.CurFileName = newFileName;
-					this.Text = newFileName + " - " + this.appName;
+					this.Text = newFileName + " - " + appName;
 					this.choosePen(true);
 					m_graphicsUtils.resetInkWidth();
 					this.m_scribble.Refresh();
@@ -508,7 +509,7 @@ namespace PenInkEditor
 			}
 			else
 			{
-				MessageBox.Show(this, this.messageboxfileDoesNotExsit, this.appName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(this, this.messageboxfileDoesNotExsit, appName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 		private bool SaveOperation()
@@ -570,7 +571,7 @@ namespace PenInkEditor
 			if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
 			{
 				this.m_FileName = Path.GetFileName(saveFileDialog.FileName);
-				this.Text = this.m_FileName + " - " + this.appName;
+				this.Text = this.m_FileName + " - " + appName;
 				if (saveFileDialog.FilterIndex > 1)
 				{
 					return false;
@@ -610,7 +611,7 @@ namespace PenInkEditor
 					updateFilesRegistry(newFileName);
 
 					this.CurFileName = newFileName;
-					this.Text = newFileName + " - " + this.appName;
+					this.Text = newFileName + " - " + appName;
 					m_fileType = FILE_TYPE.ANT;
 					
 					fileStream.Close();

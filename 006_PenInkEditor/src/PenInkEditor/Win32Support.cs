@@ -1,0 +1,76 @@
+namespace PenInkEditor
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Drawing;
+	using System.Runtime.InteropServices;
+	using System.Windows.Forms;
+
+	/// <summary>
+	/// The Windows calls the editor makes: the window in front, the memory DCs that keep what lies under the
+	/// pen's icon on the page, and the mail client. The DCs are GDI+ ones, so that they work where there is no GDI.
+	/// </summary>
+	public class Win32Support
+	{
+		public enum TernaryRasterOperations : uint
+		{
+			SRCCOPY = 0x00CC0020
+		}
+
+		private static List<Graphics> m_memoryDCs = new List<Graphics>();
+		private static Dictionary<IntPtr, Bitmap> m_saved = new Dictionary<IntPtr, Bitmap>();
+
+		[DllImport("mapi32.dll", CharSet = CharSet.Ansi)]
+		public static extern int MAPISendDocuments(IntPtr ulUIParam, string lpszDelimChar, string lpszFullPaths, string lpszFileNames, int ulReserved);
+
+		/// <summary>
+		/// The handle of the active window of this program, 0 when another program is in front.
+		/// </summary>
+		public static int GetForegroundWindow()
+		{
+			Form form = Form.ActiveForm;
+			return form == null ? 0 : (int)form.Handle;
+		}
+
+		/// <summary>
+		/// A memory DC: it carries its own bitmap, so selecting one into it is not needed.
+		/// </summary>
+		public static IntPtr CreateCompatibleDC(IntPtr hdc)
+		{
+			Graphics graphics = Graphics.FromImage(new Bitmap(1, 1));
+			m_memoryDCs.Add(graphics);
+			return graphics.GetHdc();
+		}
+
+		public static void SelectObject(IntPtr hdc, IntPtr hObject)
+		{
+		}
+
+		/// <summary>
+		/// Copies a rectangle of the page into a memory DC (hdcDest is then keyed to it), or back from one.
+		/// </summary>
+		public static void BitBlt(IntPtr hdcDest, int x, int y, int width, int height, IntPtr hdcSrc, int xSrc, int ySrc, TernaryRasterOperations rop)
+		{
+			Bitmap saved;
+			if (m_saved.TryGetValue(hdcSrc, out saved))
+			{
+				using (Graphics graphics = Graphics.FromHdc(hdcDest))
+				{
+					graphics.DrawImageUnscaled(saved, x - xSrc, y - ySrc);
+				}
+				return;
+			}
+			saved = new Bitmap(width, height);
+			using (Graphics graphics = Graphics.FromImage(saved))
+			{
+				graphics.CopyFromScreen(Form1.instance().m_scribble.PointToScreen(new Point(xSrc, ySrc)), Point.Empty, saved.Size);
+			}
+			Bitmap old;
+			if (m_saved.TryGetValue(hdcDest, out old))
+			{
+				old.Dispose();
+			}
+			m_saved[hdcDest] = saved;
+		}
+	}
+}
