@@ -24,14 +24,14 @@ namespace PELLABEX.PELLABEXProperties
 			m_instance = this;
 			InitializeComponent();
 			readRegistryValues();
-			exePath += "\\AboutDlg.dll";
+			exePath += "\\AboutDlgP1.dll";
 			System.Reflection.Assembly aa = System.Reflection.Assembly.LoadFrom(exePath);
 			m_AboutDlgAsm = aa;
 			String[] p = {"properties"};
 			Type va;
 			object vb;
 			MethodInfo vc;
-			va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlg.CFormDisply");
+			va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
 			vb = System.Activator.CreateInstance(va);
 			vc = va.GetMethod("getLanguagesArray");
 			languagesArrayList = (ArrayList)vc.Invoke(vb, p);
@@ -101,7 +101,7 @@ namespace PELLABEX.PELLABEXProperties
 		public string messageboxConnectRecevier = "Please connect the Receiver to your computer and try again.";
 
 		//-----------------------------------
-		private String m_languageFile = "AboutDlg.Strings-properties-en";
+		private String m_languageFile = "AboutDlgP1.Strings-properties-en";
 		private String applicationName = "properties";
 		private ArrayList languagesListButtons = new ArrayList();
 		public String m_language = "English";
@@ -434,7 +434,7 @@ namespace PELLABEX.PELLABEXProperties
 			Type va;
 			object vb;
 			MethodInfo vc;
-			va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlg.CFormDisply");
+			va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
 			vb = System.Activator.CreateInstance(va);
 			vc = va.GetMethod("ShowAboutForm");
 			vc.Invoke(vb, p);
@@ -465,7 +465,7 @@ namespace PELLABEX.PELLABEXProperties
 
 				MethodInfo vrmiGetHelpSiteLink;
 
-				va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlg.LangType");
+				va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.LangType");
 				va.GetMethods();
 				vb = System.Activator.CreateInstance(va);
 				IEnumerator i = languagesArrayList.GetEnumerator();
@@ -531,7 +531,7 @@ namespace PELLABEX.PELLABEXProperties
 		private void readDefaults()
 		{
 			m_language = "English";
-			m_languageFile = "AboutDlg.Strings-properties-en";
+			m_languageFile = "AboutDlgP1.Strings-properties-en";
 		}
 
 		private void readRegistryValues()
@@ -549,7 +549,7 @@ namespace PELLABEX.PELLABEXProperties
 
 				m_languageFile = reg.GetStringValue(myRegistry, EPOSKEY, "LanguageFile");
 				if (m_languageFile == null || m_languageFile.Equals(""))
-					m_languageFile = "AboutDlg.Strings-properties-en";
+					m_languageFile = "AboutDlgP1.Strings-properties-en";
 			}
 			else 
 			{
@@ -605,7 +605,7 @@ namespace PELLABEX.PELLABEXProperties
         
 				MethodInfo vrmiGetLangName;
 
-				va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlg.LangType");
+				va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.LangType");
 				va.GetMethods();
 				vb = System.Activator.CreateInstance(va);
 

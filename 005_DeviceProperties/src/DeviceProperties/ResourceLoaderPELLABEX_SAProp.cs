@@ -22,7 +22,7 @@ namespace PELLABEX.PELLABEXProperties
 	public class ResourceLoaderPELLABEX_SAProp:IResourceLoader
 	{
         public System.Reflection.Assembly m_AboutDlgAsm = null;
-		private String CurrentlanguageFile= "AboutDlg.Strings-properties-en";
+		private String CurrentlanguageFile= "AboutDlgP1.Strings-properties-en";
 
 		public ResourceLoaderPELLABEX_SAProp()
 		{
@@ -50,14 +50,15 @@ namespace PELLABEX.PELLABEXProperties
 
 					string exePath = Application.StartupPath;
 			
-					exePath += "\\AboutDlg.dll";
+					exePath += "\\AboutDlgP1.dll";
 					System.Reflection.Assembly aa = System.Reflection.Assembly.LoadFrom(exePath);
 					m_AboutDlgAsm = aa;
 
 					Type cc;
-					cc = m_AboutDlgAsm.GetType("PELLABEX.AboutDlg.CFormDisply");
+					cc = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
           
 					ResourceManager rm = new ResourceManager(CurrentlanguageFile, Assembly.GetAssembly(cc));
+					rm.IgnoreCase = true;
 
 				PELLABEX_SAProp.instance().Text = rm.GetString("AppName");
 				PELLABEX_SAProp.instance().menuBarItemTools.Text = rm.GetString("toolsMenu");
@@ -79,7 +80,7 @@ namespace PELLABEX.PELLABEXProperties
 				PELLABEX_SAProp.instance().messageboxConnectRecevier =rm.GetString("messageConnectReceiver");
 				PELLABEX_SAProp.instance().messageNotSuccessfully=rm.GetString("messageNotSuccessfully");
 
-				cc = m_AboutDlgAsm.GetType("PELLABEX.AboutDlg.LangType");
+				cc = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.LangType");
 				cc.GetMethods();
 				object vb = System.Activator.CreateInstance(cc);
 				System.Collections.IEnumerator i = PELLABEX_SAProp.instance().languagesArrayList.GetEnumerator();
