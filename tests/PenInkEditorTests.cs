@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using PenInkEditor;
+using Xunit;
+
+/// <summary>
+/// Starts the editor as its Main does (Application.StartupPath is PenInkEditor.exe's folder), and drives it.
+/// </summary>
+public class PenInkEditorTests : IDisposable
+{
+    [DllImport("__Internal")] static extern int mono_runtime_set_main_args(int argc, string[] argv);
+    static readonly string[] hostArgs = Environment.GetCommandLineArgs();
+
+    public PenInkEditorTests()
+    {
+        mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PenInkEditor.exe") });
+    }
+
+    public void Dispose()
+    {
+        mono_runtime_set_main_args(hostArgs.Length, hostArgs);
+        Registry.CurrentUser.DeleteSubKeyTree(@"Software\Pellabex Technologies", false);
+        Registry.LocalMachine.DeleteSubKeyTree(@"Software\Pellabex Technologies", false);
+    }
+
+    /// <summary>
+    /// Runs Main with args; onShown runs once the window is up (its dialogs answered with OK), then it closes.
+    /// </summary>
+    static void RunMain(string[] args, Action<Form1> onShown)
+    {
+        Exception failure = null;
+        bool done = false;
+        Timer timer = new Timer { Interval = 300 };
+        timer.Tick += delegate
+        {
+            foreach (Form open in Application.OpenForms)
+            {
+                if (open.Modal && open.AcceptButton != null)
+                {
+                    ((Button)open.AcceptButton).PerformClick();
+                    return;
+                }
+            }
+            Form1 form = Form1.instance();
+            if (done || !form.Visible)
+                return;
+            done = true;
+            timer.Stop();
+            try { onShown(form); }
+            catch (Exception e) { failure = e; }
+            form.m_scribble.Modified = false;
+            form.Close();
+        };
+        timer.Start();
+        typeof(Form1).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
+        timer.Dispose();
+        if (failure != null)
+            throw new Exception("in the editor", failure);
+        Assert.True(done);
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    public void MainStartsTheEditorInEitherProduct(int product)
+    {
+        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\Pellabex Technologies"))
+            key.SetValue("Product", product, RegistryValueKind.DWord);
+        RunMain(new string[0], form =>
+        {
+            Assert.Equal(product == 0, form.m_bRealTime);
+            Assert.Equal(1, form.m_scribble.Document.Pages.Count);
+            Assert.True(form.m_scribble.Visible && form.toolBarStandard.Visible && form.menuBar1.Visible);
+            Assert.Equal("&File", form.menuBar1.Items[0].Text);
+            Assert.Equal("Pages 1/1", form.statusBarItemPages.Text.Trim());
+            if (product == 0)
+                Assert.Equal("Connected", form.statusBarItemConnection.Text);
+        });
+    }
+}
