@@ -8,14 +8,15 @@ using PenInkEditor;
 using Xunit;
 
 /// <summary>
-/// Starts the editor as its Main does (Application.StartupPath is PenInkEditor.exe's folder), and drives it.
+/// Starts the editor as its Main does (Application.StartupPath is PenInkEditor.exe's folder), to drive it;
+/// the editor's settings are removed after each test.
 /// </summary>
-public class PenInkEditorTests : IDisposable
+public abstract class EditorTestBase : IDisposable
 {
     [DllImport("__Internal")] static extern int mono_runtime_set_main_args(int argc, string[] argv);
     static readonly string[] hostArgs = Environment.GetCommandLineArgs();
 
-    public PenInkEditorTests()
+    protected EditorTestBase()
     {
         mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PenInkEditor.exe") });
     }
@@ -30,7 +31,7 @@ public class PenInkEditorTests : IDisposable
     /// <summary>
     /// Runs Main with args; onShown runs once the window is up (its dialogs answered with OK), then it closes.
     /// </summary>
-    static void RunMain(string[] args, Action<Form1> onShown)
+    protected static void RunMain(string[] args, Action<Form1> onShown)
     {
         Exception failure = null;
         bool done = false;
@@ -62,7 +63,10 @@ public class PenInkEditorTests : IDisposable
             throw new Exception("in the editor", failure);
         Assert.True(done);
     }
+}
 
+public class PenInkEditorTests : EditorTestBase
+{
     [Theory]
     [InlineData(0)]
     [InlineData(1)]
