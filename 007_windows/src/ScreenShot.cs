@@ -688,9 +688,6 @@ namespace ScreenShot
 
 				SnapShotScribble.Document = rtsDocument;
 
-				// Create a new page for our document
-		
-				rtsDocument.Pages.Add(new Page(rtsDocument));
 				SnapShotScribble.ScrollingDirections = ScrollingDirections.Both;
 				SnapShotScribble.Stationery = new Stationery();
 				SnapShotScribble.Document.Pages[0].Stationery.AlignImageWithMinSize = false;
@@ -710,6 +707,7 @@ namespace ScreenShot
 						SnapShotScribble.Dock     = DockStyle.None;
 						SnapShotScribble.Location = new System.Drawing.Point(documentPresentation1.Width / 2 - SC.Width / 2, documentPresentation1.Height / 2 - SC.Height / 2);
 						SnapShotScribble.Size     = in_Image.Size;
+						SetDocSize();
 
 					}
 				}
@@ -1328,6 +1326,10 @@ namespace ScreenShot
 					{
 						e.Cancel = true;
 					}
+					else if (MessageBox.Show(this.strSavePicture, appName, MessageBoxButtons.YesNo) == DialogResult.Yes)
+					{
+						bSave_Activate(null, null);
+					}
 				}
 			}
 
@@ -1390,7 +1392,7 @@ namespace ScreenShot
 						File.Delete(sFile);
 					}
 					Image img = GetScribbleImage();
-					img.Save(sFile);
+					img.Save(sFile, ImageFormat.Jpeg);
 					sFileNoP = Path.GetFileNameWithoutExtension(sFile)+".jpg";
 					IsInMail = true;
 					int ret = ScreenShot.MAPISendDocuments(IntPtr.Zero, "/", sFile, sFileNoP, 0);
@@ -1533,8 +1535,8 @@ namespace ScreenShot
 				{
 					Point mScreenOrigin = PointToScreen(SnapShotScribble.Location);
 					bHaveMouse          = true;
-					ptOriginal.X        = e.X + mScreenOrigin.X - Left;
-					ptOriginal.Y        = e.Y + mScreenOrigin.Y - Top;
+					ptOriginal.X        = e.X + mScreenOrigin.X - PointToScreen(Point.Empty).X;
+					ptOriginal.Y        = e.Y + mScreenOrigin.Y - PointToScreen(Point.Empty).Y + MainToolbar.Height;
 					ptLast.X = -1;
 					ptLast.Y = -1;
 				}
@@ -1612,7 +1614,7 @@ namespace ScreenShot
 				
 					Point mScreenOrigin = PointToScreen(SnapShotScribble.Location);
 
-					Point p = new Point(e.X + mScreenOrigin.X - Left, e.Y + mScreenOrigin.Y - Top);
+					Point p = new Point(e.X + mScreenOrigin.X - PointToScreen(Point.Empty).X, e.Y + mScreenOrigin.Y - PointToScreen(Point.Empty).Y + MainToolbar.Height);
 					if (ptLast.X != -1)
 						MyDrawReversibleRectangle(ptOriginal, ptLast);
 	

@@ -14,6 +14,8 @@ namespace TD.Eyefinder
         public DocumentPresentation()
         {
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
+            // a frame: the focus goes to the document inside
+            SetStyle(ControlStyles.Selectable, false);
         }
 
         public int BorderSize { get { return borderSize; } set { borderSize = value; Changed(); } }
