@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -62,6 +63,71 @@ public abstract class EditorTestBase : IDisposable
         if (failure != null)
             throw new Exception("in the editor", failure);
         Assert.True(done);
+    }
+
+    /// <summary>
+    /// Answers the next modal dialog that opens with answer(dialog), once it is up (seen at an earlier tick): done
+    /// once it returns true.
+    /// </summary>
+    protected static void Answer(Func<Form, bool> answer)
+    {
+        Timer timer = new Timer { Interval = 200 };
+        System.Collections.Generic.HashSet<Form> up = new System.Collections.Generic.HashSet<Form>();
+        timer.Tick += delegate
+        {
+            foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                if (open.Modal && open.Visible && !up.Add(open) && answer(open))
+                {
+                    timer.Dispose();
+                    return;
+                }
+            }
+        };
+        timer.Start();
+    }
+
+    /// <summary>Answers the next message box (or other dialog) with its button of that name, else of that result.</summary>
+    protected static void AnswerButton(DialogResult result)
+    {
+        Answer(dialog =>
+        {
+            // Mono's message box gives its No button the result Cancel: the name decides first
+            Button[] buttons = dialog.Controls.OfType<Button>().ToArray();
+            Button answer = buttons.FirstOrDefault(button => button.Text.Replace("&", "") == result.ToString()) ?? buttons.FirstOrDefault(button => button.DialogResult == result);
+            if (answer == null)
+                return false;
+            answer.PerformClick();
+            return true;
+        });
+    }
+
+    /// <summary>
+    /// Answers the next file dialog (Mono's own) with that file and, when given, that filter (1-based); it shows the
+    /// file's folder first (the dialog fails where the folder it showed last is gone).
+    /// </summary>
+    protected static void AnswerFileDialog(string fileName, int filterIndex = 0)
+    {
+        Answer(dialog =>
+        {
+            FieldInfo owner = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+            FileDialog fileDialog = owner == null ? null : owner.GetValue(dialog) as FileDialog;
+            if (fileDialog == null)
+                return false;
+            Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fileDialog);
+            // in a message of its own: the dialog's folder view does not list pictures from within a timer's tick
+            dialog.BeginInvoke((Action)delegate
+            {
+                object view = field("mwfFileView");
+                view.GetType().GetMethod("ChangeDirectory", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(object), typeof(string) }, null)
+                    .Invoke(view, new object[] { null, Path.GetDirectoryName(fileName) });
+                if (filterIndex > 0)
+                    ((ComboBox)field("fileTypeComboBox")).SelectedIndex = filterIndex - 1;
+                ((Control)field("fileNameComboBox")).Text = fileName;
+                ((Button)field("openSaveButton")).PerformClick();
+            });
+            return true;
+        });
     }
 }
 

@@ -330,8 +330,6 @@ public class SnapshotTests : IDisposable
     [Fact]
     public void EmailHandsTheSavedPictureToTheMailClient()
     {
-        // the runner loads Snapshot.exe from a shadow copy: put the stand-in beside it, as it is beside the program
-        File.Copy(Path.Combine(exeFolder, "libmapi32.so"), Path.Combine(Path.GetDirectoryName(typeof(SnapshotForm).Assembly.Location), "libmapi32.so"), true);
         Start();
         string outbox = Path.Combine(dir, "outbox");
         Environment.SetEnvironmentVariable("PELLABEX_MAIL_OUTBOX", outbox);

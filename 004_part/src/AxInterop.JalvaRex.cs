@@ -227,6 +227,14 @@ namespace AxJalvaRex {
             }
         }
         
+        protected override bool ProcessMnemonic(char charCode) {
+            if ((System.Environment.OSVersion.Platform == System.PlatformID.Win32NT)) {
+                return base.ProcessMnemonic(charCode);
+            }
+            // the receiver stand-in is no ActiveX control: it has no mnemonics
+            return false;
+        }
+        
         protected override void CreateSink() {
             try {
                 this.eventMulticaster = new AxPellabexXEventMulticaster(this);

@@ -77,7 +77,7 @@ namespace PenInkEditor
 		public System.Windows.Forms.Label labelWidth;
 		private System.ComponentModel.Container components;
 
-		private string languageFile = "AboutDlg.Strings-en";
+		private string languageFile = "AboutDlgP1.Strings-penink-en";
 		private bool toSetHight = true;
 		private bool InInit = true;
 

@@ -255,9 +255,11 @@ namespace Agilix.Ink.Scribble
         readonly Document doc;
         public Renderer(Document document) { doc = document; }
 
-        /// <summary>Draws the page so that an area of pageArea (ink space, from the page's corner) fills dest.</summary>
+        /// <summary>Draws the page so that an area of pageArea (ink space, from the page's corner) fills dest; nothing for a page not in the document.</summary>
         public void Draw(Graphics g, int pageIndex, Rectangle dest, Size pageArea)
         {
+            if (pageIndex < 0 || pageIndex >= doc.Pages.Count)
+                return;
             var state = g.Save();
             g.TranslateTransform(dest.X, dest.Y);
             g.ScaleTransform(dest.Width / (float)pageArea.Width, dest.Height / (float)pageArea.Height);

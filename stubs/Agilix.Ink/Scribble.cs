@@ -917,6 +917,9 @@ namespace Agilix.Ink.Scribble
             ScrollPosition = new Point(scroll.X, Math.Max(0, Math.Min(y, page.Size.Height - ScrollSize.Height)));
         }
 
+        /// <summary>Typed characters are text, not the window's mnemonics.</summary>
+        protected override bool IsInputChar(char charCode) => true;
+
         protected override bool IsInputKey(Keys keyData)
         {
             switch (keyData & Keys.KeyCode)

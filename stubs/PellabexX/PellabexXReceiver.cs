@@ -7,7 +7,8 @@ using System.Windows.Forms;
 namespace JalvaRex
 {
 	/// <summary>
-	/// One receiver (base ID 1) that is there while the connection is open. The pen's points are read from
+	/// One receiver (base ID 1) that is there while the connection is open, unless the setting PELLABEX_PEN_POINTS
+	/// names a file that is not there (no receiver plugged in). The pen's points are read from
 	/// the text file that the setting PELLABEX_PEN_POINTS names (one "x y type" a line, bit 0 of type = pen
 	/// down) and are raised as ReceivePoint on the UI thread while connected and not paused.
 	/// </summary>
@@ -34,10 +35,15 @@ namespace JalvaRex
 
 		public void StartConnection()
 		{
-			m_connected = true;
 			m_points.Clear();
 			string file = Environment.GetEnvironmentVariable("PELLABEX_PEN_POINTS");
-			if (!string.IsNullOrEmpty(file) && File.Exists(file))
+			// a points file named but not there: no receiver is plugged in
+			m_connected = string.IsNullOrEmpty(file) || File.Exists(file);
+			if (!m_connected)
+			{
+				return;
+			}
+			if (!string.IsNullOrEmpty(file))
 			{
 				foreach (string line in File.ReadAllLines(file))
 				{

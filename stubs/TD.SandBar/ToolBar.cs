@@ -61,6 +61,12 @@ namespace TD.SandBar
             Parent?.PerformLayout();
         }
 
+        protected override void OnRightToLeftChanged(EventArgs e)
+        {
+            base.OnRightToLeftChanged(e);
+            ItemsChanged(true);
+        }
+
         static bool IsShown(ToolbarItemBase item) => item.Visible && !(item is ContextMenuBarItem);
 
         internal void ItemsChanged(bool layout)
@@ -134,7 +140,7 @@ namespace TD.SandBar
                 if (item.BeginGroup && pos > 2)
                     pos += Separator;
                 item.Bounds = vertical ? new Rectangle((across - s.Width) / 2, pos, s.Width, s.Height)
-                                       : new Rectangle(pos, (across - s.Height) / 2, s.Width, s.Height);
+                                       : new Rectangle(RightToLeft == RightToLeft.Yes ? Width - pos - s.Width : pos, (across - s.Height) / 2, s.Width, s.Height);
                 pos += vertical ? s.Height : s.Width;
             }
             if (tip == null)
@@ -344,25 +350,36 @@ namespace TD.SandBar
         public Guid Guid { get; set; }
         public SandBarManager Manager { get; set; }
 
-        // Bars of one DockLine share a row (a column when docked left or right), in the order of their positions.
+        bool laidRightToLeft;
+
+        protected override void OnRightToLeftChanged(EventArgs e)
+        {
+            base.OnRightToLeftChanged(e);
+            PerformLayout();
+        }
+
+        // Bars of one DockLine share a row (a column when docked left or right), in the order of their positions
+        // (from the right when right to left).
         protected override void OnLayout(LayoutEventArgs e)
         {
             bool vertical = Dock == DockStyle.Left || Dock == DockStyle.Right;
+            bool rtl = RightToLeft == RightToLeft.Yes && !vertical;
             int offset = 0;
             foreach (var line in Controls.OfType<ToolBar>().Where(b => b.Shown).GroupBy(b => b.DockLine).OrderBy(l => l.Key))
             {
                 int pos = 0, thickness = 0;
-                foreach (ToolBar bar in line.OrderBy(b => vertical ? b.Top : b.Left).ToList())
+                foreach (ToolBar bar in line.OrderBy(b => vertical ? b.Top : laidRightToLeft ? Width - b.Right : b.Left).ToList())
                 {
                     Size s = bar.Measure(vertical);
                     if (bar is MenuBar)
                         s = vertical ? new Size(s.Width, Height) : new Size(Width, s.Height);
-                    bar.Bounds = vertical ? new Rectangle(offset, pos, s.Width, s.Height) : new Rectangle(pos, offset, s.Width, s.Height);
+                    bar.Bounds = vertical ? new Rectangle(offset, pos, s.Width, s.Height) : new Rectangle(rtl ? Width - pos - s.Width : pos, offset, s.Width, s.Height);
                     pos += vertical ? s.Height : s.Width;
                     thickness = Math.Max(thickness, vertical ? s.Width : s.Height);
                 }
                 offset += thickness;
             }
+            laidRightToLeft = rtl;
             if (vertical && Width != offset)
                 Width = offset;
             else if (!vertical && Height != offset)

@@ -109,6 +109,10 @@ namespace PenInkEditor
             zoom = 100;
             pageWidth = 210;
             pageHeight = 297;
+            MaxPageWidth = 500;
+            MinPageWidth = 100;
+            MaxPageHeight = 500;
+            MinPageHeight = 100;
             inkWidth = 1;
             STRIGHT_UP_DOWN_DEAD_ZONE_DISTANCE = 208;
             printQuality = 50;
@@ -117,6 +121,9 @@ namespace PenInkEditor
             inkColor = System.Drawing.Color.MediumBlue;
             pageColor = System.Drawing.Color.White;
             markerColor = System.Drawing.Color.Yellow;
+            textColor = System.Drawing.Color.Black;
+            textColorMenuItem.Color = textColor;
+            m_fontColor = textColor;
             isInches = false;
             grid = GRID.NONE;
             margin = MARGIN.NONE;

@@ -18,7 +18,7 @@ namespace PenInkEditor
 		}
 
 		/// <summary>
-		/// The page's stationery: its template in the page colour, the right margin at the page's width, and,
+		/// The page's stationery: its template in the page colour, the page's size, the right margin at its width, and,
 		/// in real time, the receiver's dead zone (where the pen cannot be followed) shaded on it.
 		/// </summary>
 		public static Stationery getStationery(Page page, Form1.GRID grid, Form1.MARGIN margin, bool realTime, short receiverPlace, Form1 form, float pageWidthAgilix, int marginFactor)
@@ -31,6 +31,7 @@ namespace PenInkEditor
 			stationery.BackgroundColor = form.pageColor;
 			stationery.BackgroundColorStyle = StationeryColorStyle.Custom;
 			stationery.RightMarginLineSpacing = (int)pageWidthAgilix - marginFactor;
+			stationery.MinSize = page.Size;
 			if (realTime)
 			{
 				stationery.BackgroundImage = deadZoneImage(page.Size, receiverPlace, form);

@@ -23,12 +23,41 @@ namespace PenInkEditor
 		[DllImport("mapi32.dll", CharSet = CharSet.Ansi)]
 		public static extern int MAPISendDocuments(IntPtr ulUIParam, string lpszDelimChar, string lpszFullPaths, string lpszFileNames, int ulReserved);
 
+		[DllImport("libX11")]
+		private static extern IntPtr XOpenDisplay(IntPtr name);
+
+		[DllImport("libX11")]
+		private static extern int XGetInputFocus(IntPtr display, out IntPtr focus, out int revertTo);
+
+		private static IntPtr m_display;
+
 		/// <summary>
-		/// The handle of the active window of this program, 0 when another program is in front.
+		/// The handle of the active window of this program, 0 when another program is in front. Where no window
+		/// holds the X input focus (no window manager hands it out), the window of this program holding its focus.
 		/// </summary>
 		public static int GetForegroundWindow()
 		{
 			Form form = Form.ActiveForm;
+			if (form == null && Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				if (m_display == IntPtr.Zero)
+				{
+					m_display = XOpenDisplay(IntPtr.Zero);
+				}
+				IntPtr focus;
+				int revertTo;
+				XGetInputFocus(m_display, out focus, out revertTo);
+				if ((long)focus <= 1)	// None or PointerRoot
+				{
+					foreach (Form open in Application.OpenForms)
+					{
+						if (open.ContainsFocus)
+						{
+							form = open;
+						}
+					}
+				}
+			}
 			return form == null ? 0 : (int)form.Handle;
 		}
 
