@@ -293,6 +293,14 @@ public class EditorDrawingTests : EditorTestBase
             Assert.True(EditorInput.WaitFor(() => !form.buttonItemBold.Checked, 1000));
             EditorInput.Key(form, Keys.End);
             Assert.True(EditorInput.WaitFor(() => form.buttonItemBold.Checked, 1000));
+            // the size box follows the caret as it moves
+            for (int i = 0; i < 4; i++)
+                EditorInput.Key(form, Keys.Left | Keys.Shift);
+            form.comboBoxItemFontSize.ComboBox.SelectedItem = "20";
+            EditorInput.Key(form, Keys.Home);
+            Assert.Equal("12", form.comboBoxItemFontSize.ComboBox.Text);
+            EditorInput.Key(form, Keys.End);
+            Assert.Equal("20", form.comboBoxItemFontSize.ComboBox.Text);
 
             form.menuButtonItemSelectAll.PerformActivate();
             foreach (ButtonItem button in new[] { form.buttonItemItalic, form.buttonItemUnderLine, form.buttonItemCenterJustify, form.buttonItemTextBullets })

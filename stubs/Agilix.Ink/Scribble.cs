@@ -929,22 +929,25 @@ namespace Agilix.Ink.Scribble
             return base.IsInputKey(keyData);
         }
 
+        /// <summary>The control takes its keys first; KeyDown then tells with Handled that it moved the caret or deleted.</summary>
         protected override void OnKeyDown(KeyEventArgs e)
         {
+            if (!e.Control && !e.Alt)
+            {
+                if (tEl == null)
+                {
+                    if (e.KeyCode == Keys.Delete && sel != null) Delete();
+                }
+                else
+                {
+                    switch (e.KeyCode)
+                    {
+                        case Keys.Left: case Keys.Right: case Keys.Up: case Keys.Down: case Keys.Home: case Keys.End: MoveCaret(e.KeyCode, e.Shift); e.Handled = true; break;
+                        case Keys.Delete: EraseText(true); e.Handled = true; break;
+                    }
+                }
+            }
             base.OnKeyDown(e);
-            if (e.Handled || e.Control || e.Alt) return;
-            if (tEl == null)
-            {
-                if (e.KeyCode == Keys.Delete && sel != null) Delete();
-                return;
-            }
-            switch (e.KeyCode)
-            {
-                case Keys.Left: case Keys.Right: case Keys.Up: case Keys.Down: case Keys.Home: case Keys.End: MoveCaret(e.KeyCode, e.Shift); break;
-                case Keys.Delete: EraseText(true); break;
-                default: return;
-            }
-            e.Handled = true;
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)

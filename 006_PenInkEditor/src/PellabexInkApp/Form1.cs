@@ -267,7 +267,7 @@ namespace PenInkEditor
                 STRIGHT_UP_DOWN_DEAD_ZONE_DISTANCE = Convert.ToInt16(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "Up_Down_Dead_Zone_Distance"));
                 if (STRIGHT_UP_DOWN_DEAD_ZONE_DISTANCE == 0)
                     STRIGHT_UP_DOWN_DEAD_ZONE_DISTANCE = 208;
-                printQuality = Convert.ToInt16(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "printQuality"));
+                printQuality = Convert.ToInt16(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "PrintQuality"));
                 if (printQuality <= 0 || printQuality > 100)
                     printQuality = 50;
                 offlinePlayMode = (BASE_STATION_MODES)Convert.ToInt16(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "Base_Statation_Mode"));
