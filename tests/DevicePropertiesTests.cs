@@ -270,6 +270,26 @@ public class DevicePropertiesTests : IDisposable
     }
 
     [Fact]
+    public void ApplyWritesTheUsersValuesWhereTheMachinesKeysMayNotBeWritten()
+    {
+        // HKEY_DYN_DATA, which Windows NT does not have, cannot be written: under Mono a file stands where its key would be
+        string blocked = "/etc/mono/registry/DynData/software";
+        Directory.CreateDirectory(Path.GetDirectoryName(blocked));
+        File.WriteAllText(blocked, "");
+        try
+        {
+            var manager = Start<PELLABEXPropNew>();
+            manager.trackBarSpeed.Value = 60;
+            manager.btnApply.PerformClick();
+            Assert.Equal(60u, Saved()[0]);
+        }
+        finally
+        {
+            File.Delete(blocked);
+        }
+    }
+
+    [Fact]
     public void RestoreDefaultsAsksAndPutsTheDefaultsBack()
     {
         string word = NewFile("winword.exe"), powerpnt = NewFile("powerpnt.exe"), notes = NewFile("notes.exe");

@@ -274,6 +274,32 @@ public class EditorDrawingTests : EditorTestBase
     }
 
     [Fact]
+    public void AtTheFirstStartTheToolbarShowsThePenAndItsColourChosen()
+    {
+        RunMain(new string[0], form =>
+        {
+            EditorInput.Loaded(form);
+            Assert.True(form.toolBarDesign.Items.OfType<WidthMenu>().First().Checked);
+            ColorMenu colors = form.toolBarDesign.Items.OfType<ColorMenu>().Single();
+            Assert.Equal(Color.MediumBlue.ToArgb(), colors.Items.OfType<ColorMenuItem>().Single(i => i.Checked).Color.ToArgb());
+        });
+    }
+
+    [Fact]
+    public void ThePensColourLeavesTheTextColourAsChosen()
+    {
+        RunMain(new string[0], form =>
+        {
+            EditorInput.Loaded(form);
+            Item<ColorMenuItem>(Menu<ColorMenu>(form, "textColorMenu"), i => i.Color == Color.Blue).PerformActivate();
+            Item<ColorMenuItem>(Menu<ColorMenu>(form, "colorMenu"), i => i.Color == Color.Green).PerformActivate();
+            EditorInput.Type(form, "blue", 60, 450);
+            Assert.Contains(@"\red0\green0\blue255;", Rtf(form));
+            Assert.DoesNotContain(@"\red0\green128\blue0;", Rtf(form));
+        });
+    }
+
+    [Fact]
     public void FormattingToolbarFormatsTheSelectionAndFollowsTheCaret()
     {
         RunMain(new string[0], form =>

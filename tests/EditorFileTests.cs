@@ -2,7 +2,9 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Diagnostics;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Agilix.Ink.Scribble;
@@ -396,11 +398,15 @@ public class EditorFileTests : EditorTestBase, IDisposable
         string[] outputs = { Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"), "/var/spool/cups-pdf" };
         Func<string[]> printed = () => outputs.Where(Directory.Exists).SelectMany(folder => Directory.GetFiles(folder, "*.pdf", SearchOption.AllDirectories)).ToArray();
         string[] before = printed();
+        string page = Path.Combine(dir, "page.png"), sheet = Path.Combine(dir, "sheet");
         RunMain(new string[0], form =>
         {
             EditorInput.Loaded(form);
             EditorInput.AddPages(form, 1);
             EditorInput.Draw(form);
+            EditorInput.Type(form, "printed words", 60, 200);
+            using (FileStream stream = File.Create(page))
+                Agilix.Ink.Converters.Image.ExportPage(form.m_scribble.Document, 1, stream);
             AnswerAccept();
             form.menuItemPrint.PerformActivate();
         });
@@ -408,7 +414,34 @@ public class EditorFileTests : EditorTestBase, IDisposable
         string job = printed().Except(before).First();
         Assert.True(EditorInput.WaitFor(() => File.ReadAllText(job).Contains("%%EOF"), 10000));
         Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(job), @"/Type\s*/Page\b").Count);
+
+        // the second sheet (Debian's poppler-utils draws it) has the words where the page has them, beside its ink
+        Process.Start(new ProcessStartInfo("pdftoppm", "-r 96 -f 2 -l 2 -singlefile -png \"" + job + "\" \"" + sheet + "\"") { UseShellExecute = false }).WaitForExit();
         File.Delete(job);
+        Func<Color, bool> ink = c => c.R > 150 && c.G < 100 && c.B < 100, words = c => c.R + c.G + c.B < 200;
+        using (Bitmap onPage = new Bitmap(page), onSheet = new Bitmap(sheet + ".png"))
+        {
+            Rectangle pageInk = Box(onPage, ink), sheetInk = Box(onSheet, ink), pageWords = Box(onPage, words), sheetWords = Box(onSheet, words);
+            float scale = sheetInk.Width / (float)pageInk.Width;
+            Assert.InRange(sheetWords.X - sheetInk.X, scale * (pageWords.X - pageInk.X) - 5, scale * (pageWords.X - pageInk.X) + 5);
+            Assert.InRange(sheetWords.Y - sheetInk.Y, scale * (pageWords.Y - pageInk.Y) - 5, scale * (pageWords.Y - pageInk.Y) + 5);
+        }
+    }
+
+    // The smallest rectangle that holds the pixels of the picture that are which.
+    static Rectangle Box(Bitmap picture, Func<Color, bool> which)
+    {
+        int left = int.MaxValue, top = int.MaxValue, right = -1, bottom = -1;
+        for (int y = 0; y < picture.Height; y++)
+            for (int x = 0; x < picture.Width; x++)
+                if (which(picture.GetPixel(x, y)))
+                {
+                    left = Math.Min(left, x);
+                    top = Math.Min(top, y);
+                    right = Math.Max(right, x);
+                    bottom = Math.Max(bottom, y);
+                }
+        return Rectangle.FromLTRB(left, top, right + 1, bottom + 1);
     }
 
     [Fact]
@@ -456,6 +489,59 @@ public class EditorFileTests : EditorTestBase, IDisposable
             Assert.Equal(100, key.GetValue("Zoom"));
     }
 
+    [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+    [DllImport("libX11.so.6")] static extern IntPtr XDefaultRootWindow(IntPtr display);
+    [DllImport("libX11.so.6")] static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+    [DllImport("libX11.so.6")] static extern int XFetchName(IntPtr display, IntPtr window, out string name);
+    [DllImport("libX11.so.6")] static extern int XGetGeometry(IntPtr display, IntPtr window, out IntPtr root, out int x, out int y, out int width, out int height, out int border, out int depth);
+    [DllImport("libX11.so.6")] static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+    [DllImport("libX11.so.6")] static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, long[] xevent);
+    [DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
+
+    [Fact]
+    public void TheEditorStartedAsItsUsersStartItEndsWithExitCodeZero()
+    {
+        using (Process editor = Process.Start(new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PenInkEditor.exe")) { UseShellExecute = false }))
+        try
+        {
+            // its window (not the splash screen of the same name) closed as a window manager closes it: WM_DELETE_WINDOW
+            IntPtr display = XOpenDisplay(IntPtr.Zero), window = IntPtr.Zero;
+            Func<IntPtr, bool> isEditor = w =>
+            {
+                IntPtr root;
+                int x, y, width, height, border, depth;
+                string name;
+                XFetchName(display, w, out name);
+                XGetGeometry(display, w, out root, out x, out y, out width, out height, out border, out depth);
+                return name == "Pen&Ink Editor" && width > 500;
+            };
+            Assert.True(EditorInput.WaitFor(() =>
+            {
+                IntPtr root, parent, children;
+                int count;
+                XQueryTree(display, XDefaultRootWindow(display), out root, out parent, out children, out count);
+                window = Enumerable.Range(0, count).Select(i => Marshal.ReadIntPtr(children, i * IntPtr.Size)).FirstOrDefault(isEditor);
+                return window != IntPtr.Zero;
+            }, 60000));
+            Thread.Sleep(3000);
+            long[] close = new long[24];
+            close[0] = 33; // ClientMessage
+            close[4] = (long)window;
+            close[5] = (long)XInternAtom(display, "WM_PROTOCOLS", false);
+            close[6] = 32;
+            close[7] = (long)XInternAtom(display, "WM_DELETE_WINDOW", false);
+            XSendEvent(display, window, false, IntPtr.Zero, close);
+            XFlush(display);
+            Assert.True(editor.WaitForExit(60000));
+            Assert.Equal(0, editor.ExitCode);
+        }
+        finally
+        {
+            if (!editor.HasExited)
+                editor.Kill();
+        }
+    }
+
     [Fact]
     public void FileNamedOnTheCommandLineOpensAtStart()
     {
@@ -469,16 +555,39 @@ public class EditorFileTests : EditorTestBase, IDisposable
     }
 
     [Fact]
+    public void AFileNamedOnTheCommandLineThatIsNotThereLeavesTheEmptyPage()
+    {
+        RunMain(new[] { Path.Combine(dir, "missing.ant") }, form =>
+        {
+            // the editor says that the file is not there: answered when it comes, unless RunMain answered it first
+            using (System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                ok.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && f.AcceptButton != null);
+                    if (box != null)
+                        ((Button)box.AcceptButton).PerformClick();
+                };
+                ok.Start();
+                EditorInput.Loaded(form);
+            }
+            Assert.Equal(1, form.m_scribble.Document.Pages.Count);
+            EditorInput.Type(form, "kept");
+            Assert.Equal("kept", EditorInput.Text(form));
+        });
+    }
+
+    [Fact]
     public void FileDroppedOnTheWindowOpens()
     {
         string file = AntFile("dropped.ant", 3);
         RunMain(new string[0], form =>
         {
             EditorInput.Loaded(form);
-            // what Mono's drag and drop hands over for a file from the desktop
+            // what Mono's drag and drop hands over for a file from another program: "FileName" is one string
             DataObject data = new DataObject();
             data.SetData(DataFormats.FileDrop, new[] { file });
-            data.SetData("FileName", new[] { file });
+            data.SetData("FileName", file);
             DragEventArgs drag = new DragEventArgs(data, 0, 100, 100, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.None);
             EditorInput.Raise(form, "OnDragEnter", drag);
             Assert.Equal(DragDropEffects.Copy, drag.Effect);

@@ -57,6 +57,21 @@ public class EditorViewTests : EditorTestBase
         return dialog => dialog.DialogResult = result;
     }
 
+    // What the screen shows of the area of the control once its pending paints are done.
+    static System.Drawing.Bitmap OnScreen(Control control, System.Drawing.Rectangle area)
+    {
+        WaitFor(() => false, 500);
+        System.Drawing.Bitmap shot = new System.Drawing.Bitmap(area.Width, area.Height);
+        using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(shot))
+            g.CopyFromScreen(control.PointToScreen(area.Location), System.Drawing.Point.Empty, area.Size);
+        return shot;
+    }
+
+    static bool Same(System.Drawing.Bitmap a, System.Drawing.Bitmap b)
+    {
+        return Enumerable.Range(0, a.Width * a.Height).All(i => a.GetPixel(i % a.Width, i / a.Width) == b.GetPixel(i % a.Width, i / a.Width));
+    }
+
     static void UseProduct2()
     {
         using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\Pellabex Technologies"))
@@ -121,12 +136,19 @@ public class EditorViewTests : EditorTestBase
             languages.Single(i => i.Text == "Arabic").PerformActivate();
             Assert.Equal(ar("EditMenu"), form.menuItem2.Text);
             Assert.Equal(ar("PenToolTip"), form.penTooltip);
+            Assert.Equal(ar("PenToolTip"), form.toolBarDesign.Items.OfType<welleZa.WidthMenu>().First().ToolTipText);
             Assert.Equal(ar("notConnected"), form.notConnectedLabel);
             Assert.Equal(RightToLeft.Yes, form.RightToLeft);
             Assert.True(WaitFor(() => form.menuItem1.Bounds.Right > form.menuItem4.Bounds.Right));
             languages.Single(i => i.Text == "English").PerformActivate();
             Assert.Equal(en("EditMenu"), form.menuItem2.Text);
             Assert.Equal(RightToLeft.No, form.RightToLeft);
+            // the pages pane's caption, drawn by its dock container, follows
+            Control pane = form.dockableWindow1;
+            System.Drawing.Rectangle caption = new System.Drawing.Rectangle(pane.Left, pane.Top - 18, pane.Width, 18);
+            System.Drawing.Bitmap english = OnScreen(pane.Parent, caption);
+            languages.Single(i => i.Text == "Spanish").PerformActivate();
+            Assert.False(Same(english, OnScreen(pane.Parent, caption)));
             Assert.Equal(1, languages.Count(i => i.Checked));
         });
     }
@@ -152,6 +174,8 @@ public class EditorViewTests : EditorTestBase
             System.Drawing.Point[] level = form.m_scribble.Ink.Strokes[1].GetPoints();
             Assert.Equal(level[0].Y, level[level.Length - 1].Y);
             fromMenu = true;
+            Control pane = form.dockableWindow1;
+            System.Drawing.Bitmap thumbnail = OnScreen(pane, pane.ClientRectangle);
             WithDialog(() => form.menuButtonItemSetRecevierPosition.PerformActivate(), dialog =>
             {
                 Assert.False(UFDPosition.instance().lblInthefuture.Visible);
@@ -162,6 +186,7 @@ public class EditorViewTests : EditorTestBase
             System.Drawing.Point[] turned = form.m_scribble.Ink.Strokes[1].GetPoints();
             Assert.Equal(turned[0].X, turned[turned.Length - 1].X);
             Assert.True(turned.All(p => p.X > 0 && p.X < form.pageWidthAgilix && p.Y > 0 && p.Y < form.pageHeightAgilix));
+            Assert.False(Same(thumbnail, OnScreen(pane, pane.ClientRectangle)));
         });
         File.Delete(eli);
     }
@@ -447,5 +472,18 @@ public class EditorViewTests : EditorTestBase
         Assert.Equal("200|SQURES5X5|LEFT|False|False|3|Red|4|Lime|5|Green|215.9|279.4|" + note, before);
         RunMain(new string[0], form => Assert.Equal(before, state(form)));
         File.Delete(note);
+    }
+
+    [Fact]
+    public void AWindowPositionAboveTheScreensEdgeIsReadBack()
+    {
+        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(ProductInfo.EPOSKEY))
+        {
+            key.SetValue("Width", 800);
+            key.SetValue("Height", 600);
+            key.SetValue("Left", 10);
+            key.SetValue("Top", -5);
+        }
+        RunMain(new string[0], form => Assert.True(form.Visible));
     }
 }

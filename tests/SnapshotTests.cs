@@ -16,6 +16,65 @@ using welleZa;
 using Xunit;
 using SnapshotForm = ScreenShot.ScreenShot;
 
+// Real mouse and keyboard input through the X server's XTest extension (Xvfb has it): it reaches the controls as a user's does.
+internal static class XInput
+{
+    internal const int Control_L = 0xffe3;
+
+    [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+    [DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
+    [DllImport("libX11.so.6")] static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
+    [DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, IntPtr delay);
+    [DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, IntPtr delay);
+    [DllImport("libXtst.so.6")] static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, IntPtr delay);
+
+    static readonly IntPtr display = XOpenDisplay(IntPtr.Zero);
+
+    internal static void Pump(int milliseconds = 200)
+    {
+        for (int i = 0; i < milliseconds / 10; i++)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
+    }
+
+    internal static bool Until(Func<bool> condition)
+    {
+        for (int i = 0; i < 100 && !condition(); i++)
+            Pump(30);
+        return condition();
+    }
+
+    internal static void Move(Control control, Point p)
+    {
+        p = control.PointToScreen(p);
+        XTestFakeMotionEvent(display, -1, p.X, p.Y, IntPtr.Zero);
+        XFlush(display);
+        Pump();
+    }
+
+    // The left button pressed or let go where the mouse is.
+    internal static void Button(bool press)
+    {
+        XTestFakeButtonEvent(display, 1, press, IntPtr.Zero);
+        XFlush(display);
+    }
+
+    internal static void Key(int keysym, int modifier = 0)
+    {
+        uint mod = modifier == 0 ? 0u : XKeysymToKeycode(display, (IntPtr)modifier), key = XKeysymToKeycode(display, (IntPtr)keysym);
+        if (mod != 0)
+            XTestFakeKeyEvent(display, mod, true, IntPtr.Zero);
+        XTestFakeKeyEvent(display, key, true, IntPtr.Zero);
+        XTestFakeKeyEvent(display, key, false, IntPtr.Zero);
+        if (mod != 0)
+            XTestFakeKeyEvent(display, mod, false, IntPtr.Zero);
+        XFlush(display);
+        Pump();
+    }
+}
+
 // Snapshot as its Main starts it: the ScreenShot form, shown; its toolbar items activated, the mouse and keys through X.
 public class SnapshotTests : IDisposable
 {
@@ -46,21 +105,14 @@ public class SnapshotTests : IDisposable
         mono_runtime_set_main_args(hostArgs.Length, hostArgs);
     }
 
-    [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
-    [DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
-    [DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, IntPtr delay);
-    static readonly IntPtr display = XOpenDisplay(IntPtr.Zero);
-
     // Presses the left button at from, moves to to and lets go there (points of control).
     static void Drag(Control control, Point from, Point to)
     {
         XInput.Move(control, from);
-        XTestFakeButtonEvent(display, 1, true, IntPtr.Zero);
-        XFlush(display);
+        XInput.Button(true);
         for (int i = 1; i <= 10; i++)
             XInput.Move(control, new Point(from.X + (to.X - from.X) * i / 10, from.Y + (to.Y - from.Y) * i / 10));
-        XTestFakeButtonEvent(display, 1, false, IntPtr.Zero);
-        XFlush(display);
+        XInput.Button(false);
         XInput.Pump(300);
     }
 
@@ -250,6 +302,30 @@ public class SnapshotTests : IDisposable
     }
 
     [Fact]
+    public void UndoTakesBackAnEraseThenTheStrokesBeforeItAndRedoRepeatsThem()
+    {
+        Start();
+        var undo = Get<ButtonItem>("UndoBTN");
+        var redo = Get<ButtonItem>("RedoBTN");
+        Drag(Scribble, new Point(100, 100), new Point(300, 100));
+        Drag(Scribble, new Point(100, 300), new Point(300, 300));
+        Item<WidthMenuItem>(Get<WidthMenu>("eraserWidthMenu"), i => i.Width == 7).PerformActivate();
+        Drag(Scribble, new Point(200, 50), new Point(200, 150));
+        int erased = Strokes.Count;
+        Assert.NotEqual(2, erased);
+
+        undo.PerformActivate();
+        Assert.Equal(2, Strokes.Count);
+        undo.PerformActivate();
+        Assert.Equal(1, Strokes.Count);
+        Assert.True(undo.Enabled);
+        redo.PerformActivate();
+        redo.PerformActivate();
+        Assert.Equal(erased, Strokes.Count);
+        Assert.False(redo.Enabled);
+    }
+
+    [Fact]
     public void CropKeepsTheDraggedRectangle()
     {
         Show(Color.Lime, new Rectangle(100, 150, 200, 150));
@@ -309,7 +385,7 @@ public class SnapshotTests : IDisposable
     }
 
     [Fact]
-    public void PrintOpensThePrintDialogForTheOnePage()
+    public void PrintOpensThePrintDialogForTheDocumentsPages()
     {
         Start();
         string[] range = null;
@@ -322,10 +398,8 @@ public class SnapshotTests : IDisposable
         Get<ButtonItem>("buttonPrint").PerformActivate();
 
         Assert.Equal(new[] { "Print" }, said);
-        Assert.Equal(new[] { "1", "1" }, range);
+        Assert.Equal(new[] { "1", Scribble.Document.Pages.Count.ToString() }, range);
     }
-
-    [DllImport("libc")] static extern int unlink(string path);
 
     [Fact]
     public void EmailHandsTheSavedPictureToTheMailClient()
@@ -343,8 +417,8 @@ public class SnapshotTests : IDisposable
         }
 
         string sent = Directory.GetFiles(outbox).Single();
-        // the picture is written by libgdiplus, which takes the "\" of the path literally
-        unlink(Path.GetTempPath() + "\\" + Path.GetFileName(sent));
+        // nothing is left in the temp folder, under that name or another that ends in it
+        Assert.DoesNotContain(Directory.GetFiles(Path.GetTempPath()), file => file.EndsWith(Path.GetFileName(sent)));
         Assert.Matches(@"^Snapshot_\d+_\d+_\d{4}_\d\d_\d\d_\d\d\.jpg$", Path.GetFileName(sent));
         Assert.Equal(new byte[] { 0xFF, 0xD8 }, Head(sent));
         using (Image image = Image.FromFile(sent))

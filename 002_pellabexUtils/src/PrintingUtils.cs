@@ -51,7 +51,15 @@ public class PrintingUtils
 		Rectangle margins = e.MarginBounds;
 		float scale = System.Math.Min(margins.Width / (float)pageSize.Width, margins.Height / (float)pageSize.Height);
 		Rectangle dest = new Rectangle(margins.X, margins.Y, (int)(pageSize.Width * scale), (int)(pageSize.Height * scale));
-		new Renderer(m_document).Draw(e.Graphics, m_page, dest, pageSize);
+		// Mono's printer Graphics places text and clipped images at another scale than lines: print the page as one picture
+		using (Bitmap page = new Bitmap(dest.Width, dest.Height))
+		{
+			using (Graphics graphics = Graphics.FromImage(page))
+			{
+				new Renderer(m_document).Draw(graphics, m_page, new Rectangle(Point.Empty, dest.Size), pageSize);
+			}
+			e.Graphics.DrawImage(page, dest);
+		}
 		m_page++;
 		e.HasMorePages = m_page <= m_lastPage;
 	}

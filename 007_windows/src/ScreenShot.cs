@@ -688,6 +688,9 @@ namespace ScreenShot
 
 				SnapShotScribble.Document = rtsDocument;
 
+				// Create a new page for our document
+		
+				rtsDocument.Pages.Add(new Page(rtsDocument));
 				SnapShotScribble.ScrollingDirections = ScrollingDirections.Both;
 				SnapShotScribble.Stationery = new Stationery();
 				SnapShotScribble.Document.Pages[0].Stationery.AlignImageWithMinSize = false;
@@ -1384,7 +1387,7 @@ namespace ScreenShot
 			
 				DateTime dt = DateTime.Now;
 				sTime = dt.ToString(sTimeFormat);
-				sFile = sPath +"\\"+ defaultFileName+"_"+sTime+".jpg";
+				sFile = Path.Combine(sPath, defaultFileName+"_"+sTime+".jpg");
 				try 
 				{
 					if (File.Exists(sFile))

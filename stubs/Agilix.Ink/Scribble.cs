@@ -56,20 +56,26 @@ namespace Agilix.Ink.Scribble
 
     internal sealed class PageState : UndoStep
     {
-        readonly List<Stroke> strokes;
+        // the strokes themselves (the other steps hold them too), with their points and attributes as they were
+        readonly List<(Stroke Stroke, Point[] Points, DrawingAttributes Attributes)> strokes;
         readonly List<DrawElement> elements;
 
         internal PageState(Page page)
         {
             Page = page;
-            strokes = page.Ink.List.Select(s => s.Clone()).ToList();
+            strokes = page.Ink.List.Select(s => (s, s.Points, s.DrawingAttributes.Clone())).ToList();
             elements = page.DrawElements.List.Select(e => e.Clone()).ToList();
         }
 
         internal override UndoStep Revert()
         {
             var now = new PageState(Page);
-            Page.Ink.List = strokes;
+            foreach (var s in strokes)
+            {
+                s.Stroke.Points = s.Points;
+                s.Stroke.DrawingAttributes = s.Attributes;
+            }
+            Page.Ink.List = strokes.Select(s => s.Stroke).ToList();
             Page.DrawElements.List.Clear();
             Page.DrawElements.List.AddRange(elements);
             return now;
@@ -508,12 +514,14 @@ namespace Agilix.Ink.Scribble
             f.Report(c.Font, c.Size, c.Style, c.Color, pf.Align, pf.List, valid);
         }
 
-        /// <summary>Applies the format to the selected text (or the caret's paragraph), to selected strokes (colour) and text elements, and to what is typed next.</summary>
+        /// <summary>Applies the format to the selected text (or the caret's paragraph), to selected strokes (colour) and text elements, and to what is typed next;
+        /// while a writing mode is current (the overlay's), to the selected strokes only.</summary>
         public void Format(Format format)
         {
             var page = CurrentPage(false);
             bool para = (format.Applied & (Fmt.AlignmentF | FormatFlags.ListFormat)) != 0;
-            if (tEl != null && (TextRange || para))
+            bool inkOnly = overlay.CurrentMode is WritingInstrumentMode;
+            if (!inkOnly && tEl != null && (TextRange || para))
             {
                 bool onPage = page != null && page.DrawElements.List.Contains(tEl);
                 if (onPage) Record();
@@ -524,11 +532,14 @@ namespace Agilix.Ink.Scribble
             {
                 Record();
                 if ((format.Applied & Fmt.ColorF) != 0) foreach (var s in sel.Strokes) s.DrawingAttributes.Color = format.Color;
-                foreach (var t in sel.Elements.OfType<TextElement>()) t.Apply(0, t.Text.Length, format);
+                if (!inkOnly) foreach (var t in sel.Elements.OfType<TextElement>()) t.Apply(0, t.Text.Length, format);
                 Done();
             }
-            typing = Typing.Apply(format);
-            typingPara = typingPara.Apply(format);
+            if (!inkOnly)
+            {
+                typing = Typing.Apply(format);
+                typingPara = typingPara.Apply(format);
+            }
             Invalidate();
         }
 

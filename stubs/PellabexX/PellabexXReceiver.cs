@@ -9,8 +9,8 @@ namespace JalvaRex
 	/// <summary>
 	/// One receiver (base ID 1) that is there while the connection is open, unless the setting PELLABEX_PEN_POINTS
 	/// names a file that is not there (no receiver plugged in). The pen's points are read from
-	/// the text file that the setting PELLABEX_PEN_POINTS names (one "x y type" a line, bit 0 of type = pen
-	/// down) and are raised as ReceivePoint on the UI thread while connected and not paused.
+	/// the text file that the setting PELLABEX_PEN_POINTS names (one "x y type" a line, bit 0 of type set while
+	/// the pen is near: 1 hovering, 3 writing) and are raised as ReceivePoint on the UI thread while connected and not paused.
 	/// </summary>
 	public class PellabexXReceiver : _DPellabexX
 	{

@@ -57,15 +57,7 @@ namespace TD.SandBar
 
         internal void Changed(bool layout) { Collection?.ItemChanged(layout); }
 
-        internal void RaiseActivate() { Activate?.Invoke(this, EventArgs.Empty); }
-
-        internal void PerformActivate()
-        {
-            if (Collection?.Parent is MenuItemBase menu && this is MenuItemBase item)
-                menu.OnItemActivate(item);
-            else
-                RaiseActivate();
-        }
+        internal void PerformActivate() { Activate?.Invoke(this, EventArgs.Empty); }
 
         protected override void Dispose(bool disposing)
         {
@@ -150,8 +142,6 @@ namespace TD.SandBar
         internal PopupMenu OpenPopup;
 
         protected virtual PopupMenu CreatePopup(IPopupMenuHost host) { return new PopupMenu(this, host); }
-
-        protected internal virtual void OnItemActivate(MenuItemBase item) { item.RaiseActivate(); }
 
         internal void ShowPopup(IPopupMenuHost host, Rectangle anchor, bool beside, Form owner, PopupMenu parent, Control bar)
         {

@@ -85,6 +85,13 @@ namespace TD.SandDock
             open = false;
             (Parent as DockContainer)?.WindowsChanged();
         }
+
+        // the container paints the caption
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            Parent?.Invalidate();
+        }
     }
 
     public class DockContainer : ContainerControl

@@ -54,11 +54,20 @@ namespace Utility
 			}
 		}
 
+		/// <summary>
+		/// A write that the user may not make (HKLM for a normal user, HKEY_DYN_DATA where there is none) is let pass.
+		/// </summary>
 		private void SetValue(RegistryKey rootKey, string subKey, string name, object value, RegistryValueKind kind)
 		{
-			using (RegistryKey key = rootKey.CreateSubKey(subKey))
+			try
 			{
-				key.SetValue(name, value, kind);
+				using (RegistryKey key = rootKey.CreateSubKey(subKey))
+				{
+					key.SetValue(name, value, kind);
+				}
+			}
+			catch (Exception)
+			{
 			}
 		}
 	}

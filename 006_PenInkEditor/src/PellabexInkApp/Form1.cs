@@ -135,7 +135,7 @@ namespace PenInkEditor
                 eraserWidthMenuItem = new WidthMenuItem();
             if (colorMenuItem == null)
                 colorMenuItem = new ColorMenuItem();
-            colorMenuItem.Color = Color.Black;
+            colorMenuItem.Color = inkColor;
             widthMenuItem.Width = inkWidth;
             markerWidthMenuItem.Width = markerWidth;
             eraserWidthMenuItem.Width = eraserWidth;
@@ -157,7 +157,11 @@ namespace PenInkEditor
             menuButtonItemFormatText.Checked = true;
             dockableWindow1.Open();
             menuButtonItemPagesThumbnails.Checked = true;
-            InitComboBoxes();
+            if (isInit == false)
+            {
+                InitComboBoxes();
+                isInit = true;
+            }
         }
 
         /**
@@ -185,8 +189,8 @@ namespace PenInkEditor
                     WindowState = FormWindowState.Normal;
                     this.Width = Convert.ToInt32(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "Width"));
                     this.Height = Convert.ToInt32(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "Height"));
-                    this.Left = Convert.ToInt32(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "Left"));
-                    this.Top = Convert.ToInt32(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "Top"));
+                    this.Left = (int)reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "Left");
+                    this.Top = (int)reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "Top");
                 }
 
                 if (this.Width == 0)
@@ -623,7 +627,7 @@ namespace PenInkEditor
             m_FileName = null;
             chooseMouse(true);
             dropDownMenuItemColors.Activate += new EventHandler(colorChoose);
-            if (tempFileName == null || tempFileName.Equals(""))
+            if (tempFileName == null || tempFileName.Equals("") || !File.Exists(tempFileName))
             {
                 AddPage(false);
                 m_scribble.PageChanged += new EventHandler(m_scribble_PageChanged);

@@ -747,6 +747,7 @@ namespace PenInkEditor
 				if(m_scribble.Ink.Strokes.Count != 00)
 				{
 					m_graphicsUtils.RotateInkByAngleForReceiver(m_rotateAngle);
+					updateAllThumbnails(true);
 					m_scribble.Modified = true;	
 				}
 				changeSelectedPage(m_scribble.PageIndex+1, false, true);
@@ -874,7 +875,7 @@ namespace PenInkEditor
 
 			if ((e.AllowedEffect & DragDropEffects.Copy) == DragDropEffects.Copy)
 			{
-				Array data = e.Data.GetData("FileName") as Array;
+				Array data = e.Data.GetData(DataFormats.FileDrop) as Array;
 				if (data != null)
 				{
 					if ((data.Length == 1) && (data.GetValue(0) is String))

@@ -23,7 +23,6 @@ namespace PenInkEditor
 			{
 				m_languageFile = newLanguageFile;
 				ResourceManager rm = new ResourceManager(m_languageFile, ProductInfo.m_AboutDlgAsm);
-				rm.IgnoreCase = true;
 				Form1 form = Form1.instance();
 
 				string oldAppName = Form1.appName;

@@ -14,7 +14,6 @@ namespace PenInkEditor
 			try
 			{
 				ResourceManager rm = new ResourceManager(newLanguageFile, ProductInfo.m_AboutDlgAsm);
-				rm.IgnoreCase = true;
 				pageSetupForm form = pageSetupForm.instance();
 				form.Text = rm.GetString("Preferences");
 				form.groupBox1.Text = rm.GetString("groupBox1");

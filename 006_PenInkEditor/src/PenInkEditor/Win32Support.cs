@@ -68,7 +68,9 @@ namespace PenInkEditor
 		{
 			Graphics graphics = Graphics.FromImage(new Bitmap(1, 1));
 			m_memoryDCs.Add(graphics);
-			return graphics.GetHdc();
+			IntPtr memoryDC = graphics.GetHdc();
+			graphics.ReleaseHdc(memoryDC);
+			return memoryDC;
 		}
 
 		public static void SelectObject(IntPtr hdc, IntPtr hObject)

@@ -14,15 +14,5 @@ namespace welleZa
         {
             return new ColorMenuPopup(this, host);
         }
-
-        // the chosen color is the checked one
-        protected override void OnItemActivate(MenuItemBase item)
-        {
-            foreach (MenuButtonItem colorItem in Items)
-            {
-                colorItem.Checked = colorItem == item;
-            }
-            base.OnItemActivate(item);
-        }
     }
 }

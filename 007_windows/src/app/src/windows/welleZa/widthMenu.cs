@@ -14,15 +14,5 @@ namespace welleZa
         {
             return new WidthMenuPopup(this, host);
         }
-
-        // the chosen width is the checked one
-        protected override void OnItemActivate(MenuItemBase item)
-        {
-            foreach (MenuButtonItem widthItem in Items)
-            {
-                widthItem.Checked = widthItem == item;
-            }
-            base.OnItemActivate(item);
-        }
     }
 }
