@@ -288,9 +288,12 @@ public class EditorDrawingTests : EditorTestBase
     [Fact]
     public void ThePensColourLeavesTheTextColourAsChosen()
     {
+        Product2();
         RunMain(new string[0], form =>
         {
             EditorInput.Loaded(form);
+            Menu<WidthMenu>(form, "widthMenu").PerformActivate();
+            EditorInput.Drag(form, Line);
             Item<ColorMenuItem>(Menu<ColorMenu>(form, "textColorMenu"), i => i.Color == Color.Blue).PerformActivate();
             Item<ColorMenuItem>(Menu<ColorMenu>(form, "colorMenu"), i => i.Color == Color.Green).PerformActivate();
             EditorInput.Type(form, "blue", 60, 450);

@@ -40,7 +40,7 @@ namespace Agilix.Ink.Scribble
         Matrix view = new Matrix();
         internal RtsOverlay(Control owner) { this.owner = owner; }
 
-        /// <summary>The mode in effect now (it shows in the cursor); each press starts again from the Scribble's StylusMode.</summary>
+        /// <summary>The mode in effect now (it shows in the cursor); each press sets the Scribble's StylusMode until its release.</summary>
         public StylusMode CurrentMode { get; set; }
 
         /// <summary>Maps the page at the Scribble's zoom to the control.</summary>
@@ -900,6 +900,7 @@ namespace Agilix.Ink.Scribble
         {
             var g = gesture;
             gesture = Gesture.None;
+            overlay.CurrentMode = null;
             switch (g)
             {
                 case Gesture.Ink: FinishStroke(); break;
