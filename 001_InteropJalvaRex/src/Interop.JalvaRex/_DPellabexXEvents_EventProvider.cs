@@ -53,6 +53,10 @@ namespace JalvaRex
 			Monitor.Enter(this);
 			try
 			{
+				if (m_aEventSinkHelpers == null)
+				{
+					return;
+				}
 				int count = m_aEventSinkHelpers.Count;
 				int num = 0;
 				if (0<count)
@@ -116,6 +120,10 @@ namespace JalvaRex
 			Monitor.Enter(this);
 			try
 			{
+				if (m_aEventSinkHelpers == null)
+				{
+					return;
+				}
 				int count = m_aEventSinkHelpers.Count;
 				int num = 0;
 				if (0<count)
@@ -179,6 +187,10 @@ namespace JalvaRex
 			Monitor.Enter(this);
 			try
 			{
+				if (m_aEventSinkHelpers == null)
+				{
+					return;
+				}
 				int count = m_aEventSinkHelpers.Count;
 				int num = 0;
 				if (0<count)
@@ -242,6 +254,10 @@ namespace JalvaRex
 			Monitor.Enter(this);
 			try
 			{
+				if (m_aEventSinkHelpers == null)
+				{
+					return;
+				}
 				int count = m_aEventSinkHelpers.Count;
 				int num = 0;
 				if (0<count)
@@ -305,6 +321,10 @@ namespace JalvaRex
 			Monitor.Enter(this);
 			try
 			{
+				if (m_aEventSinkHelpers == null)
+				{
+					return;
+				}
 				int count = m_aEventSinkHelpers.Count;
 				int num = 0;
 				if (0<count)

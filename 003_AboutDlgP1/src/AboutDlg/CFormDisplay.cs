@@ -24,6 +24,7 @@ namespace PELLABEX.AboutDlgP1
 
         public ArrayList getLanguagesArray(string strApplication)
         {
+            languagesArray = new ArrayList();
             this.FillLanguages(strApplication);
             return languagesArray;
         }
@@ -64,7 +65,7 @@ namespace PELLABEX.AboutDlgP1
                 this.m_form.linkLabelPellabex.Text = manager.GetString("URL");
                 this.m_form.Text = manager.GetString("AppName");
                 Assembly.GetExecutingAssembly();
-                System.IO.Stream manifestResourceStream = this.GetType().Assembly.GetManifestResourceStream("");
+                System.IO.Stream manifestResourceStream = this.GetType().Assembly.GetManifestResourceStream("PELLABEX.AboutDlgP1.pellabex.ico");
                 Icon icon = new Icon(manifestResourceStream);
                 this.m_form.Icon = icon;
             }
