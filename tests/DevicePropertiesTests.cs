@@ -148,6 +148,29 @@ public class DevicePropertiesTests : IDisposable
     }
 
     [Fact]
+    public void SetClockReadsAHardwareListWithoutWhitespaceAndSaysWhenTheListCannotBeRead()
+    {
+        string list = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HardwareID.xml");
+        string kept = File.ReadAllText(list);
+        Environment.SetEnvironmentVariable("PELLABEX_PEN_DRIVE", temp);
+        try
+        {
+            File.WriteAllText(list, "<HardwareIDs><HID id=\"USB\\VID_0E20&amp;PID_0101\"/></HardwareIDs>");
+            var clock = Start<PELLABEX_SAProp>();
+            Assert.Equal(new[] { clock.messageSuccessfully }, WithDialogs(clock.btnSetClock.PerformClick, Answer(DialogResult.OK)));
+            Assert.True(File.Exists(Path.Combine(temp, "Pellabex.cfg")));
+
+            File.Delete(list);
+            var shown = WithDialogs(clock.btnSetClock.PerformClick, Answer(DialogResult.OK));
+            Assert.StartsWith(clock.messageNotSuccessfully, Assert.Single(shown));
+        }
+        finally
+        {
+            File.WriteAllText(list, kept);
+        }
+    }
+
+    [Fact]
     public void TheLanguageIsKeptOnOkCancelAndCloseAndReadBackAtTheNextStart()
     {
         var clock = Start<PELLABEX_SAProp>();
@@ -255,6 +278,7 @@ public class DevicePropertiesTests : IDisposable
         manager.radioWheelTop.Checked = true;
         manager.btnApply.PerformClick();
         Assert.Equal(new object[] { 60u, 4u, powerpnt, word }, Saved());
+        Assert.Null(Registry.DynData.OpenSubKey(GlobalDefines.PELLABEX_CHIPSET_KEY));
 
         manager.trackBarSpeed.Value = 50;
         manager.btnCancel.PerformClick();

@@ -46,15 +46,13 @@ namespace PELLABEX.PELLABEXProperties
 				xml.Read();
 				while (xml.NodeType != XmlNodeType.EndElement)
 				{
-					xml.Read();
-
 					// For the HID element read to get HardwareID for that Driver
 					if (xml.NodeType == XmlNodeType.Element) 
 					{
 						xml.MoveToNextAttribute(); // Otherwise would point to <HID>
 						hardwareID.Add(xml.Value);
-						xml.Read();
 					}
+					xml.Read();
 				}
 			}
 		}

@@ -660,14 +660,16 @@ namespace PELLABEX.PELLABEXProperties
 		{
 			txtApp.Text = path;
 			txtApp.ReadOnly = true;
+			if (picApp.Image != null)
+				picApp.Image.Dispose();
 			picApp.Image = null;
 			if (!File.Exists(path))
 				return;
 			try
 			{
-				Icon icon = CWIN32API.ExtractIconFromExe(path, false);
-				if (icon != null)
-					picApp.Image = icon.ToBitmap();
+				using (Icon icon = CWIN32API.ExtractIconFromExe(path, false))
+					if (icon != null)
+						picApp.Image = icon.ToBitmap();
 			}
 			catch (ApplicationException)
 			{

@@ -318,7 +318,7 @@ namespace PELLABEX.PELLABEXProperties
 				myDateTime = myDateTime.ToLocalTime();
 
 				// Get the path to the config file on the Flash Drive.
-				HardwareIDXMLParser hardwareIDParser = new HardwareIDXMLParser(new FileStream(Application.StartupPath+"\\HardwareID.xml", FileMode.Open));
+				HardwareIDXMLParser hardwareIDParser = new HardwareIDXMLParser(new FileStream(Application.StartupPath+"\\HardwareID.xml", FileMode.Open, FileAccess.Read));
 				TPDFilterLib.USBDriverInfoClass driver = new USBDriverInfoClass();
 				String latestVendorId = getDriveLetterByHW_ID(driver, hardwareIDParser.HardwareIDList);
 				
@@ -353,13 +353,13 @@ namespace PELLABEX.PELLABEXProperties
 			} 
 			catch (Exception ex) 
 			{
-				ex.ToString();
+				MessageBox.Show(this, messageNotSuccessfully + "\n" + ex.Message, "Device Properties", MessageBoxButtons.OK, MessageBoxIcon.Information );
 			}
 		}
 
 		private string getDriveLetterByHW_ID(USBDriverInfoClass cc, ArrayList hardwareIdList)
 		{
-			String driveLetter = null;
+			String driveLetter = "";
 			for (int i = 0; i < hardwareIdList.Count; i++)
 			{
 				driveLetter = cc.GetDriveLetterByHW_ID((String)hardwareIdList[i]) ;
@@ -375,9 +375,10 @@ namespace PELLABEX.PELLABEXProperties
 		/// <param name="pathToFile"> the path to the file to write the configurations.</param>
 		public bool WriteConfigFile(String pathToFile, DateTime dt)
 		{
+			FileStream fs = null;
 			try
 			{
-				FileStream fs = new FileStream(pathToFile, FileMode.OpenOrCreate);
+				fs = new FileStream(pathToFile, FileMode.OpenOrCreate);
 				BinaryWriter writer = new BinaryWriter(fs);
 				byte[] configHeader = new byte[15];
 				configHeader[0] = CfgCmd; //w3_cfg
@@ -412,6 +413,8 @@ namespace PELLABEX.PELLABEXProperties
 			}
 			catch(Exception)
 			{
+				if (fs != null)
+					fs.Close();
 				return false;
 			}
 		}
@@ -457,7 +460,8 @@ namespace PELLABEX.PELLABEXProperties
 			try
 			{
 				MenuButtonItem o = (MenuButtonItem)sender;			
-				currentLanguageButton.Checked = false;
+				if (currentLanguageButton != null)
+					currentLanguageButton.Checked = false;
 				o.Checked = true;
 				currentLanguageButton = (MenuButtonItem)sender;
 				Type va;
@@ -517,11 +521,13 @@ namespace PELLABEX.PELLABEXProperties
 				}
 				else
 				{
+					myRegistry.Close();
 					return Registry.LocalMachine;
 				}
 			}
 			else
 			{
+				myRegistry.Close();
 				return Registry.CurrentUser;
 			}
 		}

@@ -53,8 +53,7 @@ namespace PELLABEX.PELLABEXProperties
                     m_AboutDlgAsm = System.Reflection.Assembly.LoadFrom(aboutDlgPath);
                     Type aboutDlgtype = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
 
-                    CurrentlanguageFile = newLanguageFile;
-                    ResourceManager aboutDlgResMgr = new ResourceManager(CurrentlanguageFile, Assembly.GetAssembly(aboutDlgtype));
+                    ResourceManager aboutDlgResMgr = new ResourceManager(newLanguageFile, Assembly.GetAssembly(aboutDlgtype));
                     PELLABEXPropNew.instance().Text = aboutDlgResMgr.GetString("DigitalPenMouseDeviceManager");
                     (PELLABEXPropNew.instance().menuBarItemTools as ToolbarItemBase).Text = aboutDlgResMgr.GetString("ToolsMenu");
                     (PELLABEXPropNew.instance().dropDownMenuItem1 as ToolbarItemBase).Text = aboutDlgResMgr.GetString("HelpMenu");
@@ -93,6 +92,7 @@ namespace PELLABEX.PELLABEXProperties
                     PELLABEXPropNew.instance().lblHWR.Text = aboutDlgResMgr.GetString("LabelHandWritingRec");
                     PELLABEXPropNew.instance().lblInactiveZone.Text = aboutDlgResMgr.GetString("inactiveZone");
                     PELLABEXPropNew.instance().messageboxfileDoesNotExsit = aboutDlgResMgr.GetString("messageboxfileDoesNotExsit");
+                    CurrentlanguageFile = newLanguageFile;
                     aboutDlgResMgr.ReleaseAllResources();
                 }
             }

@@ -46,8 +46,6 @@ namespace PELLABEX.PELLABEXProperties
 				// only reload when the requested language differs from the current one.
 				if (! CurrentlanguageFile.Equals(newLanguageFile) )
 				{
-					CurrentlanguageFile = newLanguageFile;          
-
 					string exePath = Application.StartupPath;
 			
 					exePath += "\\AboutDlgP1.dll";
@@ -57,7 +55,7 @@ namespace PELLABEX.PELLABEXProperties
 					Type cc;
 					cc = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
           
-					ResourceManager rm = new ResourceManager(CurrentlanguageFile, Assembly.GetAssembly(cc));
+					ResourceManager rm = new ResourceManager(newLanguageFile, Assembly.GetAssembly(cc));
 					rm.IgnoreCase = true;
 
 				PELLABEX_SAProp.instance().Text = rm.GetString("AppName");
@@ -101,7 +99,7 @@ namespace PELLABEX.PELLABEXProperties
 				
 					bool rightToLeftResourceFile = (bool)vrmiGetIsRightToLeft.Invoke(vb, null);
 
-					if (vc.Equals(CurrentlanguageFile) )
+					if (vc.Equals(newLanguageFile) )
 					{
 
 						//clear the right to left flags then check to see if this one is right to left
@@ -124,6 +122,7 @@ namespace PELLABEX.PELLABEXProperties
 
 					}
 				}
+				CurrentlanguageFile = newLanguageFile;
 				rm.ReleaseAllResources();
 			}
 			}

@@ -209,10 +209,16 @@ namespace PELLABEX.PELLABEXProperties
                 if (key == null)
                     return null;
                 else
+                {
+                    key.Close();
                     return  Registry.LocalMachine; 
+                }
             }
             else
+            {
+                key.Close();
                 return  Registry.CurrentUser;
+            }
         }
 
         public RegistryKey prepareMouseRegistry()
@@ -226,10 +232,16 @@ namespace PELLABEX.PELLABEXProperties
                 if (key == null)
                     return null;
                 else
+                {
+                    key.Close();
                     return Registry.LocalMachine;
+                }
             }
             else
+            {
+                key.Close();
                 return Registry.CurrentUser;
+            }
         }
 
         public RegistryKey prepareApplicationsRegistry()
@@ -243,10 +255,16 @@ namespace PELLABEX.PELLABEXProperties
                 if (key == null)
                     return null;
                 else
+                {
+                    key.Close();
                     return Registry.LocalMachine;
+                }
             }
             else
+            {
+                key.Close();
                 return Registry.CurrentUser;
+            }
         }
 
         public static bool IsHexadecimal(string input) 
@@ -359,7 +377,7 @@ namespace PELLABEX.PELLABEXProperties
             m_regEditor.SetDWORDValue(Registry.CurrentUser, GlobalDefines.PELLABEX_MOUSE_KEY, "UpDownButton", UserUpDownButton);
 
             //Added 
-            m_regEditor.SetStringValue(Registry.DynData, GlobalDefines.PELLABEX_CHIPSET_KEY, "StSensitivity", UserStSensitivity.ToString());
+            m_regEditor.SetStringValue(Registry.CurrentUser, GlobalDefines.PELLABEX_CHIPSET_KEY, "StSensitivity", UserStSensitivity.ToString());
             m_regEditor.SetDWORDValue(Registry.CurrentUser, GlobalDefines.PELLABEX_CHIPSET_KEY, "BaseStationPlace", UserBaseStationPlace);
             m_regEditor.SetDWORDValue(Registry.CurrentUser, GlobalDefines.PELLABEX_CHIPSET_KEY, "InkDbClick", UserInkDbClick);
             m_regEditor.SetDWORDValue(Registry.CurrentUser, GlobalDefines.PELLABEX_CHIPSET_KEY, "InkRightClick", UserInkRightClick);
