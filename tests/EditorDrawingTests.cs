@@ -346,6 +346,25 @@ public class EditorDrawingTests : EditorTestBase
     }
 
     [Fact]
+    public void TheCaretMovingThroughANumberedLineOfTwoSizesLeavesItNumbered()
+    {
+        RunMain(new string[0], form =>
+        {
+            EditorInput.Loaded(form);
+            EditorInput.Type(form, "plain");
+            form.buttonItemTextNumbers.PerformActivate();
+            for (int i = 0; i < 4; i++)
+                EditorInput.Key(form, Keys.Left | Keys.Shift);
+            form.comboBoxItemFontSize.ComboBox.SelectedItem = "20";
+            EditorInput.Key(form, Keys.Home);
+            EditorInput.Key(form, Keys.End);
+            Assert.Equal("20", form.comboBoxItemFontSize.ComboBox.Text);
+            Assert.True(form.buttonItemTextNumbers.Checked);
+            Assert.Contains(@"1.\tab", Rtf(form));
+        });
+    }
+
+    [Fact]
     public void PenPointsBecomeStrokesWhileTheWindowIsInFrontAndTheConnectionClosesAtExit()
     {
         // a hover (while the pen's colour and width are chosen), a stroke, a long hover, a second stroke, then out
@@ -393,6 +412,35 @@ public class EditorDrawingTests : EditorTestBase
             File.Delete(points);
         }
         Assert.Equal(0, receiver.GetDeviceCount());
+    }
+
+    [Fact]
+    public void APenStrokeAfterAVeryLongOneStillBecomesAStroke()
+    {
+        // a stroke of more points than the page's point buffer holds, a hover, then a short level stroke
+        StringBuilder text = new StringBuilder("300 600 1\n");
+        for (int i = 0; i < 4200; i++)
+            text.AppendFormat("{0} {1} 3\n", 300 + i % 1200, 600 + 10 * (i / 1200));
+        text.Append("700 1100 1\n");
+        for (int i = 0; i < 30; i++)
+            text.AppendFormat("{0} {1} 3\n", 300 + 10 * i, 1200);
+        text.Append("700 1300 1\n0 0 0\n");
+        string points = Path.GetTempFileName();
+        File.WriteAllText(points, text.ToString());
+        Environment.SetEnvironmentVariable("PELLABEX_PEN_POINTS", points);
+        try
+        {
+            RunMain(new string[0], form =>
+            {
+                Func<bool> level = () => Strokes(form).Any(stroke => stroke.GetPoints().Count(p => p.Y > 9500) > 20);
+                Assert.True(EditorInput.WaitFor(level, 60000));
+            });
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("PELLABEX_PEN_POINTS", null);
+            File.Delete(points);
+        }
     }
 
     [Fact]

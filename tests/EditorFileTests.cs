@@ -371,6 +371,30 @@ public class EditorFileTests : EditorTestBase, IDisposable
     }
 
     [Fact]
+    public void SavePageAsWhereNoFileCanBeMadeSaysSoAndShowsTheDeadZoneAgain()
+    {
+        RunMain(new string[0], form =>
+        {
+            EditorInput.Loaded(form);
+            EditorInput.Draw(form);
+            bool told = false;
+            Answer(dialog =>
+            {
+                if (dialog.Text != form.messageboxErrorSavingFile)
+                    return false;
+                told = true;
+                dialog.DialogResult = DialogResult.OK;
+                return true;
+            });
+            // a folder where no file can be made, whoever the user is
+            AnswerFileDialog("/proc/page.png", 3);
+            form.smenuButtonItemSavePageAs.PerformActivate();
+            Assert.True(told);
+            Assert.Equal(1f, form.m_scribble.Document.Pages[0].Stationery.BackgroundImageTransparency);
+        });
+    }
+
+    [Fact]
     public void EmailAsPdfHandsThePdfToTheMailClient()
     {
         string outbox = Path.Combine(dir, "outbox");

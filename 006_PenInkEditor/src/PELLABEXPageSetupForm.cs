@@ -682,7 +682,10 @@ namespace PenInkEditor
 		{
 			if(radioButtonPortrait.Checked)
 			{
+				Image oldImage = pictureBoxOrientation.Image;
 				pictureBoxOrientation.Image = Image.FromStream(Utility.getImage("portrait.bmp"));
+				if (oldImage != null)
+					oldImage.Dispose();
 				radioButtonLandscape.Checked=false;
 				if (numericUpDownWidth.Value > numericUpDownHeight.Value)
 				{
@@ -697,7 +700,10 @@ namespace PenInkEditor
 		{
 			if(radioButtonLandscape.Checked)
 			{
+				Image oldImage = pictureBoxOrientation.Image;
 				pictureBoxOrientation.Image = Image.FromStream(Utility.getImage("landscape.bmp"));
+				if (oldImage != null)
+					oldImage.Dispose();
 				radioButtonPortrait.Checked=false;
 				if (numericUpDownHeight.Value > numericUpDownWidth.Value)
 				{

@@ -88,10 +88,16 @@ namespace PenInkEditor
                 if (RootKey == null)
                     return null;
                 else
+                {
+                    RootKey.Close();
                     return Microsoft.Win32.Registry.LocalMachine;
+                }
             }
             else
+            {
+                RootKey.Close();
                 return Microsoft.Win32.Registry.CurrentUser;
+            }
         }
 
         /**

@@ -281,7 +281,7 @@ namespace PenInkEditor
           ctrl.Left = (this.dockableWindow1.Width - ctrl.Width) / 2;
         }
       }
-      this.dockableWindow1.MinimumSize = new Size(0, fPageSize.Width + 6);
+      this.dockableWindow1.MinimumSize = new Size(fPageSize.Width + 6, 0);
       if (this.dockableWindow1.Width < this.dockableWindow1.MinimumSize.Width)
       {
         this.dockableWindow1.Width = this.dockableWindow1.MinimumSize.Width;
@@ -606,6 +606,8 @@ namespace PenInkEditor
               MyBitmap.Save(CurFilePageAsName, System.Drawing.Imaging.ImageFormat.Bmp);
               break;
           }
+          MyBitmap.Dispose();
+          ms.Close();
 
           if (m_bRealTime)
           {
@@ -615,6 +617,11 @@ namespace PenInkEditor
         catch (Exception e)
         {
           Console.WriteLine("agilix falls sometimes on this operation " + e.ToString());
+          if (m_bRealTime)
+          {
+            this.RestoreDeadZone();
+          }
+          MessageBox.Show(this, messageboxUnableToSaveFile + " " + CurFilePageAsName + "\n" + e.Message, messageboxErrorSavingFile, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
       }
       updateUndoRedoSave(true);

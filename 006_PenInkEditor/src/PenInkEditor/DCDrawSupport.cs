@@ -21,6 +21,7 @@ namespace PenInkEditor
 		private static Icon m_hoverIcon;
 		private static Icon m_downIcon;
 		private static Size m_iconSize;
+		private static Size m_downIconSize;
 		private static Point m_lastPoint;
 		private static bool m_haveLastPoint;
 		private static Bitmap m_underIcon;
@@ -75,6 +76,7 @@ namespace PenInkEditor
 			m_hoverIcon = Icon.FromHandle(hoverIcon);
 			m_downIcon = Icon.FromHandle(downIcon);
 			m_iconSize = new Size(hoverWidth, hoverHeight);
+			m_downIconSize = new Size(downWidth, downHeight);
 		}
 
 		/// <summary>
@@ -101,15 +103,16 @@ namespace PenInkEditor
 					}
 				}
 				Icon icon = inLine ? m_downIcon : m_hoverIcon;
+				Size iconSize = inLine ? m_downIconSize : m_iconSize;
 				if (icon != null && m_workArea.Contains(m_window.PointToScreen(point)))
 				{
-					m_iconAt = new Point(point.X, point.Y - m_iconSize.Height);
-					m_underIcon = new Bitmap(m_iconSize.Width, m_iconSize.Height);
+					m_iconAt = new Point(point.X, point.Y - iconSize.Height);
+					m_underIcon = new Bitmap(iconSize.Width, iconSize.Height);
 					using (Graphics under = Graphics.FromImage(m_underIcon))
 					{
-						under.CopyFromScreen(m_window.PointToScreen(m_iconAt), Point.Empty, m_iconSize);
+						under.CopyFromScreen(m_window.PointToScreen(m_iconAt), Point.Empty, iconSize);
 					}
-					graphics.DrawIcon(icon, new Rectangle(m_iconAt, m_iconSize));
+					graphics.DrawIcon(icon, new Rectangle(m_iconAt, iconSize));
 				}
 			}
 			m_lastPoint = point;

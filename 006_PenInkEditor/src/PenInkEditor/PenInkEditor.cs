@@ -271,6 +271,10 @@ namespace PenInkEditor
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                if (m_bRealTime)
+                {
+                    RestoreDeadZone();
+                }
             }
 		}
 

@@ -160,6 +160,8 @@ namespace PenInkEditor
 			catch (System.Exception e)
 			{
 				Console.WriteLine(e.ToString());
+				m_pointsCnt = 0;
+				m_bAddingPoints = false;
 			}
 			return bNextShowIcon;
 		}
@@ -359,6 +361,10 @@ namespace PenInkEditor
 				{
 					tmpColor = System.Drawing.Color.FromArgb(255,color);
 				}
+				if (myBrush != null)
+				{
+					myBrush.Dispose();
+				}
 				myBrush = new SolidBrush(tmpColor);
 				
 				RectangleF roundRect = Utility.RectFromCenter(currMouseXY,Math.Max(pX, 0));
@@ -530,7 +536,7 @@ namespace PenInkEditor
 							else
 							{
 								//this index is lower
-								rotatePagesArr.Add(Convert.ToInt32(tmp)-1);
+								addPageToRotateArray(Convert.ToInt32(tmp)-1,ref rotatePagesArr);
 								break;
 							}
 						}
@@ -557,7 +563,7 @@ namespace PenInkEditor
 
 		private void addPageToRotateArray(int page,ref ArrayList rotateArr)
 		{
-			if (Form1.instance().m_scribble.Document.Pages.Count < page)
+			if (page < 0 || Form1.instance().m_scribble.Document.Pages.Count <= page)
 			{
 				return;
 			}
@@ -583,7 +589,7 @@ namespace PenInkEditor
 				start = Convert.ToInt32(from);
 				for (int i = start ; i <= end ; i++)
 				{
-					if (i <= cnt)
+					if (i > 0 && i <= cnt)
 					{
 						myArr.Add(i - 1);
 					}

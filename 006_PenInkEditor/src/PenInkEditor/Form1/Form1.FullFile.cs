@@ -76,6 +76,10 @@ namespace PenInkEditor
 				catch(Exception)
 				{
                     // Record Exception: probably the file is open 
+                    if (m_bRealTime)
+                    {
+                        RestoreDeadZone();
+                    }
                     System.Windows.Forms.MessageBox.Show(this, strunableToExport + " " + saveFileDialog1.FileName + "\n" + strfileisOpen, appName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
 				}		
 			}
@@ -235,7 +239,7 @@ namespace PenInkEditor
         {
             Stationery newStationeryAntFile = new Stationery();
 
-            FileStream in_fStationery = new FileStream(fileName, FileMode.Open);
+            using FileStream in_fStationery = new FileStream(fileName, FileMode.Open);
             newStationeryAntFile.Load(in_fStationery);
 
             //set the desires page value change
@@ -246,7 +250,7 @@ namespace PenInkEditor
 
             in_fStationery.Close();
 
-            FileStream out_fStationery = new FileStream(fileName, FileMode.Create);
+            using FileStream out_fStationery = new FileStream(fileName, FileMode.Create);
             newStationeryAntFile.Save(out_fStationery);
             out_fStationery.Close();
         }
@@ -303,9 +307,11 @@ namespace PenInkEditor
                     switch (m_listFormat)
                     {
                         case ListFormat.Ordered:
+                            m_textNumbers = false;
                             NumbersList(true);
                             break;
                         case ListFormat.Unordered:
+                            m_textBullets = false;
                             BulletsList(true);
                             break;
                         case ListFormat.None:

@@ -142,6 +142,7 @@ namespace PenInkEditor
                 DpiX = (g.DpiX);
                 DpiY = (g.DpiY);
                 MagicDeadZoneHeightRatio = 120 / DpiX/10;               
+            g.Dispose();
             
             m_A4Width_PIX = m_A4Width_PIX / isWidthChange;
             m_A4Heigth_PIX = m_A4Heigth_PIX / isHeightChange;
@@ -159,7 +160,7 @@ namespace PenInkEditor
             setButtonsIconForPorduct();		
             m_instance = this;
             comboBoxItemFonts.Items.AddRange(Utility.GetFonts().ToArray());
-            comboBoxItemFonts.ComboBox.DropDownWidth = (int)(200 * isWidthChange);            
+            comboBoxItemFonts.ComboBox.DropDownWidth = (int)(200 / isWidthChange);            
 
             comboBoxZoom.ComboBox.SelectedIndexChanged += comboBoxItemZoom_Choose;
             comboBoxItemFonts.ComboBox.SelectedIndexChanged += comboBoxItemFonts_Choose;
@@ -783,10 +784,11 @@ namespace PenInkEditor
 
         private void InitAntiAliasing(int RGBCOLOR)
         {
-            if ((int)inkWidth == 1)
-                inkWidth = 0;
+            short penWidth = inkWidth;
+            if ((int)penWidth == 1)
+                penWidth = 0;
 
-            short BrushWidthEli_PIXfor1inchIF106DPI = (short)(inkWidth * GraphicsUtils.DEF_INK_SIZE);
+            short BrushWidthEli_PIXfor1inchIF106DPI = (short)(penWidth * GraphicsUtils.DEF_INK_SIZE);
             short BrushTransparancy = 0;
             
             if (currentTool == TOOL.MARKER)
@@ -829,6 +831,8 @@ namespace PenInkEditor
                 if (!tempPnt.Equals(m_graphicsUtils.m_ptsArr[m_graphicsUtils.m_pointsCnt - 1]))
                 {
                     m_graphicsUtils.m_ptsArr[m_graphicsUtils.m_pointsCnt++] = tempPnt;
+                    if (m_graphicsUtils.m_pointsCnt == m_graphicsUtils.m_ptsArr.Length)
+                        m_graphicsUtils.putPoints(true, toolColor, tool);
                     ReturnValue = true;
                 }
                 else

@@ -577,7 +577,7 @@ namespace PenInkEditor
 					return false;
 				}
 				this.m_FilePath = saveFileDialog.FileName;
-				if (this.m_FilePath.ToLower().EndsWith(".c"))
+				if (!this.m_FilePath.ToLower().EndsWith(".ant"))
 				{
 					this.m_FilePath = this.m_FilePath + ".ant";
 				}
