@@ -292,7 +292,7 @@ namespace PenInkEditor
 				if (ProductInfo.m_ProductNumber == ProductInfo.PRODUCT_NUMBER.PRODUCT2)
 				{
 					USBDriverInfoClass objUSBDriverInfoClass = new USBDriverInfoClass();
-					HardwareIDXMLParser hardwareIDXMLParser = new HardwareIDXMLParser(new FileStream(System.Windows.Forms.Application.StartupPath + "\\HardwareID.xml", System.IO.FileMode.Open));
+					HardwareIDXMLParser hardwareIDXMLParser = new HardwareIDXMLParser(new FileStream(System.Windows.Forms.Application.StartupPath + "\\HardwareID.xml", System.IO.FileMode.Open, System.IO.FileAccess.Read));
 					string strDriveLetter = getDriveLetterByHW_ID(objUSBDriverInfoClass, hardwareIDXMLParser.HardwareIDList);
 					if(!strDriveLetter.Trim().Equals(""))
 					{
@@ -366,7 +366,7 @@ namespace PenInkEditor
 		}
 		private string getDriveLetterByHW_ID(USBDriverInfoClass cc, ArrayList hardwareIdList)
 		{
-			string strDriveLetter = null;
+			string strDriveLetter = "";
 			for (int i = 0; i < hardwareIdList.Count; i++)
 			{
 				strDriveLetter = cc.GetDriveLetterByHW_ID((string)hardwareIdList[i]);
