@@ -355,6 +355,26 @@ public class SnapshotTests : IDisposable
     }
 
     [Fact]
+    public void CropByAClickWithoutDraggingLeavesThePicture()
+    {
+        Start();
+        var panel = Get<Panel>("backPanel");
+        Get<ButtonItem>("bCrop").PerformActivate();
+        Drag(panel, new Point(100, 100), new Point(panel.Width - 100, panel.Height - 100));
+        Bitmap cropped = Picture;
+        Assert.NotEqual(Screen.PrimaryScreen.Bounds.Size, cropped.Size);
+
+        Get<ButtonItem>("bCrop").PerformActivate();
+        XInput.Move(panel, new Point(panel.Width / 2, panel.Height / 2));
+        XInput.Button(true);
+        XInput.Button(false);
+        XInput.Pump(300);
+
+        Assert.True(Scribble.Visible && !panel.Visible);
+        Assert.Same(cropped, Picture);
+    }
+
+    [Fact]
     public void SavesThePictureAsJpegOrBmp()
     {
         Start();

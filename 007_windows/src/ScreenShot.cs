@@ -562,9 +562,11 @@ namespace ScreenShot
 						// No key found in either HKCU or HKLM
 						return null;
 					} else {
+						key.Close();
 						return Microsoft.Win32.Registry.LocalMachine;
 					}
 				} else {
+					key.Close();
 					return Microsoft.Win32.Registry.CurrentUser;
 				}
 			}
@@ -1262,10 +1264,7 @@ namespace ScreenShot
 						return;
 					}
 				} 
-				else
-				{
-					QUIG = "\\Digital_PenMouse_UserGuide.pdf";
-				}
+				QUIG = "\\Digital_PenMouse_UserGuide.pdf";
 			}
 
 			private void ShowHelp()
@@ -1344,6 +1343,8 @@ namespace ScreenShot
 				backPanel.Dock = SnapShotScribble.Dock;
 				backPanel.Location = SnapShotScribble.Location;
 				backPanel.Size = SnapShotScribble.Size;
+				if (backPanel.BackgroundImage != null)
+					backPanel.BackgroundImage.Dispose();
 				backPanel.BackgroundImage = img;
 				backPanel.Visible = true;
 				SnapShotScribble.Visible = false;
@@ -1354,7 +1355,14 @@ namespace ScreenShot
 			{
 				Image img = GetScribbleImage();
 				Image imgTemp = img as Bitmap;
+				in_Rect.Intersect(new Rectangle(Point.Empty, img.Size));
+				if (in_Rect.Width == 0 || in_Rect.Height == 0)
+				{
+					img.Dispose();
+					return;
+				}
 				imgTemp = (imgTemp as Bitmap).Clone(in_Rect, img.PixelFormat);
+				img.Dispose();
 				SnapShotScribble.SelectAll();
 				SnapShotScribble.Delete();
 				SetImageToScrible(imgTemp);
@@ -1394,8 +1402,8 @@ namespace ScreenShot
 					{
 						File.Delete(sFile);
 					}
-					Image img = GetScribbleImage();
-					img.Save(sFile, ImageFormat.Jpeg);
+					using (Image img = GetScribbleImage())
+						img.Save(sFile, ImageFormat.Jpeg);
 					sFileNoP = Path.GetFileNameWithoutExtension(sFile)+".jpg";
 					IsInMail = true;
 					int ret = ScreenShot.MAPISendDocuments(IntPtr.Zero, "/", sFile, sFileNoP, 0);
@@ -1432,6 +1440,7 @@ namespace ScreenShot
 							SaveAsJpeg(ImageToSave, sFileName);
 							break;
 					}
+					ImageToSave.Dispose();
 					IsSaved = true;
 				}
 				SnapShotScribble.Enabled = true;
@@ -1542,6 +1551,7 @@ namespace ScreenShot
 					ptOriginal.Y        = e.Y + mScreenOrigin.Y - PointToScreen(Point.Empty).Y + MainToolbar.Height;
 					ptLast.X = -1;
 					ptLast.Y = -1;
+					CropRect = Rectangle.Empty;
 				}
 			}
 
