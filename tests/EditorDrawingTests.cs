@@ -376,9 +376,11 @@ public class EditorDrawingTests : EditorTestBase
             text.AppendFormat("{0} {1} 3\n", 300 + 10 * i, 600 + 5 * i);
         for (int i = 0; i < 2000; i++)
             text.Append("700 1000 1\n");
+        // the second stroke, hovered over first, at the foot of the page below the screen
+        text.Append("300 2800 1\n");
         for (int i = 0; i < 30; i++)
-            text.AppendFormat("{0} {1} 3\n", 300 + 10 * i, 1200);
-        text.Append("700 1300 1\n0 0 0\n");
+            text.AppendFormat("{0} {1} 3\n", 300 + 10 * i, 2800);
+        text.Append("700 2850 1\n0 0 0\n");
         string points = Path.GetTempFileName();
         File.WriteAllText(points, text.ToString());
         Environment.SetEnvironmentVariable("PELLABEX_PEN_POINTS", points);
@@ -392,7 +394,8 @@ public class EditorDrawingTests : EditorTestBase
                 Item<WidthMenuItem>(Menu<WidthMenu>(form, "widthMenu"), i => i.Width == 3).PerformActivate();
                 Assert.Equal("Connected", form.statusBarItemConnection.Text);
                 Assert.True(EditorInput.WaitFor(() => form.m_scribble.Ink.Strokes.Count == 1));
-                Microsoft.Ink.DrawingAttributes ink = form.m_scribble.Ink.Strokes[0].DrawingAttributes;
+                Microsoft.Ink.Stroke first = form.m_scribble.Ink.Strokes[0];
+                Microsoft.Ink.DrawingAttributes ink = first.DrawingAttributes;
                 Assert.Equal(new object[] { Color.Red.ToArgb(), 3 * GraphicsUtils.DEF_INK_SIZE }, new object[] { ink.Color.ToArgb(), ink.Width });
                 using (Form other = new Form())
                 {
@@ -404,6 +407,8 @@ public class EditorDrawingTests : EditorTestBase
                 }
                 form.m_scribble.Focus();
                 Assert.True(EditorInput.WaitFor(() => form.m_scribble.Ink.Strokes.Count == 2));
+                form.menuItemUndo.PerformActivate();
+                Assert.Same(first, Strokes(form).Single());
             });
         }
         finally

@@ -94,7 +94,13 @@ namespace PenInkEditor
 			saved = new Bitmap(width, height);
 			using (Graphics graphics = Graphics.FromImage(saved))
 			{
-				graphics.CopyFromScreen(Form1.instance().m_scribble.PointToScreen(new Point(xSrc, ySrc)), Point.Empty, saved.Size);
+				// as from a screen DC, only the part that lies on the screen is copied
+				Rectangle source = new Rectangle(Form1.instance().m_scribble.PointToScreen(new Point(xSrc, ySrc)), saved.Size);
+				Rectangle shown = Rectangle.Intersect(source, SystemInformation.VirtualScreen);
+				if (!shown.IsEmpty)
+				{
+					graphics.CopyFromScreen(shown.Location, new Point(shown.X - source.X, shown.Y - source.Y), shown.Size);
+				}
 			}
 			Bitmap old;
 			if (m_saved.TryGetValue(hdcDest, out old))
