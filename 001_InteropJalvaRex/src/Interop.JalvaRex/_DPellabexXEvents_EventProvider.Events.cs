@@ -38,7 +38,7 @@ namespace JalvaRex
 		/// <summary>
 		/// Unadvises every sink helper and releases the connection point (what Dispose calls).
 		/// </summary>
-		public	void Finalize()
+		private	void ReleaseConnectionPoint()
 		{
 			Monitor.Enter(this);
 			try

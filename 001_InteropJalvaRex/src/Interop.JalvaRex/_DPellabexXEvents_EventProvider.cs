@@ -368,7 +368,7 @@ namespace JalvaRex
 
 		public	void Dispose()
 		{
-			Finalize();
+			ReleaseConnectionPoint();
 			System.GC.SuppressFinalize(this);
 		}
 	}

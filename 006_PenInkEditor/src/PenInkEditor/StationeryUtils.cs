@@ -43,7 +43,7 @@ namespace PenInkEditor
 
 		private static Image deadZoneImage(Size pageSize, short receiverPlace, Form1 form)
 		{
-			// a pixel a millimetre; the dead zone's distances are in tenths of a millimetre of the receiver
+			// pixels a tenth of a millimetre (m_A4Width_mm holds the page's width in tenths): the unit of the dead zone's distances
 			float scale = pageSize.Width / 100f / form.m_A4Width_mm;
 			Bitmap image = new Bitmap(Math.Max(1, pageSize.Width / 100), Math.Max(1, pageSize.Height / 100));
 			float straight = (form.STRIGHT_UP_DOWN_DEAD_ZONE_DISTANCE + form.CLIPS_DISTANCE) * scale;

@@ -296,6 +296,9 @@ namespace PenInkEditor
             catch(Exception ex)
             {
                 Console.WriteLine(ex.ToString());
+                buttonItemRecognizeAsText.Enabled = false;
+                menuButtonItemConvertToText.Enabled = false;
+                menuButtonItemConvertToTextContext.Enabled = false;
             }
         }
 
