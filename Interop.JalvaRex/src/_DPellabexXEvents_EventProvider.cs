@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Runtime.InteropServices;
 using System.Threading;
-using System.Windows.Forms;
 
 namespace JalvaRex
 {
@@ -17,10 +16,8 @@ namespace JalvaRex
 
 		private	void Init()
 		{
-			UCOMIConnectionPoint uCOMIConnectionPoint = null;
 			Guid guid = new Guid("d00380a3-9f36-4d18-83db-ef7c82777a98");
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out uCOMIConnectionPoint);
-			this.m_ConnectionPoint = (UCOMIConnectionPoint)uCOMIConnectionPoint;
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out this.m_ConnectionPoint);
 			this.m_aEventSinkHelpers = new ArrayList();
 		}
 		
@@ -34,12 +31,10 @@ namespace JalvaRex
 				{
 					Init();
 				}
-				_DPellabexXEvents_SinkHelper _DPellabexXEvents_SinkHelper = new _DPellabexXEvents_SinkHelper();
-				int num = 0;
-				m_ConnectionPoint.Advise(_DPellabexXEvents_SinkHelper, out num);
-				_DPellabexXEvents_SinkHelper.m_dwCookie = num;
-				_DPellabexXEvents_SinkHelper.m_DeviceTimeOutDelegate = (_DPellabexXEvents_DeviceTimeOutEventHandler)Delegate.Combine((Delegate)(_DPellabexXEvents_SinkHelper.m_DeviceTimeOutDelegate), (Delegate)eventHandler);
-				m_aEventSinkHelpers.Add(_DPellabexXEvents_SinkHelper);
+				_DPellabexXEvents_SinkHelper sinkHelper = new _DPellabexXEvents_SinkHelper();
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_DeviceTimeOutDelegate = (_DPellabexXEvents_DeviceTimeOutEventHandler)Delegate.Combine(sinkHelper.m_DeviceTimeOutDelegate, eventHandler);
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -58,16 +53,16 @@ namespace JalvaRex
 					return;
 				}
 				int count = m_aEventSinkHelpers.Count;
-				int num = 0;
+				int index = 0;
 				if (0<count)
 				{
 					while (true)
 					{
-						_DPellabexXEvents_SinkHelper _DPellabexXEvents_SinkHelper = (_DPellabexXEvents_SinkHelper)m_aEventSinkHelpers[num];
-						if (_DPellabexXEvents_SinkHelper.m_DeviceTimeOutDelegate != null && _DPellabexXEvents_SinkHelper.m_DeviceTimeOutDelegate.Equals(eventHandler))
+						_DPellabexXEvents_SinkHelper sinkHelper = (_DPellabexXEvents_SinkHelper)m_aEventSinkHelpers[index];
+						if (sinkHelper.m_DeviceTimeOutDelegate != null && sinkHelper.m_DeviceTimeOutDelegate.Equals(eventHandler))
 						{
-							m_aEventSinkHelpers.RemoveAt(num);
-							m_ConnectionPoint.Unadvise(_DPellabexXEvents_SinkHelper.m_dwCookie);
+							m_aEventSinkHelpers.RemoveAt(index);
+							m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 							if (count>1)
 							{
 								break;
@@ -77,8 +72,8 @@ namespace JalvaRex
 							m_aEventSinkHelpers = null;
 							break;
 						}
-						num++;
-						if (num>=count)
+						index++;
+						if (index>=count)
 						{
 							break;
 						}
@@ -101,12 +96,10 @@ namespace JalvaRex
 				{
 					Init();
 				}
-				_DPellabexXEvents_SinkHelper _DPellabexXEvents_SinkHelper = new _DPellabexXEvents_SinkHelper();
-				int num = 0;
-				m_ConnectionPoint.Advise(_DPellabexXEvents_SinkHelper, out num);
-				_DPellabexXEvents_SinkHelper.m_dwCookie = num;
-				_DPellabexXEvents_SinkHelper.m_EnumDeviceDelegate = (_DPellabexXEvents_EnumDeviceEventHandler)Delegate.Combine((Delegate)(_DPellabexXEvents_SinkHelper.m_EnumDeviceDelegate), (Delegate)eventHandler);
-				m_aEventSinkHelpers.Add(_DPellabexXEvents_SinkHelper);
+				_DPellabexXEvents_SinkHelper sinkHelper = new _DPellabexXEvents_SinkHelper();
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_EnumDeviceDelegate = (_DPellabexXEvents_EnumDeviceEventHandler)Delegate.Combine(sinkHelper.m_EnumDeviceDelegate, eventHandler);
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -125,16 +118,16 @@ namespace JalvaRex
 					return;
 				}
 				int count = m_aEventSinkHelpers.Count;
-				int num = 0;
+				int index = 0;
 				if (0<count)
 				{
 					while (true)
 					{
-						_DPellabexXEvents_SinkHelper _DPellabexXEvents_SinkHelper = (_DPellabexXEvents_SinkHelper)m_aEventSinkHelpers[num];
-						if (_DPellabexXEvents_SinkHelper.m_EnumDeviceDelegate != null && _DPellabexXEvents_SinkHelper.m_EnumDeviceDelegate.Equals(eventHandler))
+						_DPellabexXEvents_SinkHelper sinkHelper = (_DPellabexXEvents_SinkHelper)m_aEventSinkHelpers[index];
+						if (sinkHelper.m_EnumDeviceDelegate != null && sinkHelper.m_EnumDeviceDelegate.Equals(eventHandler))
 						{
-							m_aEventSinkHelpers.RemoveAt(num);
-							m_ConnectionPoint.Unadvise(_DPellabexXEvents_SinkHelper.m_dwCookie);
+							m_aEventSinkHelpers.RemoveAt(index);
+							m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 							if (count>1)
 							{
 								break;
@@ -144,8 +137,8 @@ namespace JalvaRex
 							m_aEventSinkHelpers = null;
 							break;
 						}
-						num++;
-						if (num>=count)
+						index++;
+						if (index>=count)
 						{
 							break;
 						}
@@ -168,12 +161,10 @@ namespace JalvaRex
 				{
 					Init();
 				}
-				_DPellabexXEvents_SinkHelper _DPellabexXEvents_SinkHelper = new _DPellabexXEvents_SinkHelper();
-				int num = 0;
-				m_ConnectionPoint.Advise(_DPellabexXEvents_SinkHelper, out num);
-				_DPellabexXEvents_SinkHelper.m_dwCookie = num;
-				_DPellabexXEvents_SinkHelper.m_DeviceRemoveCompleteDelegate = (_DPellabexXEvents_DeviceRemoveCompleteEventHandler)Delegate.Combine((Delegate)(_DPellabexXEvents_SinkHelper.m_DeviceRemoveCompleteDelegate), (Delegate)eventHandler);
-				m_aEventSinkHelpers.Add(_DPellabexXEvents_SinkHelper);
+				_DPellabexXEvents_SinkHelper sinkHelper = new _DPellabexXEvents_SinkHelper();
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_DeviceRemoveCompleteDelegate = (_DPellabexXEvents_DeviceRemoveCompleteEventHandler)Delegate.Combine(sinkHelper.m_DeviceRemoveCompleteDelegate, eventHandler);
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -192,16 +183,16 @@ namespace JalvaRex
 					return;
 				}
 				int count = m_aEventSinkHelpers.Count;
-				int num = 0;
+				int index = 0;
 				if (0<count)
 				{
 					while (true)
 					{
-						_DPellabexXEvents_SinkHelper _DPellabexXEvents_SinkHelper = (_DPellabexXEvents_SinkHelper)m_aEventSinkHelpers[num];
-						if (_DPellabexXEvents_SinkHelper.m_DeviceRemoveCompleteDelegate != null && _DPellabexXEvents_SinkHelper.m_DeviceRemoveCompleteDelegate.Equals(eventHandler))
+						_DPellabexXEvents_SinkHelper sinkHelper = (_DPellabexXEvents_SinkHelper)m_aEventSinkHelpers[index];
+						if (sinkHelper.m_DeviceRemoveCompleteDelegate != null && sinkHelper.m_DeviceRemoveCompleteDelegate.Equals(eventHandler))
 						{
-							m_aEventSinkHelpers.RemoveAt(num);
-							m_ConnectionPoint.Unadvise(_DPellabexXEvents_SinkHelper.m_dwCookie);
+							m_aEventSinkHelpers.RemoveAt(index);
+							m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 							if (count>1)
 							{
 								break;
@@ -211,8 +202,8 @@ namespace JalvaRex
 							m_aEventSinkHelpers = null;
 							break;
 						}
-						num++;
-						if (num>=count)
+						index++;
+						if (index>=count)
 						{
 							break;
 						}
@@ -235,12 +226,10 @@ namespace JalvaRex
 				{
 					Init();
 				}
-				_DPellabexXEvents_SinkHelper _DPellabexXEvents_SinkHelper = new _DPellabexXEvents_SinkHelper();
-				int num = 0;
-				m_ConnectionPoint.Advise(_DPellabexXEvents_SinkHelper, out num);
-				_DPellabexXEvents_SinkHelper.m_dwCookie = num;
-				_DPellabexXEvents_SinkHelper.m_DeviceArrivalDelegate = (_DPellabexXEvents_DeviceArrivalEventHandler)Delegate.Combine((Delegate)(_DPellabexXEvents_SinkHelper.m_DeviceArrivalDelegate), (Delegate)eventHandler);
-				m_aEventSinkHelpers.Add(_DPellabexXEvents_SinkHelper);
+				_DPellabexXEvents_SinkHelper sinkHelper = new _DPellabexXEvents_SinkHelper();
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_DeviceArrivalDelegate = (_DPellabexXEvents_DeviceArrivalEventHandler)Delegate.Combine(sinkHelper.m_DeviceArrivalDelegate, eventHandler);
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -259,16 +248,16 @@ namespace JalvaRex
 					return;
 				}
 				int count = m_aEventSinkHelpers.Count;
-				int num = 0;
+				int index = 0;
 				if (0<count)
 				{
 					while (true)
 					{
-						_DPellabexXEvents_SinkHelper _DPellabexXEvents_SinkHelper = (_DPellabexXEvents_SinkHelper)m_aEventSinkHelpers[num];
-						if (_DPellabexXEvents_SinkHelper.m_DeviceArrivalDelegate != null && _DPellabexXEvents_SinkHelper.m_DeviceArrivalDelegate.Equals(eventHandler))
+						_DPellabexXEvents_SinkHelper sinkHelper = (_DPellabexXEvents_SinkHelper)m_aEventSinkHelpers[index];
+						if (sinkHelper.m_DeviceArrivalDelegate != null && sinkHelper.m_DeviceArrivalDelegate.Equals(eventHandler))
 						{
-							m_aEventSinkHelpers.RemoveAt(num);
-							m_ConnectionPoint.Unadvise(_DPellabexXEvents_SinkHelper.m_dwCookie);
+							m_aEventSinkHelpers.RemoveAt(index);
+							m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 							if (count>1)
 							{
 								break;
@@ -278,8 +267,8 @@ namespace JalvaRex
 							m_aEventSinkHelpers = null;
 							break;
 						}
-						num++;
-						if (num>=count)
+						index++;
+						if (index>=count)
 						{
 							break;
 						}
@@ -302,12 +291,10 @@ namespace JalvaRex
 				{
 					Init();
 				}
-				_DPellabexXEvents_SinkHelper _DPellabexXEvents_SinkHelper = new _DPellabexXEvents_SinkHelper();
-				int num = 0;
-				m_ConnectionPoint.Advise(_DPellabexXEvents_SinkHelper, out num);
-				_DPellabexXEvents_SinkHelper.m_dwCookie = num;
-				_DPellabexXEvents_SinkHelper.m_ReceivePointDelegate = (_DPellabexXEvents_ReceivePointEventHandler)Delegate.Combine((Delegate)(_DPellabexXEvents_SinkHelper.m_ReceivePointDelegate), (Delegate)eventHandler);
-				m_aEventSinkHelpers.Add(_DPellabexXEvents_SinkHelper);
+				_DPellabexXEvents_SinkHelper sinkHelper = new _DPellabexXEvents_SinkHelper();
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_ReceivePointDelegate = (_DPellabexXEvents_ReceivePointEventHandler)Delegate.Combine(sinkHelper.m_ReceivePointDelegate, eventHandler);
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -326,16 +313,16 @@ namespace JalvaRex
 					return;
 				}
 				int count = m_aEventSinkHelpers.Count;
-				int num = 0;
+				int index = 0;
 				if (0<count)
 				{
 					while (true)
 					{
-						_DPellabexXEvents_SinkHelper _DPellabexXEvents_SinkHelper = (_DPellabexXEvents_SinkHelper)m_aEventSinkHelpers[num];
-						if (_DPellabexXEvents_SinkHelper.m_ReceivePointDelegate != null && _DPellabexXEvents_SinkHelper.m_ReceivePointDelegate.Equals(eventHandler))
+						_DPellabexXEvents_SinkHelper sinkHelper = (_DPellabexXEvents_SinkHelper)m_aEventSinkHelpers[index];
+						if (sinkHelper.m_ReceivePointDelegate != null && sinkHelper.m_ReceivePointDelegate.Equals(eventHandler))
 						{
-							m_aEventSinkHelpers.RemoveAt(num);
-							m_ConnectionPoint.Unadvise(_DPellabexXEvents_SinkHelper.m_dwCookie);
+							m_aEventSinkHelpers.RemoveAt(index);
+							m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 							if (count>1)
 							{
 								break;
@@ -345,8 +332,8 @@ namespace JalvaRex
 							m_aEventSinkHelpers = null;
 							break;
 						}
-						num++;
-						if (num>=count)
+						index++;
+						if (index>=count)
 						{
 							break;
 						}
