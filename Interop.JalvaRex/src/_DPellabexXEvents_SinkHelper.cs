@@ -18,51 +18,51 @@ namespace JalvaRex
 		public	int m_dwCookie;
 		
 
-		public	void DeviceTimeOut(int a)
+		public	void DeviceTimeOut(int BaseID)
 		{
 			if (m_DeviceTimeOutDelegate != null)
 			{
-				m_DeviceTimeOutDelegate(a);
+				m_DeviceTimeOutDelegate(BaseID);
 				return;
 			}
 		}
 		
 
-		public	void EnumDevice(int a)
+		public	void EnumDevice(int BaseID)
 		{
 			if (m_EnumDeviceDelegate != null)
 			{
-				m_EnumDeviceDelegate(a);
+				m_EnumDeviceDelegate(BaseID);
 				return;
 			}
 		}
 		
 
-		public	void DeviceRemoveComplete(int a)
+		public	void DeviceRemoveComplete(int BaseID)
 		{
 			if (m_DeviceRemoveCompleteDelegate != null)
 			{
-				m_DeviceRemoveCompleteDelegate(a);
+				m_DeviceRemoveCompleteDelegate(BaseID);
 				return;
 			}
 		}
 		
 
-		public	void DeviceArrival(int a)
+		public	void DeviceArrival(int BaseID)
 		{
 			if (m_DeviceArrivalDelegate != null)
 			{
-				m_DeviceArrivalDelegate(a);
+				m_DeviceArrivalDelegate(BaseID);
 				return;
 			}
 		}
 		
 
-		public	void ReceivePoint(int a, int b, short c, short d, short e, short f, short g, short h, short i)
+		public	void ReceivePoint(int BaseID, int TerminalID, short X, short Y, short Z, short P, short Type, short Resolution, short Extended)
 		{
 			if (m_ReceivePointDelegate != null)
 			{
-				m_ReceivePointDelegate(a, b, c, d, e, f, g, h, i);
+				m_ReceivePointDelegate(BaseID, TerminalID, X, Y, Z, P, Type, Resolution, Extended);
 				return;
 			}
 		}
