@@ -3,10 +3,10 @@ namespace JalvaRex {
     using System.Runtime.InteropServices;
     
     
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(4096)]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(TypeLibTypeFlags.FDispatchable)]
     [ComImport()]
     [Guid("D00380A3-9F36-4D18-83DB-EF7C82777A98")]
-    [System.Runtime.InteropServices.InterfaceTypeAttribute(2)]
+    [System.Runtime.InteropServices.InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _DPellabexXEvents {
         
         [DispId(1)]
