@@ -1,7 +1,6 @@
 namespace pellabexImageConv.pellabexUtils
 {
     using System.Drawing;
-    using System.Drawing.Design;
     using System.Windows.Forms;
     using stdole;
 
@@ -11,16 +10,14 @@ namespace pellabexImageConv.pellabexUtils
         {
         }
 
-        public static IPictureDisp ImageToIPicture(System.Drawing.Image Image)
+        public static IPictureDisp ImageToIPicture(System.Drawing.Image image)
         {
-            stdole.IPictureDisp Result = (stdole.IPictureDisp)AxHost.GetIPictureFromPicture(Image);
-            return Result;
+            return (stdole.IPictureDisp)AxHost.GetIPictureFromPicture(image);
         }
 
-        public static System.Drawing.Image IPictureToImage(stdole.IPictureDisp Image)
+        public static System.Drawing.Image IPictureToImage(stdole.IPictureDisp picture)
         {
-            System.Drawing.Image Result = (System.Drawing.Image)AxHost.GetPictureFromIPicture(Image);
-            return Result;
+            return AxHost.GetPictureFromIPicture(picture);
         }
     }
 }
