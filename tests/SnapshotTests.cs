@@ -139,7 +139,7 @@ public class SnapshotTests : IDisposable
     }
 
     Scribble Scribble => Get<Scribble>("SnapShotScribble");
-    Bitmap Picture => Get<Bitmap>("SC");
+    Bitmap Picture => Get<Bitmap>("picture");
     Microsoft.Ink.Strokes Strokes => Scribble.Document.Pages[0].Ink.Strokes;
     Bitmap PageImage => (Bitmap)typeof(SnapshotForm).GetMethod("GetScribbleImage", Any).Invoke(snapshot, null);
     object Setting(string name) => Registry.CurrentUser.OpenSubKey(KEY).GetValue(name);

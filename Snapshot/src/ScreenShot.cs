@@ -93,7 +93,7 @@ namespace ScreenShot
 			private TD.SandBar.ButtonItem bSave;
 			private System.Windows.Forms.SaveFileDialog SaveFile;
 			private Agilix.Ink.PenMode fPenMode;
-			private string QUIG;
+			private string userGuideFile;
 			public TD.SandBar.DropDownMenuItem menuButtonItemSelectLanguageRoot;
 			public TD.SandBar.MenuButtonItem menuButtonItemSelectLanguage;
 			
@@ -104,7 +104,7 @@ namespace ScreenShot
 			public ButtonItem buttonItemClose;
 
 			private bool IsInUndo  = false;
-			private Image SC       = null;
+			private Image picture  = null;
 
 			private Point ptOriginal = new Point();
 			private Point ptLast     = new Point();
@@ -553,11 +553,11 @@ namespace ScreenShot
 
 			private Microsoft.Win32.RegistryKey prepareRegistry() {
 				Microsoft.Win32.RegistryKey key = null;
-				Microsoft.Win32.RegistryKey softA = Microsoft.Win32.Registry.CurrentUser;
-				key = softA.OpenSubKey(EPOSKEY);
+				Microsoft.Win32.RegistryKey currentUser = Microsoft.Win32.Registry.CurrentUser;
+				key = currentUser.OpenSubKey(EPOSKEY);
 				if (key == null) {
-					Microsoft.Win32.RegistryKey softB = Microsoft.Win32.Registry.LocalMachine;
-					key = softB.OpenSubKey(EPOSKEY);
+					Microsoft.Win32.RegistryKey localMachine = Microsoft.Win32.Registry.LocalMachine;
+					key = localMachine.OpenSubKey(EPOSKEY);
 					if (key == null) {
 						// No key found in either HKCU or HKLM
 						return null;
@@ -601,25 +601,25 @@ namespace ScreenShot
 					if (colorMenuItem == null) {
 						colorMenuItem = new welleZa.ColorMenuItem();
 					}
-					string str = reg.GetStringValue(key, EPOSKEY, "Line_Color");
-					if (str == null || str.Equals("0")) {
-						str = "Black";
+					string colorValue = reg.GetStringValue(key, EPOSKEY, "Line_Color");
+					if (colorValue == null || colorValue.Equals("0")) {
+						colorValue = "Black";
 					}
-					if (IsHexadecimal(str)) {
-						inkColor = System.Drawing.Color.FromArgb(int.Parse(str, System.Globalization.NumberStyles.HexNumber));
+					if (IsHexadecimal(colorValue)) {
+						inkColor = System.Drawing.Color.FromArgb(int.Parse(colorValue, System.Globalization.NumberStyles.HexNumber));
 					} else {
-						inkColor = System.Drawing.Color.FromName(str);
+						inkColor = System.Drawing.Color.FromName(colorValue);
 					}
 
 					colorMenuItem.Color = inkColor;
-					str = reg.GetStringValue(key, EPOSKEY, "Marker_Color");
-					if (str == null || str.Equals("0")) {
-						str = "Yellow";
+					colorValue = reg.GetStringValue(key, EPOSKEY, "Marker_Color");
+					if (colorValue == null || colorValue.Equals("0")) {
+						colorValue = "Yellow";
 						markerColor = System.Drawing.Color.Yellow;
-					} else if (IsHexadecimal(str)) {
-						markerColor = System.Drawing.Color.FromArgb(int.Parse(str, System.Globalization.NumberStyles.HexNumber));
+					} else if (IsHexadecimal(colorValue)) {
+						markerColor = System.Drawing.Color.FromArgb(int.Parse(colorValue, System.Globalization.NumberStyles.HexNumber));
 					} else {
-						markerColor = System.Drawing.Color.FromName(str);
+						markerColor = System.Drawing.Color.FromName(colorValue);
 					}
 
 
@@ -654,7 +654,7 @@ namespace ScreenShot
 				GetSnapshot();
 				UpdatePenParams();
 				choosePen(true);
-				Size = SC.Size;
+				Size = picture.Size;
 				SnapShotScribble.Enabled = true;
 				SnapShotScribble.Refresh();
 
@@ -667,10 +667,10 @@ namespace ScreenShot
 				System.Diagnostics.Trace.WriteLine("GetSnapshot");
 				this.Visible = false;
 				System.Threading.Thread.Sleep(500);
-				SC = PrireTro.CScreenShot.GetDesktopImage(this.Handle, true, 0, 0, 0, 0);
+				picture = PrireTro.CScreenShot.GetDesktopImage(this.Handle, true, 0, 0, 0, 0);
 
 				overlay = SnapShotScribble.Overlay;
-				SetImageToScrible(SC);
+				SetImageToScrible(picture);
 				SetDocSize();
 
 				this.Visible = true;
@@ -683,7 +683,7 @@ namespace ScreenShot
 				SnapShotScribble.Dock = DockStyle.Fill;
 				SnapShotScribble.Overlay.ViewTransform = new System.Drawing.Drawing2D.Matrix();
 				SnapShotScribble.Zoom = 1;
-				SC = in_Image;
+				picture = in_Image;
 				// Create a new document for the image
 
 				Document				rtsDocument = new Document();
@@ -705,12 +705,12 @@ namespace ScreenShot
 				SnapShotScribble.PageIndex = 0;
 				SnapShotScribble.ClearUndoRedoBuffer();
 
-				if (SnapShotScribble.ClientRectangle.Width > SC.Width)
+				if (SnapShotScribble.ClientRectangle.Width > picture.Width)
 				{
-					if (SnapShotScribble.ClientRectangle.Height > SC.Height)
+					if (SnapShotScribble.ClientRectangle.Height > picture.Height)
 					{
 						SnapShotScribble.Dock     = DockStyle.None;
-						SnapShotScribble.Location = new System.Drawing.Point(documentPresentation1.Width / 2 - SC.Width / 2, documentPresentation1.Height / 2 - SC.Height / 2);
+						SnapShotScribble.Location = new System.Drawing.Point(documentPresentation1.Width / 2 - picture.Width / 2, documentPresentation1.Height / 2 - picture.Height / 2);
 						SnapShotScribble.Size     = in_Image.Size;
 						SetDocSize();
 
@@ -733,8 +733,8 @@ namespace ScreenShot
 			{
 				try
 				{
-					XS = (double) this.SnapShotScribble.ClientRectangle.Width / (double) SC.Width;
-					YS = (double) this.SnapShotScribble.ClientRectangle.Height / (double) SC.Height;
+					XS = (double) this.SnapShotScribble.ClientRectangle.Width / (double) picture.Width;
+					YS = (double) this.SnapShotScribble.ClientRectangle.Height / (double) picture.Height;
 				}
 				catch (Exception e)
 				{
@@ -826,8 +826,8 @@ namespace ScreenShot
            
 				asmType = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
 				asmObject = System.Activator.CreateInstance(asmType);
-				System.Reflection.MethodInfo withParametersMethodInfo2 = asmType.GetMethod("getLanguagesArray");
-				languagesArrayList = (ArrayList)(withParametersMethodInfo2.Invoke(asmObject, param));
+				System.Reflection.MethodInfo getLanguagesArrayMethod = asmType.GetMethod("getLanguagesArray");
+				languagesArrayList = (ArrayList)(getLanguagesArrayMethod.Invoke(asmObject, param));
            
 				setLanguagesButtons();
 				loadTooltips();
@@ -988,12 +988,12 @@ namespace ScreenShot
 					foreach(object obj in languagesArrayList)
 					{
 						instance = obj;
-						System.Reflection.MethodInfo withParametersMethodInfo = langType.GetMethod("get_LangName");
-						string language  = (string)(withParametersMethodInfo.Invoke(instance, null));
+						System.Reflection.MethodInfo getLangNameMethod = langType.GetMethod("get_LangName");
+						string language  = (string)(getLangNameMethod.Invoke(instance, null));
 						MenuButtonItem langButton = new MenuButtonItem(language);
 						languagesListButtons.Add(langButton);
 						menuButtonItemSelectLanguage.Items.Add(langButton);
-						langButton.Activate+=new System.EventHandler(tempMenuButton_Activate);
+						langButton.Activate+=new System.EventHandler(languageButton_Activate);
 						if (language.Equals(m_language)) {
 							langButton.Checked = true;
 							currentLanguageButton = langButton;
@@ -1176,8 +1176,8 @@ namespace ScreenShot
 					Object[] cFormDisplayParams = new Object[]{this, true, m_languageFile, "snapshot"};
 					System.Type aboutType = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
 					object aboutObject = Activator.CreateInstance(aboutType);
-					System.Reflection.MethodInfo withParametersMethodInfo2 = aboutType.GetMethod("ShowAboutForm");
-					withParametersMethodInfo2.Invoke(aboutObject, cFormDisplayParams);
+					System.Reflection.MethodInfo showAboutFormMethod = aboutType.GetMethod("ShowAboutForm");
+					showAboutFormMethod.Invoke(aboutObject, cFormDisplayParams);
 				}
 				catch(Exception ex)
 				{
@@ -1209,7 +1209,7 @@ namespace ScreenShot
 			{
 				this.ShowHelp();
 			}
-			private void tempMenuButton_Activate(object sender, System.EventArgs e)
+			private void languageButton_Activate(object sender, System.EventArgs e)
 			{
 				
 				try{
@@ -1224,13 +1224,13 @@ namespace ScreenShot
 					foreach(object obj in languagesArrayList)
 					{
 						instanceTemp = obj;
-						System.Reflection.MethodInfo withParametersMethodInfo = langTypeTemp.GetMethod("get_LangName");
-						string language  = (string)(withParametersMethodInfo.Invoke(instanceTemp, null));
+						System.Reflection.MethodInfo propertyGetter = langTypeTemp.GetMethod("get_LangName");
+						string language  = (string)(propertyGetter.Invoke(instanceTemp, null));
 						if (item.Text.Equals(language))
 						{
 							m_language = language;
-							withParametersMethodInfo = langTypeTemp.GetMethod("get_ResourceFile");
-							m_languageFile = (string)(withParametersMethodInfo.Invoke(instanceTemp, null));
+							propertyGetter = langTypeTemp.GetMethod("get_ResourceFile");
+							m_languageFile = (string)(propertyGetter.Invoke(instanceTemp, null));
 							m_ResourceLoader.Load(this, m_languageFile);
 							loadTooltips();
 							break;                           
@@ -1252,7 +1252,7 @@ namespace ScreenShot
 				{
 					if (File.Exists(Application.StartupPath + "\\" + "Digital_PenMouse_UserGuide_Japanese.pdf"))
 					{
-						QUIG = "\\Digital_PenMouse_UserGuide_Japanese.pdf";
+						userGuideFile = "\\Digital_PenMouse_UserGuide_Japanese.pdf";
 						return;
 					}
 				}
@@ -1260,19 +1260,19 @@ namespace ScreenShot
 				{
 					if (File.Exists(Application.StartupPath + "\\" + "Digital_PenMouse_UserGuide_Chinese.pdf"))
 					{
-						QUIG = "\\Digital_PenMouse_UserGuide_Chinese.pdf";
+						userGuideFile = "\\Digital_PenMouse_UserGuide_Chinese.pdf";
 						return;
 					}
 				} 
-				QUIG = "\\Digital_PenMouse_UserGuide.pdf";
+				userGuideFile = "\\Digital_PenMouse_UserGuide.pdf";
 			}
 
 			private void ShowHelp()
 			{
 				try
 				{
-					if(File.Exists(Application.StartupPath + @"\" + QUIG))
-						System.Diagnostics.Process.Start(Application.StartupPath + @"\" + QUIG);
+					if(File.Exists(Application.StartupPath + @"\" + userGuideFile))
+						System.Diagnostics.Process.Start(Application.StartupPath + @"\" + userGuideFile);
 					else 
 					{
 						MessageBox.Show(this, messageboxfileDoesNotExsit, @"", MessageBoxButtons.OK);
@@ -1607,8 +1607,8 @@ namespace ScreenShot
 					ptLast.Y = -1;
 					ptOriginal.X = -1;
 					ptOriginal.Y = -1;
-					if ((CropRect.Height + CropRect.Top) > SC.Height)
-						CropRect.Height = SC.Height - CropRect.Top;
+					if ((CropRect.Height + CropRect.Top) > picture.Height)
+						CropRect.Height = picture.Height - CropRect.Top;
 					UpdateCroppedImage(CropRect);
 					toolBarButtonPen_Activate(null, null);
 					SnapShotScribble.Cursor = System.Windows.Forms.Cursors.Arrow;				
