@@ -640,10 +640,8 @@ namespace ScreenShot
 			}
 
 			public static bool IsHexadecimal(string input) {
-				char foo;
 				foreach (char c in input) {
-					foo = c;
-					if (! System.Uri.IsHexDigit(foo)) {
+					if (! System.Uri.IsHexDigit(c)) {
 						return false;
 					}               
 				}
@@ -755,7 +753,7 @@ namespace ScreenShot
 			}
 			private void saveRegistryValues()
 			{
-				reg.SetDWORDValue(Microsoft.Win32.Registry.CurrentUser, EPOSKEY, "Line Thickness", (int) inkWidth);
+				reg.SetDWORDValue(Microsoft.Win32.Registry.CurrentUser, EPOSKEY, "Line Thickness", inkWidth);
 
 				reg.SetStringValue(Microsoft.Win32.Registry.CurrentUser, EPOSKEY, "Line_Color", inkColor.Name);
 
@@ -982,7 +980,6 @@ namespace ScreenShot
 				try
 				{
 					System.Type langType = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.LangType");
-					System.Reflection.MethodInfo[] getmembers1 =  langType.GetMethods();
 					object instance = Activator.CreateInstance(langType);
 				
 					foreach(object obj in languagesArrayList)
@@ -1218,7 +1215,6 @@ namespace ScreenShot
 					item.Checked = true;
 					currentLanguageButton = (MenuButtonItem)sender;
 					System.Type langTypeTemp = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.LangType");
-					System.Reflection.MethodInfo[] getmembersTemp =  langTypeTemp.GetMethods();
 					object instanceTemp = Activator.CreateInstance(langTypeTemp);
 				
 					foreach(object obj in languagesArrayList)
@@ -1354,18 +1350,18 @@ namespace ScreenShot
 			public void UpdateCroppedImage(Rectangle in_Rect)
 			{
 				Image img = GetScribbleImage();
-				Image imgTemp = img as Bitmap;
+				Bitmap cropped = img as Bitmap;
 				in_Rect.Intersect(new Rectangle(Point.Empty, img.Size));
 				if (in_Rect.Width == 0 || in_Rect.Height == 0)
 				{
 					img.Dispose();
 					return;
 				}
-				imgTemp = (imgTemp as Bitmap).Clone(in_Rect, img.PixelFormat);
+				cropped = cropped.Clone(in_Rect, img.PixelFormat);
 				img.Dispose();
 				SnapShotScribble.SelectAll();
 				SnapShotScribble.Delete();
-				SetImageToScrible(imgTemp);
+				SetImageToScrible(cropped);
 				UpdateScale();
 			}
 
@@ -1509,7 +1505,6 @@ namespace ScreenShot
 			// Close the process with the given id, or kill it if it does not close.
 			private void KillProcess(int processID)
 			{
-				Process proc = new Process();
 				try 
 				{
 					Process targetProcess = Process.GetProcessById(processID);
@@ -1589,7 +1584,6 @@ namespace ScreenShot
 					bHaveMouse = false;
 					if (ptLast.X != -1)
 					{
-					Point p = new Point(e.X, e.Y+MainToolbar.Height);
 					MyDrawReversibleRectangle(ptOriginal, ptLast);
 					}
 					SnapShotScribble.Visible = true;
