@@ -79,7 +79,7 @@ namespace welleZa
 			{
 				Rectangle bounds = new Rectangle(x, y, 99,
 					item.Width + 7);
-				item.SetBounds(graphics, bounds, !true /* vertical */, 
+				item.SetBounds(graphics, bounds, false /* vertical */, 
 					Host.RightToLeft);
 
 				x += ITEMWIDTH;
