@@ -24,17 +24,16 @@ namespace PELLABEX.PELLABEXProperties
 			m_instance = this;
 			InitializeComponent();
 			readRegistryValues();
-			exePath += "\\AboutDlgP1.dll";
-			System.Reflection.Assembly aa = System.Reflection.Assembly.LoadFrom(exePath);
-			m_AboutDlgAsm = aa;
-			String[] p = {"properties"};
-			Type va;
-			object vb;
-			MethodInfo vc;
-			va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
-			vb = System.Activator.CreateInstance(va);
-			vc = va.GetMethod("getLanguagesArray");
-			languagesArrayList = (ArrayList)vc.Invoke(vb, p);
+			aboutDlgPath += "\\AboutDlgP1.dll";
+			m_AboutDlgAsm = System.Reflection.Assembly.LoadFrom(aboutDlgPath);
+			String[] getLanguagesArrayArgs = {"properties"};
+			Type formDisplyType;
+			object formDisply;
+			MethodInfo getLanguagesArray;
+			formDisplyType = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
+			formDisply = System.Activator.CreateInstance(formDisplyType);
+			getLanguagesArray = formDisplyType.GetMethod("getLanguagesArray");
+			languagesArrayList = (ArrayList)getLanguagesArray.Invoke(formDisply, getLanguagesArrayArgs);
 			loadResources();
 		}
 
@@ -62,8 +61,8 @@ namespace PELLABEX.PELLABEXProperties
 
 		#region Windows Form Designer generated code
 		
-		private static byte CfgCmd = (byte)7;
-		private static byte WordCount = (byte)3;
+		private static byte CfgCmd = 7;
+		private static byte WordCount = 3;
 		private static byte header1 = (byte)'\u0009';
 		private static byte header2 = (byte)'1';		
 
@@ -107,7 +106,7 @@ namespace PELLABEX.PELLABEXProperties
 		public String m_language = "English";
 		private clsRegistry reg = new clsRegistry();
 		private String EPOSKEY =  "Software\\Pellabex Technologies\\DevicePropertiesP2";
-		public String exePath = Application.StartupPath;
+		public String aboutDlgPath = Application.StartupPath;
 		public string messageSuccessfully ="You have successfully set the new Date and Time. Please Unplug the USB Flash Drive safely from the USB port and turn it off.";
 		public string messageNotSuccessfully ="Please try to set the Date and Time again.";
 
@@ -319,21 +318,21 @@ namespace PELLABEX.PELLABEXProperties
 
 				// Get the path to the config file on the Flash Drive.
 				HardwareIDXMLParser hardwareIDParser = new HardwareIDXMLParser(new FileStream(Application.StartupPath+"\\HardwareID.xml", FileMode.Open, FileAccess.Read));
-				TPDFilterLib.USBDriverInfoClass driver = new USBDriverInfoClass();
-				String latestVendorId = getDriveLetterByHW_ID(driver, hardwareIDParser.HardwareIDList);
+				TPDFilterLib.USBDriverInfoClass usbDriverInfo = new USBDriverInfoClass();
+				String driveLetter = getDriveLetterByHW_ID(usbDriverInfo, hardwareIDParser.HardwareIDList);
 				
 				String path = "";
 				
-				if(latestVendorId.Equals("") )
+				if(driveLetter.Equals("") )
 				{
 					MessageBox.Show(this, messageboxConnectRecevier, "Device Properties", MessageBoxButtons.OK, MessageBoxIcon.Information );
 				}
 				else
 				{
-					if(!latestVendorId.Trim().Equals("") )
-						path =latestVendorId;
+					if(!driveLetter.Trim().Equals("") )
+						path =driveLetter;
 					else
-						path= latestVendorId.Trim();
+						path= driveLetter.Trim();
 
 					path = path.Replace(@"\\?\","");
 					path = path +"\\"; 					
@@ -357,12 +356,12 @@ namespace PELLABEX.PELLABEXProperties
 			}
 		}
 
-		private string getDriveLetterByHW_ID(USBDriverInfoClass cc, ArrayList hardwareIdList)
+		private string getDriveLetterByHW_ID(USBDriverInfoClass usbDriverInfo, ArrayList hardwareIdList)
 		{
 			String driveLetter = "";
 			for (int i = 0; i < hardwareIdList.Count; i++)
 			{
-				driveLetter = cc.GetDriveLetterByHW_ID((String)hardwareIdList[i]) ;
+				driveLetter = usbDriverInfo.GetDriveLetterByHW_ID((String)hardwareIdList[i]) ;
 				if(! driveLetter.Equals("") )
 					return driveLetter;
 			}
@@ -383,7 +382,7 @@ namespace PELLABEX.PELLABEXProperties
 				byte[] configHeader = new byte[15];
 				configHeader[0] = CfgCmd; //w3_cfg
 				for (int i=1; i<=8;i++)
-					configHeader[i] = (byte)0;
+					configHeader[i] = 0;
 				configHeader[9] = WordCount;
 				configHeader[10] = 0;
 				configHeader[11] = 0;
@@ -393,19 +392,19 @@ namespace PELLABEX.PELLABEXProperties
 
 
 				// time
-				byte[] getAllSettings = new byte[6];
+				byte[] timeSettings = new byte[6];
 				
-				getAllSettings[0] = (byte)year2digits(dt.Year);
-				getAllSettings[1] = (byte)dt.Month;
-				getAllSettings[2] = (byte)dt.Day;
+				timeSettings[0] = (byte)year2digits(dt.Year);
+				timeSettings[1] = (byte)dt.Month;
+				timeSettings[2] = (byte)dt.Day;
 
-				getAllSettings[3] = (byte)dt.Second;
-				getAllSettings[4] = (byte)dt.Minute;
-				getAllSettings[5] = (byte)dt.Hour;
+				timeSettings[3] = (byte)dt.Second;
+				timeSettings[4] = (byte)dt.Minute;
+				timeSettings[5] = (byte)dt.Hour;
 	
 				byte[] descriptionString = new byte[183];
 				writer.Write(configHeader);
-				writer.Write(getAllSettings);
+				writer.Write(timeSettings);
 				writer.Write(descriptionString);
 				writer.Close();
 				fs.Close();
@@ -433,14 +432,14 @@ namespace PELLABEX.PELLABEXProperties
 
 		public void menuButtonAboutPellabex_Activate_1(object sender, System.EventArgs e)
 		{
-			Object[] p = {this, true, m_languageFile, "properties"};
-			Type va;
-			object vb;
-			MethodInfo vc;
-			va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
-			vb = System.Activator.CreateInstance(va);
-			vc = va.GetMethod("ShowAboutForm");
-			vc.Invoke(vb, p);
+			Object[] showAboutFormArgs = {this, true, m_languageFile, "properties"};
+			Type formDisplyType;
+			object formDisply;
+			MethodInfo showAboutForm;
+			formDisplyType = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
+			formDisply = System.Activator.CreateInstance(formDisplyType);
+			showAboutForm = formDisplyType.GetMethod("ShowAboutForm");
+			showAboutForm.Invoke(formDisply, showAboutFormArgs);
 		}
 
 		public void btnCancel_Click(object sender, System.EventArgs e)
@@ -459,35 +458,35 @@ namespace PELLABEX.PELLABEXProperties
 		{
 			try
 			{
-				MenuButtonItem o = (MenuButtonItem)sender;			
+				MenuButtonItem languageButton = (MenuButtonItem)sender;			
 				if (currentLanguageButton != null)
 					currentLanguageButton.Checked = false;
-				o.Checked = true;
-				currentLanguageButton = (MenuButtonItem)sender;
-				Type va;
-				object vb;
+				languageButton.Checked = true;
+				currentLanguageButton = languageButton;
+				Type langType;
+				object lang;
 
-				MethodInfo vrmiGetHelpSiteLink;
+				MethodInfo vrmiGetLangProperty;
 
-				va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.LangType");
-				va.GetMethods();
-				vb = System.Activator.CreateInstance(va);
+				langType = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.LangType");
+				langType.GetMethods();
+				lang = System.Activator.CreateInstance(langType);
 				IEnumerator i = languagesArrayList.GetEnumerator();
 				while(i.MoveNext())
 				{
-					vb = i.Current;
+					lang = i.Current;
 
-					vrmiGetHelpSiteLink = va.GetMethod("get_LangName");
+					vrmiGetLangProperty = langType.GetMethod("get_LangName");
 
-					string myLangName = (string)vrmiGetHelpSiteLink.Invoke(vb, null);
-					if( o.Text.Equals(myLangName)) 
+					string myLangName = (string)vrmiGetLangProperty.Invoke(lang, null);
+					if( languageButton.Text.Equals(myLangName)) 
 					{
 
 						m_language = myLangName;
 
-						vrmiGetHelpSiteLink = va.GetMethod("get_ResourceFile");
+						vrmiGetLangProperty = langType.GetMethod("get_ResourceFile");
 
-						m_languageFile = (string)vrmiGetHelpSiteLink.Invoke(vb, null);
+						m_languageFile = (string)vrmiGetLangProperty.Invoke(lang, null);
 					}
 
 				}
@@ -606,38 +605,38 @@ namespace PELLABEX.PELLABEXProperties
 		{
 			try
 			{
-				Type va;
-				object vb;
+				Type langType;
+				object lang;
         
 				MethodInfo vrmiGetLangName;
 
-				va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.LangType");
-				va.GetMethods();
-				vb = System.Activator.CreateInstance(va);
+				langType = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.LangType");
+				langType.GetMethods();
+				lang = System.Activator.CreateInstance(langType);
 
 				IEnumerator i = languagesArrayList.GetEnumerator();
 				while(i.MoveNext())
 				{
-					vb = i.Current;
+					lang = i.Current;
 
-					vrmiGetLangName = va.GetMethod("get_LangName");
+					vrmiGetLangName = langType.GetMethod("get_LangName");
 
-					string myLangName = (string)vrmiGetLangName.Invoke(vb, null);
-					TD.SandBar.MenuButtonItem navigateBack = new MenuButtonItem(myLangName);
-					this.languagesListButtons.Add(navigateBack);
-					this.menuButtonItemSelectLanguage.Items.Add(navigateBack);
+					string myLangName = (string)vrmiGetLangName.Invoke(lang, null);
+					TD.SandBar.MenuButtonItem languageButton = new MenuButtonItem(myLangName);
+					this.languagesListButtons.Add(languageButton);
+					this.menuButtonItemSelectLanguage.Items.Add(languageButton);
 
 					// Finally add that event
-					navigateBack.Activate += new EventHandler(this.tempMenuButton_Activate);
+					languageButton.Activate += new EventHandler(this.tempMenuButton_Activate);
 
 					if(myLangName.Equals(m_language) )
 					{
-						navigateBack.Checked = true;
-						currentLanguageButton = navigateBack;
+						languageButton.Checked = true;
+						currentLanguageButton = languageButton;
 					}
 					else
 					{
-						navigateBack.Checked = false;
+						languageButton.Checked = false;
 					}
 				}
 			}

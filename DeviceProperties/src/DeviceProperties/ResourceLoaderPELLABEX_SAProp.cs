@@ -46,16 +46,15 @@ namespace PELLABEX.PELLABEXProperties
 				// only reload when the requested language differs from the current one.
 				if (! CurrentlanguageFile.Equals(newLanguageFile) )
 				{
-					string exePath = Application.StartupPath;
+					string aboutDlgPath = Application.StartupPath;
 			
-					exePath += "\\AboutDlgP1.dll";
-					System.Reflection.Assembly aa = System.Reflection.Assembly.LoadFrom(exePath);
-					m_AboutDlgAsm = aa;
+					aboutDlgPath += "\\AboutDlgP1.dll";
+					m_AboutDlgAsm = System.Reflection.Assembly.LoadFrom(aboutDlgPath);
 
-					Type cc;
-					cc = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
+					Type aboutDlgType;
+					aboutDlgType = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
           
-					ResourceManager rm = new ResourceManager(newLanguageFile, Assembly.GetAssembly(cc));
+					ResourceManager rm = new ResourceManager(newLanguageFile, Assembly.GetAssembly(aboutDlgType));
 					rm.IgnoreCase = true;
 
 				PELLABEX_SAProp.instance().Text = rm.GetString("AppName");
@@ -78,28 +77,28 @@ namespace PELLABEX.PELLABEXProperties
 				PELLABEX_SAProp.instance().messageboxConnectRecevier =rm.GetString("messageConnectReceiver");
 				PELLABEX_SAProp.instance().messageNotSuccessfully=rm.GetString("messageNotSuccessfully");
 
-				cc = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.LangType");
-				cc.GetMethods();
-				object vb = System.Activator.CreateInstance(cc);
+				aboutDlgType = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.LangType");
+				aboutDlgType.GetMethods();
+				object lang = System.Activator.CreateInstance(aboutDlgType);
 				System.Collections.IEnumerator i = PELLABEX_SAProp.instance().languagesArrayList.GetEnumerator();
 				while(i.MoveNext())
 				{
-					vb = i.Current;
+					lang = i.Current;
 
-					MethodInfo vrmiGetInstallerDescription;
+					MethodInfo vrmiGetResourceFile;
 
 					MethodInfo	vrmiGetIsRightToLeft;
 
-					vrmiGetInstallerDescription = cc.GetMethod("get_ResourceFile");
+					vrmiGetResourceFile = aboutDlgType.GetMethod("get_ResourceFile");
 					
-					string vc = (string)vrmiGetInstallerDescription.Invoke(vb, null);
+					string resourceFile = (string)vrmiGetResourceFile.Invoke(lang, null);
 
 					// retrieve it for Right to Left
-					vrmiGetIsRightToLeft = cc.GetMethod("get_IsRightToLeft");
+					vrmiGetIsRightToLeft = aboutDlgType.GetMethod("get_IsRightToLeft");
 				
-					bool rightToLeftResourceFile = (bool)vrmiGetIsRightToLeft.Invoke(vb, null);
+					bool rightToLeftResourceFile = (bool)vrmiGetIsRightToLeft.Invoke(lang, null);
 
-					if (vc.Equals(newLanguageFile) )
+					if (resourceFile.Equals(newLanguageFile) )
 					{
 
 						//clear the right to left flags then check to see if this one is right to left
