@@ -96,10 +96,7 @@ namespace PELLABEX.PELLABEXProperties
 				if (iconCount > 0 && hIconEx[0] != IntPtr.Zero)
 				{
 					// Get first icon.
-					System.Drawing.Icon extractedIcon =
-								(System.Drawing.Icon)System.Drawing.Icon.FromHandle(hIconEx[0]).Clone();
-
-					return extractedIcon;
+					return (System.Drawing.Icon)System.Drawing.Icon.FromHandle(hIconEx[0]).Clone();
 				}
 				else // No icons found.
 				{
@@ -139,7 +136,7 @@ namespace PELLABEX.PELLABEXProperties
 
 		[DllImport("User32.Dll")]
 		public static extern int GetSystemMetrics(
-			int SM_CX
+			int nIndex
 			);
 	}
 }

@@ -25,8 +25,8 @@ namespace PELLABEX.PELLABEXProperties
 			readRegistryValues();
 			setControlsValues();
 			m_AboutDlgAsm = Assembly.LoadFrom(Application.StartupPath + "\\AboutDlgP1.dll");
-			Type va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
-			languagesArrayList = (ArrayList)va.GetMethod("getLanguagesArray").Invoke(Activator.CreateInstance(va), new object[] {"properties"});
+			Type formDisplyType = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
+			languagesArrayList = (ArrayList)formDisplyType.GetMethod("getLanguagesArray").Invoke(Activator.CreateInstance(formDisplyType), new object[] {"properties"});
 			setLanguagesButtons();
 		}
 
@@ -634,8 +634,8 @@ namespace PELLABEX.PELLABEXProperties
 
 		private void menuButtonAboutPellabex_Activate(object sender, System.EventArgs e)
 		{
-			Type va = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
-			va.GetMethod("ShowAboutForm").Invoke(Activator.CreateInstance(va), new object[] {this, true, m_languageFile, "properties"});
+			Type formDisplyType = m_AboutDlgAsm.GetType("PELLABEX.AboutDlgP1.CFormDisply");
+			formDisplyType.GetMethod("ShowAboutForm").Invoke(Activator.CreateInstance(formDisplyType), new object[] {this, true, m_languageFile, "properties"});
 		}
 		#endregion
 		#region Wheel Applications

@@ -49,14 +49,14 @@ namespace PELLABEX.PELLABEXProperties
 
         public static Stream getImage(string imageFile)
         {
-            Assembly a = Assembly.GetExecutingAssembly();
-            Stream p = a.GetManifestResourceStream("PELLABEXProperties.Images." + imageFile);
-            if (p != null)
-                return p;
+            Assembly assembly = Assembly.GetExecutingAssembly();
+            Stream imageStream = assembly.GetManifestResourceStream("PELLABEXProperties.Images." + imageFile);
+            if (imageStream != null)
+                return imageStream;
             else
                 System.Diagnostics.Debugger.Break();
 
-            return p;
+            return imageStream;
         }
 
         public static float Conver64LongFloat(Int64 longValue)
@@ -282,8 +282,8 @@ namespace PELLABEX.PELLABEXProperties
 
             DefCenterX = Convert.ToInt16(m_regEditor.GetDWORDValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "CenterX"));
             DefCenterY = Convert.ToInt16(m_regEditor.GetDWORDValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "CenterY"));
-            string x = m_regEditor.GetStringValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "Step");
-            DefStep = Convert.ToDouble(x);
+            string step = m_regEditor.GetStringValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "Step");
+            DefStep = Convert.ToDouble(step);
             DefAngle = Convert.ToInt16(m_regEditor.GetDWORDValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "Angle"));
             DefType = Convert.ToInt16(m_regEditor.GetDWORDValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "Type"));
             DefDblClick = Convert.ToInt16(m_regEditor.GetDWORDValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "DblClick"));
@@ -316,8 +316,8 @@ namespace PELLABEX.PELLABEXProperties
 
             UserCenterX = Convert.ToInt16(m_regEditor.GetDWORDValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "CenterX"));
             UserCenterY = Convert.ToInt16(m_regEditor.GetDWORDValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "CenterY"));
-            string x = m_regEditor.GetStringValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "Step");
-            UserStep = Convert.ToDouble(x);
+            string step = m_regEditor.GetStringValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "Step");
+            UserStep = Convert.ToDouble(step);
             UserAngle = Convert.ToInt16(m_regEditor.GetDWORDValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "Angle"));
             UserType = Convert.ToInt16(m_regEditor.GetDWORDValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "Type"));
             UserDblClick = Convert.ToInt16(m_regEditor.GetDWORDValue(baseKey, GlobalDefines.PELLABEX_MOUSE_KEY, "DblClick"));
@@ -335,10 +335,10 @@ namespace PELLABEX.PELLABEXProperties
             UserInkRightClick = Convert.ToInt16(m_regEditor.GetDWORDValue(baseKey, GlobalDefines.PELLABEX_CHIPSET_KEY, "InkRightClick"));
  
 
-            string res = m_regEditor.GetStringValue(baseKey, GlobalDefines.PELLABEX_CHIPSET_KEY, "StSensitivity");
+            string stSensitivity = m_regEditor.GetStringValue(baseKey, GlobalDefines.PELLABEX_CHIPSET_KEY, "StSensitivity");
             if (System.Environment.OSVersion.Version.Major == 5 && System.Environment.OSVersion.Version.Minor == 0)
             {
-                UserStSensitivity = Convert.ToDouble(res);
+                UserStSensitivity = Convert.ToDouble(stSensitivity);
             }
             else
             {

@@ -3,8 +3,6 @@ using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 
-using TD.SandBar;
-
 namespace PELLABEX.PELLABEXProperties
 {
 	/// <summary>
@@ -55,11 +53,11 @@ namespace PELLABEX.PELLABEXProperties
 
                     ResourceManager aboutDlgResMgr = new ResourceManager(newLanguageFile, Assembly.GetAssembly(aboutDlgtype));
                     PELLABEXPropNew.instance().Text = aboutDlgResMgr.GetString("DigitalPenMouseDeviceManager");
-                    (PELLABEXPropNew.instance().menuBarItemTools as ToolbarItemBase).Text = aboutDlgResMgr.GetString("ToolsMenu");
-                    (PELLABEXPropNew.instance().dropDownMenuItem1 as ToolbarItemBase).Text = aboutDlgResMgr.GetString("HelpMenu");
-                    (PELLABEXPropNew.instance().menuButtonItemSelectLanguage as ToolbarItemBase).Text = aboutDlgResMgr.GetString("SelectLanguage");
-                    (PELLABEXPropNew.instance().menuButtonItem1 as ToolbarItemBase).Text = aboutDlgResMgr.GetString("HelpContents");
-                    (PELLABEXPropNew.instance().menuButtonAboutPellabex as ToolbarItemBase).Text = aboutDlgResMgr.GetString("AboutMenu");
+                    PELLABEXPropNew.instance().menuBarItemTools.Text = aboutDlgResMgr.GetString("ToolsMenu");
+                    PELLABEXPropNew.instance().dropDownMenuItem1.Text = aboutDlgResMgr.GetString("HelpMenu");
+                    PELLABEXPropNew.instance().menuButtonItemSelectLanguage.Text = aboutDlgResMgr.GetString("SelectLanguage");
+                    PELLABEXPropNew.instance().menuButtonItem1.Text = aboutDlgResMgr.GetString("HelpContents");
+                    PELLABEXPropNew.instance().menuButtonAboutPellabex.Text = aboutDlgResMgr.GetString("AboutMenu");
                     PELLABEXPropNew.instance().tabWorkArea.Text = aboutDlgResMgr.GetString("ReceiverSettingTab");
                     PELLABEXPropNew.instance().textBox1.Clear();
                     PELLABEXPropNew.instance().label1.Text = aboutDlgResMgr.GetString("ReceiverSettingLabel");
