@@ -150,7 +150,7 @@ namespace PenInkEditor
             this.buttonItemNewPage = new TD.SandBar.ButtonItem();
             this.buttonItemPreviousPage = new TD.SandBar.ButtonItem();
             this.buttonItemNextPage = new TD.SandBar.ButtonItem();
-            this.menuButtonItemValrotro = new TD.SandBar.MenuButtonItem();
+            this.menuButtonItemStandAlone = new TD.SandBar.MenuButtonItem();
             this.toolBarStandAlone = new TD.SandBar.ToolBar();
             this.buttonItemPlay = new TD.SandBar.ButtonItem();
             this.buttonItemStop = new TD.SandBar.ButtonItem();
@@ -1107,11 +1107,11 @@ namespace PenInkEditor
             this.buttonItemNextPage.ToolTipText = "Next Page";
             this.buttonItemNextPage.Activate += new System.EventHandler(this.buttonItemNextPage_Activate);
             // 
-            // menuButtonItemValrotro
+            // menuButtonItemStandAlone
             // 
-            this.menuButtonItemValrotro.Checked = true;
-            this.menuButtonItemValrotro.Text = "Valrotro";
-            this.menuButtonItemValrotro.Activate += new System.EventHandler(this.menuButtonItemValrotro_Activate);
+            this.menuButtonItemStandAlone.Checked = true;
+            this.menuButtonItemStandAlone.Text = "Stand Alone";
+            this.menuButtonItemStandAlone.Activate += new System.EventHandler(this.menuButtonItemStandAlone_Activate);
             // 
             // toolBarStandAlone
             // 
@@ -1125,7 +1125,7 @@ namespace PenInkEditor
             this.toolBarStandAlone.Name = "toolBarStandAlone";
             this.toolBarStandAlone.Size = new System.Drawing.Size(93, 26);
             this.toolBarStandAlone.TabIndex = 14;
-            this.toolBarStandAlone.Text = "Valrotro";
+            this.toolBarStandAlone.Text = "Stand Alone";
             // 
             // buttonItemPlay
             // 

@@ -195,10 +195,10 @@ namespace PenInkEditor
 			}
 		}
 
-		private void menuButtonItemValrotro_Activate(object sender, System.EventArgs e)
+		private void menuButtonItemStandAlone_Activate(object sender, System.EventArgs e)
 		{
-			menuButtonItemValrotro.Checked = !menuButtonItemValrotro.Checked;
-			toolBarStandAlone.Visible = menuButtonItemValrotro.Checked;
+			menuButtonItemStandAlone.Checked = !menuButtonItemStandAlone.Checked;
+			toolBarStandAlone.Visible = menuButtonItemStandAlone.Checked;
 		}
 
 		private void menuButtonItemStandard_Activate(object sender, System.EventArgs e)

@@ -245,7 +245,7 @@ namespace PenInkEditor
 		public TD.SandBar.ToolBar toolBarStandard;
 		public TD.SandBar.ToolBar toolBarPages;
 		public TD.SandBar.MenuButtonItem menuButtonItemStandard;
-		public TD.SandBar.MenuButtonItem menuButtonItemValrotro;
+		public TD.SandBar.MenuButtonItem menuButtonItemStandAlone;
 		private System.Timers.Timer timerEmail;
 		public TD.SandBar.MenuButtonItem menuItemCopy;
 		private bool isLoaded = false;
