@@ -297,7 +297,7 @@ namespace PenInkEditor
 					Console.WriteLine("On Resize Normal");
 				}
 			}
-			m_scribble.ScrollPosition = new Point((int)m_lastHorizontalScroll, (int)m_lastVerticalScroll);
+			m_scribble.ScrollPosition = new Point(m_lastHorizontalScroll, m_lastVerticalScroll);
 			m_scribble.Refresh();
 			m_LastRefresh = DateTime.Now;
 		}
@@ -610,7 +610,7 @@ namespace PenInkEditor
 				int currentPage = m_scribble.PageIndex+1;
 				
 				m_rotateAngle = dlgRotate.RotateAngle ;
-				if(m_scribble.Ink.Strokes.Count != 00)
+				if(m_scribble.Ink.Strokes.Count != 0)
 				{
 					m_graphicsUtils.RotateInkByAngle(m_rotateAngle, dlgRotate.DocRotation, dlgRotate.PageRange);
                     m_scribble.PageIndex = currentPage - 1;
@@ -639,7 +639,7 @@ namespace PenInkEditor
 		private void m_scribble_KeyDown(object sender, KeyEventArgs e)
 		{
 			updateUndoRedoSave(true);
-			if (e.KeyValue==27)
+			if (e.KeyCode == Keys.Escape)
 			{
 				// To fix the bolding when cancelling adding a label - FW: 4.10.8.r3
 				m_graphicsUtils.clearIconHover = false;
@@ -659,11 +659,11 @@ namespace PenInkEditor
 				else
 					return;
 			}
-			if (e.KeyValue==33)
+			if (e.KeyCode == Keys.PageUp)
 			{
 				previousPage();				
 			} 
-			else if (e.KeyValue==34)
+			else if (e.KeyCode == Keys.PageDown)
 			{
 				nextPage();
 			}
@@ -680,7 +680,6 @@ namespace PenInkEditor
 			try
 			{
 				InitDocumenOperations();
-				Format f = new Format();
 				m_scribble.SelectNone();
 				m_scribble.Modified = false;
 				m_scribble.Refresh();
@@ -744,7 +743,7 @@ namespace PenInkEditor
 			if(dlgUFDPos.IsApply == true) 
 			{
 				m_rotateAngle = dlgUFDPos.RotateAngle ;
-				if(m_scribble.Ink.Strokes.Count != 00)
+				if(m_scribble.Ink.Strokes.Count != 0)
 				{
 					m_graphicsUtils.RotateInkByAngleForReceiver(m_rotateAngle);
 					updateAllThumbnails(true);
@@ -799,11 +798,11 @@ namespace PenInkEditor
 
 		private void dockableWindow1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (e.KeyValue == 33 /*VK_PRIOR*/|| e.KeyValue == 38 /*VK_UP*/)
+			if (e.KeyCode == Keys.PageUp || e.KeyCode == Keys.Up)
 			{
 				previousPage();				
 			}
-			else if (e.KeyValue == 34 /*VK_NEXT*/ || e.KeyValue == 40 /*VK_DOWN*/)
+			else if (e.KeyCode == Keys.PageDown || e.KeyCode == Keys.Down)
 			{
 				nextPage();
 			}
@@ -824,10 +823,10 @@ namespace PenInkEditor
 		{
 			try
 			{
-				Array a = (Array)e.Data.GetData(DataFormats.FileDrop);
-				if (a != null)
+				Array files = (Array)e.Data.GetData(DataFormats.FileDrop);
+				if (files != null)
 				{
-					string fileName = a.GetValue(0).ToString();
+					string fileName = files.GetValue(0).ToString();
 					if (!GetFilename(out fileName, e))
 					{
 						return;
@@ -856,9 +855,7 @@ namespace PenInkEditor
             if (!e.Data.GetDataPresent(typeof(string)))
             {
                 string fileName;
-                bool returnVar = GetFilename(out fileName, e);				
-
-                if (returnVar)
+                if (GetFilename(out fileName, e))
                 {
                     e.Effect = DragDropEffects.Copy;
                 }
@@ -943,16 +940,16 @@ namespace PenInkEditor
         {
             switch (m.Msg)
             {
-                case 0x11://WM_QUERYENDSESSION
+                case (int)WM_QUERYENDSESSION:
                     // Must remove filter or application will hang
                     Application.RemoveMessageFilter(this);
                     Environment.Exit(1);
                     break;
-                case 0x4A: //WM_COPYDATA
+                case (int)WM_COPYDATA:
                     CopyDataStruct1 cds = (CopyDataStruct1)Marshal.PtrToStructure(m.LParam, typeof(CopyDataStruct1));
                     // here is the main code to deal with receiving mesage
 
-                    Int32 dataID = ((IntPtr)cds.dwData).ToInt32();
+                    Int32 dataID = cds.dwData.ToInt32();
                     byte[] data;
                     string txtData;
                     string filePath;
