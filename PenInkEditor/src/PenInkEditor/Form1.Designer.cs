@@ -417,7 +417,7 @@ namespace PenInkEditor
             // 
             this.menuItemNewFile.Shortcut = System.Windows.Forms.Shortcut.CtrlN;
             this.menuItemNewFile.Text = "&New";
-            this.menuItemNewFile.Activate += new System.EventHandler(this.menuItem5_Click);
+            this.menuItemNewFile.Activate += new System.EventHandler(this.menuItemNewFile_Activate);
             // 
             // menuItemOpen
             // 

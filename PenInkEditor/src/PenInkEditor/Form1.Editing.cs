@@ -116,19 +116,19 @@ namespace PenInkEditor
 
 		private void setZoom(Int16 in_zoom, bool onlyGui)
 		{
-			float zoom = (float) (in_zoom / 100f);
+			float zoom = in_zoom / 100f;
 			if (onlyGui == false)
 			{
-				m_scribble.Zoom = (float)(zoom);
+				m_scribble.Zoom = zoom;
 			}
-			menuButtonItemZoom400.Checked = Convert.ToBoolean(in_zoom == 400);
-			menuButtonItemZoom50.Checked = Convert.ToBoolean(in_zoom == 50);
-			menuButtonItemZoom75.Checked = Convert.ToBoolean(in_zoom == 75);
-			menuButtonItemZoom100.Checked = Convert.ToBoolean(in_zoom == 100);
-			menuButtonItemZoom125.Checked = Convert.ToBoolean(in_zoom == 125);
-			menuButtonItemZoom150.Checked = Convert.ToBoolean(in_zoom == 150);
-			menuButtonItemZoom175.Checked = Convert.ToBoolean(in_zoom == 175);
-			menuButtonItemZoom200.Checked = Convert.ToBoolean(in_zoom == 200);
+			menuButtonItemZoom400.Checked = in_zoom == 400;
+			menuButtonItemZoom50.Checked = in_zoom == 50;
+			menuButtonItemZoom75.Checked = in_zoom == 75;
+			menuButtonItemZoom100.Checked = in_zoom == 100;
+			menuButtonItemZoom125.Checked = in_zoom == 125;
+			menuButtonItemZoom150.Checked = in_zoom == 150;
+			menuButtonItemZoom175.Checked = in_zoom == 175;
+			menuButtonItemZoom200.Checked = in_zoom == 200;
 
 			//looks if we need to change Selection
 			int index;
@@ -165,7 +165,7 @@ namespace PenInkEditor
 
 			comboBoxZoom.ComboBox.SelectedIndex = index;
 			this.zoom = in_zoom;
-            changePageSize((float)m_A4Width_mm / 10, (float)m_A4Height_mm / 10);
+            changePageSize(m_A4Width_mm / 10, m_A4Height_mm / 10);
             this.zoom = in_zoom;
 		}
 		private void setMargin(MARGIN margin, bool onlyGui)
@@ -176,9 +176,9 @@ namespace PenInkEditor
 				updateAllThumbnails(true);
 				changeSelectedPage(m_scribble.PageIndex + 1, false, true);
 			}
-			menuButtonItemMarginNone.Checked = Convert.ToBoolean(margin == MARGIN.NONE);
-			menuButtonItemMarginLeft.Checked = Convert.ToBoolean(margin == MARGIN.LEFT);
-			menuButtonItemMarginRight.Checked = Convert.ToBoolean(margin == MARGIN.RIGHT);
+			menuButtonItemMarginNone.Checked = margin == MARGIN.NONE;
+			menuButtonItemMarginLeft.Checked = margin == MARGIN.LEFT;
+			menuButtonItemMarginRight.Checked = margin == MARGIN.RIGHT;
 		}
 		private void setGrid(GRID grid, bool onlyGui)
 		{
@@ -188,9 +188,9 @@ namespace PenInkEditor
 				updateAllThumbnails(true);
 				changeSelectedPage(m_scribble.PageIndex + 1, false, true);
 			}
-			menuButtonItem5X5Grid.Checked = Convert.ToBoolean(grid == GRID.SQURES5X5);
-			menuButtonItemLegalGrid.Checked = Convert.ToBoolean(grid == GRID.LEGAL);
-			menuButtonItemNoneGrid.Checked = Convert.ToBoolean(grid == GRID.NONE);
+			menuButtonItem5X5Grid.Checked = grid == GRID.SQURES5X5;
+			menuButtonItemLegalGrid.Checked = grid == GRID.LEGAL;
+			menuButtonItemNoneGrid.Checked = grid == GRID.NONE;
 		}
 
 		private void cut()
@@ -340,7 +340,7 @@ namespace PenInkEditor
                     }
 
                     EndLine();
-                    if ((short)ProductInfo.m_ProductNumber == 0)
+                    if (ProductInfo.m_ProductNumber == ProductInfo.PRODUCT_NUMBER.PRODUCT_ELITOUCH_REAL)
                     {
                         DCDrawSupport._SetIcons(m_graphicsUtils.penIcon.GetHicon(), 1, 32, 32,
                             m_graphicsUtils.penIcon.GetHicon(), 1, 32, 32);
@@ -395,7 +395,7 @@ namespace PenInkEditor
                             mode.Size = new Size(highlighterSize[markerWidthMenuItem.Width - 1] / 2, highlighterSize[markerWidthMenuItem.Width - 1]);
                     }
                     EndLine();
-                    if ((short)ProductInfo.m_ProductNumber == 0)
+                    if (ProductInfo.m_ProductNumber == ProductInfo.PRODUCT_NUMBER.PRODUCT_ELITOUCH_REAL)
                     {
                         DCDrawSupport._SetIcons(m_graphicsUtils.markerIcon.GetHicon(), 1, 32, 32,
                             m_graphicsUtils.markerIcon.GetHicon(), 1, 32, 32);
@@ -570,7 +570,7 @@ namespace PenInkEditor
 		}
 
 		#region Event Handlers
-		private void tempMenuButton_Activate(object sender, System.EventArgs e)
+		private void languageMenuButton_Activate(object sender, System.EventArgs e)
 		{
             try
             {
@@ -579,32 +579,31 @@ namespace PenInkEditor
                 item.Checked = true;
                 this.currentLanguageButton = (MenuButtonItem)sender;
 
-                Type cFormDispayType = ProductInfo.m_AboutDlgAsm.GetType(ProductInfo.langType);
-                cFormDispayType.GetMethods();
-                Object LanguageMember = Activator.CreateInstance(cFormDispayType);
+                Type languageType = ProductInfo.m_AboutDlgAsm.GetType(ProductInfo.langType);
+                Object LanguageMember;
 
                 IEnumerator langIt = ProductInfo.languagesArrayList.GetEnumerator();
 
                 while (langIt.MoveNext())
                 {
                     LanguageMember = langIt.Current;
-                    MethodInfo methodInfo = cFormDispayType.GetMethod("get_LangName");
+                    MethodInfo methodInfo = languageType.GetMethod("get_LangName");
 
                     string LangName;
                     LangName = (string)methodInfo.Invoke(LanguageMember, null);
                     if (item.Text.Equals(LangName))
                     {
                         m_language = LangName;
-                        methodInfo = cFormDispayType.GetMethod("get_ResourceFile");
+                        methodInfo = languageType.GetMethod("get_ResourceFile");
                         m_languageFile = (string)methodInfo.Invoke(LanguageMember, null);
                     }
                 }
                 m_ResourceLoader.Load(m_languageFile);
                 setNewLangauge();
             }
-            catch (Exception e4)
+            catch (Exception ex)
             {
-                Console.WriteLine(e4.ToString());
+                Console.WriteLine(ex.ToString());
             }
 
 		}
@@ -826,7 +825,7 @@ namespace PenInkEditor
 			savePageAs();
 		}
 
-		private void menuItem5_Click(object sender, System.EventArgs e)
+		private void menuItemNewFile_Activate(object sender, System.EventArgs e)
 		{
 			newDocument(true);
 		}
@@ -838,13 +837,13 @@ namespace PenInkEditor
                 object[] showAboutParams ={ this, true, this.m_languageFile, ProductInfo.appNameForAbout };
 
                 Type cFormDispayType = ProductInfo.m_AboutDlgAsm.GetType(ProductInfo.cFormDisplay);
-                object testObj = Activator.CreateInstance(cFormDispayType);
-                MethodInfo helpForm = cFormDispayType.GetMethod("ShowAboutForm");
-                helpForm.Invoke(testObj, showAboutParams);
+                object aboutDisplay = Activator.CreateInstance(cFormDispayType);
+                MethodInfo showAboutForm = cFormDispayType.GetMethod("ShowAboutForm");
+                showAboutForm.Invoke(aboutDisplay, showAboutParams);
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
-                Console.WriteLine(e1.ToString());
+                Console.WriteLine(ex.ToString());
                 return;
             }
 		}
@@ -869,11 +868,8 @@ namespace PenInkEditor
 
 		private void comboBoxItemZoom_Choose(object sender, System.EventArgs e)
 		{
-			Int16 zoom = 100;
-			String str;
 			String strSelect = comboBoxZoom.ComboBox.SelectedItem.ToString();
-			str = strSelect.Replace("%", "");
-			zoom = Convert.ToInt16(str);
+			Int16 zoom = Convert.ToInt16(strSelect.Replace("%", ""));
 			putPoints();
 
 			//activate actual zoom

@@ -771,7 +771,7 @@ namespace PenInkEditor
                     TD.SandBar.MenuButtonItem item = new TD.SandBar.MenuButtonItem(title);
                     languagesListButtons.Add(item);
                     menuButtonItemSelectLanguage.Items.Add(item);
-                    item.Activate += new System.EventHandler(this.tempMenuButton_Activate);
+                    item.Activate += new System.EventHandler(this.languageMenuButton_Activate);
                     if (title.Equals(m_language))
                     {
                         item.Checked = true;
