@@ -121,7 +121,7 @@ namespace PenInkEditor
 
         public Form1()
         {
-            if ((int)ProductInfo.m_ProductNumber == (int)ProductInfo.PRODUCT_NUMBER.PRODUCT_ELITOUCH_REAL)
+            if (ProductInfo.m_ProductNumber == ProductInfo.PRODUCT_NUMBER.PRODUCT_ELITOUCH_REAL)
             {
                 m_bRealTime = true;
             }
@@ -136,16 +136,16 @@ namespace PenInkEditor
             g.TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.World, System.Drawing.Drawing2D.CoordinateSpace.Device, points);
             g.TranslateTransform(points[0].X, points[0].Y);
             
-            float isWidthChange = DefaultDPIX / g.DpiX;
-            float isHeightChange = DefaultDPIY / g.DpiY;
+            float widthScale = DefaultDPIX / g.DpiX;
+            float heightScale = DefaultDPIY / g.DpiY;
             
                 DpiX = (g.DpiX);
                 DpiY = (g.DpiY);
                 MagicDeadZoneHeightRatio = 120 / DpiX/10;               
             g.Dispose();
             
-            m_A4Width_PIX = m_A4Width_PIX / isWidthChange;
-            m_A4Heigth_PIX = m_A4Heigth_PIX / isHeightChange;
+            m_A4Width_PIX = m_A4Width_PIX / widthScale;
+            m_A4Heigth_PIX = m_A4Heigth_PIX / heightScale;
             Control.CheckForIllegalCrossThreadCalls = false;
 
 			try 
@@ -160,7 +160,7 @@ namespace PenInkEditor
             setButtonsIconForPorduct();		
             m_instance = this;
             comboBoxItemFonts.Items.AddRange(Utility.GetFonts().ToArray());
-            comboBoxItemFonts.ComboBox.DropDownWidth = (int)(200 / isWidthChange);            
+            comboBoxItemFonts.ComboBox.DropDownWidth = (int)(200 / widthScale);            
 
             comboBoxZoom.ComboBox.SelectedIndexChanged += comboBoxItemZoom_Choose;
             comboBoxItemFonts.ComboBox.SelectedIndexChanged += comboBoxItemFonts_Choose;
@@ -306,7 +306,7 @@ namespace PenInkEditor
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
            
-            if ((int)ProductInfo.m_ProductNumber == (int)ProductInfo.PRODUCT_NUMBER.PRODUCT_ELITOUCH_REAL)
+            if (ProductInfo.m_ProductNumber == ProductInfo.PRODUCT_NUMBER.PRODUCT_ELITOUCH_REAL)
             {
                 menuBarItemTools.Items.Remove(menuButtonItemSetRecevierPosition);
                 menuItem3.Items.Remove(menuButtonItemPlayData);
@@ -362,7 +362,7 @@ namespace PenInkEditor
 		{
             Application.EnableVisualStyles();
 
-            string args2;
+            string callerProcessID;
             bool bConsumeLicFile = false; // for debug only
 
             if (!bConsumeLicFile)
@@ -379,8 +379,8 @@ namespace PenInkEditor
 
                     if (arg.StartsWith("-p"))
                     {
-                        args2 = arg.Remove(0, 2);
-                        m_CallerProcessID = Convert.ToInt32(args2);
+                        callerProcessID = arg.Remove(0, 2);
+                        m_CallerProcessID = Convert.ToInt32(callerProcessID);
                     }
                 }
             }
@@ -516,48 +516,48 @@ namespace PenInkEditor
                 int lPageWidth = (int)pageWidthAgilix;
                 int lPageHeight = (int)pageHeightAgilix;
 
-                Point Point = new Point(e.lngX, e.lngY);
+                Point point = new Point(e.lngX, e.lngY);
 
-                switch ((int)m_WFRPosition)
+                switch (m_WFRPosition)
                 {
-                    case (int)WFR_POSITION.DOWN:
-                        Point = new Point(e.lngX + 1050, e.lngY + 100);
+                    case WFR_POSITION.DOWN:
+                        point = new Point(e.lngX + 1050, e.lngY + 100);
                         break;
-                    case (int)WFR_POSITION.RIGHT:
+                    case WFR_POSITION.RIGHT:
                         e.lngX = e.lngX + 1485;
                         e.lngY = e.lngY - 2000;
-                        Point = new Point(e.lngX, e.lngY);
-                        Point = rotatePoint(Point, 90);
+                        point = new Point(e.lngX, e.lngY);
+                        point = rotatePoint(point, 90);
                         break;
-                    case (int)WFR_POSITION.UP:
+                    case WFR_POSITION.UP:
                         e.lngX = e.lngX - 1050;
                         e.lngY = e.lngY - 2890;
-                        Point = new Point(e.lngX, e.lngY);
-                        Point = rotatePoint(Point, 180);
+                        point = new Point(e.lngX, e.lngY);
+                        point = rotatePoint(point, 180);
                         break;
-                    case (int)WFR_POSITION.LEFT:
+                    case WFR_POSITION.LEFT:
                         e.lngX = e.lngX - 1485;
                         e.lngY = e.lngY + 100;
-                        Point = new Point(e.lngX, e.lngY);
-                        Point = rotatePoint(Point, 270);
+                        point = new Point(e.lngX, e.lngY);
+                        point = rotatePoint(point, 270);
                         break;
                 }
-                e.lngX = Point.X;
-                e.lngY = Point.Y;
+                e.lngX = point.X;
+                e.lngY = point.Y;
 
                 int realX = Convert.ToInt32(Convert.ToDouble(e.lngX) / m_A4Width_mm * lPageWidth * 100.0 / e.lngResolution);
                 int realY = Convert.ToInt32(Convert.ToDouble(e.lngY) / m_A4Height_mm * lPageHeight * 100.0 / e.lngResolution);
 
-                Point = new Point(realX, realY);
+                point = new Point(realX, realY);
 
-                if ((m_graphicsUtils.m_pointsCnt > 0) && Point.Equals(m_graphicsUtils.m_ptsArr[m_graphicsUtils.m_pointsCnt - 1]))
+                if ((m_graphicsUtils.m_pointsCnt > 0) && point.Equals(m_graphicsUtils.m_ptsArr[m_graphicsUtils.m_pointsCnt - 1]))
                 {
                     return;
                 }
-                m_graphicsUtils.m_ptsArr[m_graphicsUtils.m_pointsCnt++] = Point;
+                m_graphicsUtils.m_ptsArr[m_graphicsUtils.m_pointsCnt++] = point;
 
                 // if the buffer is full, let's clear it.
-                if (m_graphicsUtils.m_pointsCnt == 4096)
+                if (m_graphicsUtils.m_pointsCnt == m_graphicsUtils.m_ptsArr.Length)
                 {
                     m_graphicsUtils.putPoints(false, inkColor, Form1.TOOL.PEN);                    
                 }
@@ -659,9 +659,7 @@ namespace PenInkEditor
                     tool = TOOL.PEN;
                 }
 
-                int COLOR = 0;
-
-                COLOR = ((int)toolColor.R | ((int)toolColor.G << 8) | ((int)toolColor.B << 16));
+                int rgbColor = ((int)toolColor.R | ((int)toolColor.G << 8) | ((int)toolColor.B << 16));
 
                 deviceID = e.baseID;
                    
@@ -706,7 +704,7 @@ namespace PenInkEditor
                     case PEN_TIP_POS.UP: // up
                         {
                             EndLine();
-                            InitAntiAliasing(COLOR);
+                            InitAntiAliasing(rgbColor);
                             m_ReceivingPoints = true;
                         }
                         break;
@@ -716,7 +714,7 @@ namespace PenInkEditor
                             m_LastPoint.X = (int)Math.Round(convert2Agilix_X, 0);
                             m_LastPoint.Y = (int)Math.Round(convert2Agilix_Y, 0);
                             m_IsInLine = true;
-                            InitAntiAliasing(COLOR);
+                            InitAntiAliasing(rgbColor);
                             m_ReceivingPoints = true;
 
                         break;
@@ -739,7 +737,7 @@ namespace PenInkEditor
                         }
                                   
                         if (!IsAALInitialized)
-						    InitAntiAliasing(COLOR);
+						    InitAntiAliasing(rgbColor);
                        
                         m_graphicsUtils.calcOffsets();
                                                     
@@ -749,14 +747,14 @@ namespace PenInkEditor
                         double TempX = (convert2Agilix_X) * ZOOM_PERCENT;
                         double TempY = (convert2Agilix_Y) * ZOOM_PERCENT;                      
          
-                        double m_TempHorizontalScroll = m_lastHorizontalScroll * ZOOM_PERCENT;
-                        double m_TempVerticalScroll = m_lastVerticalScroll * ZOOM_PERCENT;                       
+                        double zoomedHorizontalScroll = m_lastHorizontalScroll * ZOOM_PERCENT;
+                        double zoomedVerticalScroll = m_lastVerticalScroll * ZOOM_PERCENT;                       
                       
 
-                        short XX1 = (short)((TempX) + ShiftXofTip - (m_TempHorizontalScroll));                       
-                        short YY1 = (short)((TempY) + ShiftYofTip - (m_TempVerticalScroll));
+                        short drawX = (short)((TempX) + ShiftXofTip - (zoomedHorizontalScroll));                       
+                        short drawY = (short)((TempY) + ShiftYofTip - (zoomedVerticalScroll));
 
-                        DCDrawSupport._SetPoint(XX1, YY1, 32767, m_IsInLine);
+                        DCDrawSupport._SetPoint(drawX, drawY, 32767, m_IsInLine);
                         m_ReceivingPoints = true;
                         
                         if (m_IsInLine == false)
@@ -788,7 +786,7 @@ namespace PenInkEditor
         private void InitAntiAliasing(int RGBCOLOR)
         {
             short penWidth = inkWidth;
-            if ((int)penWidth == 1)
+            if (penWidth == 1)
                 penWidth = 0;
 
             short BrushWidthEli_PIXfor1inchIF106DPI = (short)(penWidth * GraphicsUtils.DEF_INK_SIZE);
@@ -820,7 +818,7 @@ namespace PenInkEditor
             DCDrawSupport._SetPixelSize(PixelSizeCorrectionForDisplay, PixelSizeCorrectionForDisplay2);
             DCDrawSupport._ChangeBorderSize(0.8f);
             DCDrawSupport._SetDrawDC(DC);
-            if ((int)ProductInfo.m_ProductNumber == (int)ProductInfo.PRODUCT_NUMBER.PRODUCT_ELITOUCH_REAL)
+            if (ProductInfo.m_ProductNumber == ProductInfo.PRODUCT_NUMBER.PRODUCT_ELITOUCH_REAL)
                 DCDrawSupport._SetIcons(m_graphicsUtils.penIcon.GetHicon(), 1, 32, 32, m_graphicsUtils.penIcon.GetHicon(), 1, 32, 32);
             DCDrawSupport._SetWorkArea(0, 0, Screen.PrimaryScreen.WorkingArea.Width, Screen.PrimaryScreen.WorkingArea.Height);
         }
@@ -850,7 +848,7 @@ namespace PenInkEditor
             return ReturnValue;
 		}
 
-        private PEN_TIP_POS IsPenDownChangeState(short p)
+        private PEN_TIP_POS IsPenDownChangeState(short pointType)
         {
             // There are 3 ways that Pen can enter ink
             // 1. Button press inside tip
@@ -860,13 +858,13 @@ namespace PenInkEditor
 
             PEN_TIP_POS nChange = PEN_TIP_POS.NO_CHANGE;
 
-            if ((p & 12) == 12) // pen is outside active area, so it can't be in tip
+            if ((pointType & 12) == 12) // pen is outside active area, so it can't be in tip
             {
                 m_PrevTipPos = PEN_TIP_POS.UP;
                
                 nChange = PEN_TIP_POS.MID; // MIDDLE
             }
-            else if (((p & 2) == 0)) // pen is down, see if they changed state.
+            else if (((pointType & 2) == 0)) // pen is down, see if they changed state.
             {
                 if (m_PrevTipPos == PEN_TIP_POS.UP)
                 {
