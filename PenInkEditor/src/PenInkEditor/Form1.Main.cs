@@ -20,7 +20,7 @@ namespace PenInkEditor
         public string strAddRemoveButton = "Add or Remove Buttons";
         public string strToolsOptions = "Toolbar Options";
         string CurFileName = "";
-        string[] recentFiles = new string[5];
+        string[] recentFiles = new string[numberOfFiles];
         public short STRIGHT_UP_DOWN_DEAD_ZONE_DISTANCE = 208;
         public short CLIPS_DISTANCE = 100;
         ColorMenuItem penColorMenuItem = new ColorMenuItem();

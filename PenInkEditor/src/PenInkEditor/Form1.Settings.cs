@@ -25,11 +25,10 @@ namespace PenInkEditor
         {
             Application.DoEvents();
             Type t = ProductInfo.m_AboutDlgAsm.GetType(ProductInfo.splashScreen);
-            object tObj = Activator.CreateInstance(t);
-            MethodInfo getSplashFormMethod = t.GetMethod("get_SplashForm");
+            object splashScreen = Activator.CreateInstance(t);
             object[] pars = new object[] { this };
             MethodInfo closeMethod = t.GetMethod("CloseForm");
-            closeMethod.Invoke(tObj, pars);
+            closeMethod.Invoke(splashScreen, pars);
             System.Threading.Thread.Sleep(250);
             Application.DoEvents();
         }
@@ -48,13 +47,13 @@ namespace PenInkEditor
         {
             if (m_bRealTime == true)
             {
-                if ((short)currentTool == 0
-                    || (short)lastTool == 0 && currentTool != TOOL.MARKER)
+                if (currentTool == TOOL.PEN
+                    || lastTool == TOOL.PEN && currentTool != TOOL.MARKER)
                 {
                     m_graphicsUtils.putPoints(true, inkColor, TOOL.PEN);
                 }
                 else if (currentTool == TOOL.MARKER
-                        || (lastTool == TOOL.MARKER && (short)currentTool != 0))
+                        || (lastTool == TOOL.MARKER && currentTool != TOOL.PEN))
                 {
                     m_graphicsUtils.putPoints(true, markerColor, TOOL.MARKER);
                 }
@@ -181,12 +180,12 @@ namespace PenInkEditor
         */
         private void readRegistryValues()
         {
-            int ax;
+            int maximize;
             Microsoft.Win32.RegistryKey RootKey = prepareRegistry(ProductInfo.EPOSKEY);
             if (RootKey != null)
             {
-                ax = Convert.ToInt32(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "Maximize"));
-                if (ax > 0)
+                maximize = Convert.ToInt32(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "Maximize"));
+                if (maximize > 0)
                 {
                     WindowState = FormWindowState.Maximized;
                 }
@@ -214,7 +213,7 @@ namespace PenInkEditor
                 if (eraserWidth == 0)
                     eraserWidth = 1;
                 m_WFRPosition = (WFR_POSITION)Convert.ToInt16(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "UFD Position"));
-                if ((short)m_WFRPosition == 0)
+                if (m_WFRPosition == WFR_POSITION.TOP)
                     m_WFRPosition = WFR_POSITION.TOP;
                 firstTimeOpen = Convert.ToInt16(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "First Time"));
                 if (widthMenuItem == null)
@@ -231,36 +230,36 @@ namespace PenInkEditor
                     textColorMenuItem = new ColorMenuItem();
                     textColorMenuItem.Color = Color.Black;
                 }
-                string x = reg.GetStringValue(RootKey, ProductInfo.EPOSKEY, "Text_Color");
-                if (x == null || x.Equals("0"))
-                    x = "Black";
-                if (IsHexadecimal(x))
-                    textColor = System.Drawing.Color.FromArgb(int.Parse(x, System.Globalization.NumberStyles.HexNumber));
+                string colorName = reg.GetStringValue(RootKey, ProductInfo.EPOSKEY, "Text_Color");
+                if (colorName == null || colorName.Equals("0"))
+                    colorName = "Black";
+                if (IsHexadecimal(colorName))
+                    textColor = System.Drawing.Color.FromArgb(int.Parse(colorName, System.Globalization.NumberStyles.HexNumber));
                 else
-                    textColor = System.Drawing.Color.FromName(x);
+                    textColor = System.Drawing.Color.FromName(colorName);
                 textColorMenuItem.Color = textColor;
                 m_fontColor = textColor;
                 if (colorMenuItem == null)
                     colorMenuItem = new ColorMenuItem();
-                x = reg.GetStringValue(RootKey, ProductInfo.EPOSKEY, "Line_Color");
-                if (x == null || x.Equals("0"))
-                    x = "MediumBlue";
-                if (IsHexadecimal(x))
-                    inkColor = System.Drawing.Color.FromArgb(int.Parse(x, System.Globalization.NumberStyles.HexNumber));
+                colorName = reg.GetStringValue(RootKey, ProductInfo.EPOSKEY, "Line_Color");
+                if (colorName == null || colorName.Equals("0"))
+                    colorName = "MediumBlue";
+                if (IsHexadecimal(colorName))
+                    inkColor = System.Drawing.Color.FromArgb(int.Parse(colorName, System.Globalization.NumberStyles.HexNumber));
                 else
-                    inkColor = System.Drawing.Color.FromName(x);
+                    inkColor = System.Drawing.Color.FromName(colorName);
                 colorMenuItem.Color = inkColor;
-                x = reg.GetStringValue(RootKey, ProductInfo.EPOSKEY, "Marker_Color");
-                if (x == null || x.Equals("0"))
+                colorName = reg.GetStringValue(RootKey, ProductInfo.EPOSKEY, "Marker_Color");
+                if (colorName == null || colorName.Equals("0"))
                 {
-                    x = "Yellow";
+                    colorName = "Yellow";
                     markerColor = System.Drawing.Color.Yellow;
                 }
-                else if (IsHexadecimal(x))
-                    markerColor = System.Drawing.Color.FromArgb(int.Parse(x, System.Globalization.NumberStyles.HexNumber));
+                else if (IsHexadecimal(colorName))
+                    markerColor = System.Drawing.Color.FromArgb(int.Parse(colorName, System.Globalization.NumberStyles.HexNumber));
                 else
-                    markerColor = System.Drawing.Color.FromName(x);
-                x = "White";
+                    markerColor = System.Drawing.Color.FromName(colorName);
+                colorName = "White";
                 pageColor = System.Drawing.Color.White;
 
                 isInches = Convert.ToInt16(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "Units")) == 1 ? true : false;
@@ -281,7 +280,7 @@ namespace PenInkEditor
                 if (printQuality <= 0 || printQuality > 100)
                     printQuality = 50;
                 offlinePlayMode = (BASE_STATION_MODES)Convert.ToInt16(reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "Base_Statation_Mode"));
-                if ((short)offlinePlayMode == 0)
+                if (offlinePlayMode == BASE_STATION_MODES.REALTIME)
                     offlinePlayMode = BASE_STATION_MODES.OFFLINE_DISPLAY;
                 m_font = reg.GetStringValue(RootKey, ProductInfo.EPOSKEY, "Font");
                 if (m_font == null || m_font.Equals(""))
@@ -300,16 +299,16 @@ namespace PenInkEditor
                     getToolbarsPositionsFromRegistry();
                     getRecentFilesFromRegistry();
                 }
-                MaxPageWidth = (uint)reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "MaxPageWidth");
+                MaxPageWidth = reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "MaxPageWidth");
                 if (MaxPageWidth == 0)
                     MaxPageWidth = 500;
-                MinPageWidth = (uint)reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "MinPageWidth");
+                MinPageWidth = reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "MinPageWidth");
                 if (MinPageWidth == 0)
                     MinPageWidth = 100;
-                MaxPageHeight = (uint)reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "MaxPageHeight");
+                MaxPageHeight = reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "MaxPageHeight");
                 if (MaxPageHeight == 0)
                     MaxPageHeight = 500;
-                MinPageHeight = (uint)reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "MinPageHeight");
+                MinPageHeight = reg.GetDWORDValue(RootKey, ProductInfo.EPOSKEY, "MinPageHeight");
                 if (MinPageHeight == 0)
                     MinPageHeight = 100;
                 if (pageWidth > MaxPageWidth)
@@ -436,28 +435,28 @@ namespace PenInkEditor
         */
         private void getToolbarsPositionsFromRegistry()
         {
-            uint x;
-            x = reg.GetDWORDValue(Microsoft.Win32.Registry.CurrentUser, ProductInfo.EPOSKEY, "Pages_Toolbar");
-            if (x == 0)
+            uint shown;
+            shown = reg.GetDWORDValue(Microsoft.Win32.Registry.CurrentUser, ProductInfo.EPOSKEY, "Pages_Toolbar");
+            if (shown == 0)
             {
                 toolBarPages.Visible = false;
                 menuButtonItemPages.Checked = false;
             }
-            x = reg.GetDWORDValue(Microsoft.Win32.Registry.CurrentUser, ProductInfo.EPOSKEY, "Design_Toolbar");
-            if (x == 0)
+            shown = reg.GetDWORDValue(Microsoft.Win32.Registry.CurrentUser, ProductInfo.EPOSKEY, "Design_Toolbar");
+            if (shown == 0)
             {
                 toolBarDesign.Visible = false;
                 menuButtonItemDesign.Checked = false;
             }
-            x = reg.GetDWORDValue(Microsoft.Win32.Registry.CurrentUser, ProductInfo.EPOSKEY, "Standard_Toolbar");
-            if (x == 0)
+            shown = reg.GetDWORDValue(Microsoft.Win32.Registry.CurrentUser, ProductInfo.EPOSKEY, "Standard_Toolbar");
+            if (shown == 0)
             {
                 toolBarStandard.Visible = false;
                 menuButtonItemStandard.Checked = false;
             }
-            x = reg.GetDWORDValue(Microsoft.Win32.Registry.CurrentUser, ProductInfo.EPOSKEY, "PenMouse_Toolbar");
-            x = reg.GetDWORDValue(Microsoft.Win32.Registry.CurrentUser, ProductInfo.EPOSKEY, "Format_Toolbar");
-            if (x == 0)
+            shown = reg.GetDWORDValue(Microsoft.Win32.Registry.CurrentUser, ProductInfo.EPOSKEY, "PenMouse_Toolbar");
+            shown = reg.GetDWORDValue(Microsoft.Win32.Registry.CurrentUser, ProductInfo.EPOSKEY, "Format_Toolbar");
+            if (shown == 0)
             {
                 toolBarFormatText.Visible = false;
                 menuButtonItemFormatText.Checked = false;
@@ -507,7 +506,7 @@ namespace PenInkEditor
         */
         private void getRecentFilesFromRegistry()
         {
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < numberOfFiles; i++)
             {
                 recentFiles[i] = reg.GetStringValue(Microsoft.Win32.Registry.CurrentUser, ProductInfo.EPOSKEY, "File" + (i + 1).ToString());
                 if (recentFiles[i] != null && !recentFiles[i].Equals(""))
@@ -558,7 +557,7 @@ namespace PenInkEditor
         {
             if (newFile == null) return;
             int i = 1;
-            for (int j = 4; j > 0; j--)
+            for (int j = numberOfFiles - 1; j > 0; j--)
             {
                 if (recentFiles[j - 1] != null)
                 {
@@ -569,7 +568,7 @@ namespace PenInkEditor
                 }
             }
             recentFiles[0] = newFile;
-            for (int j = 0; j < 5; j++)
+            for (int j = 0; j < numberOfFiles; j++)
             {
                 if (recentFiles[j] != null && !recentFiles[j].Equals(""))
                 {
@@ -620,9 +619,9 @@ namespace PenInkEditor
         */
         private void InitDocument()
         {
-            Agilix.Ink.Scribble.Document m_document = new Agilix.Ink.Scribble.Document();
-            m_document.Pages.Clear();
-            m_scribble.Document = m_document;
+            Agilix.Ink.Scribble.Document document = new Agilix.Ink.Scribble.Document();
+            document.Pages.Clear();
+            m_scribble.Document = document;
             pageColor = System.Drawing.Color.White;
             m_scribble.BackColor = pageColor;
             saveAllStationerySettings();
