@@ -79,7 +79,7 @@ namespace PenInkEditor
           double zoomFactor = (this.zoom) / 400d;
           int xStart = this.m_scribble.PixelToInkSpaceX(Convert.ToInt32((zoomFactor) * (this.m_scribble.ScrollPosition.X) / 6.6));
 
-          e.Graphics.ScaleTransform((int)fPageSize.Width / pageWidthAgilix, (int)fPageSize.Height  / pageHeightAgilix);
+          e.Graphics.ScaleTransform(fPageSize.Width / pageWidthAgilix, fPageSize.Height  / pageHeightAgilix);
           e.Graphics.TranslateTransform(xStart, xStart);
           
           Agilix.Ink.Scribble.Renderer r = new Agilix.Ink.Scribble.Renderer(m_scribble.Document);
@@ -323,21 +323,21 @@ namespace PenInkEditor
       }
     }
 
-    private void CreateNewThumbnail(int s1)
+    private void CreateNewThumbnail(int index)
     {
-      s1++;
+      index++;
       Panel newPnl;
       Panel newThumbBox;
       Label newPicLabel;
-      AddThumbnail((short)s1, out newPnl, out newThumbBox, out newPicLabel);
+      AddThumbnail((short)index, out newPnl, out newThumbBox, out newPicLabel);
 
       int thumbWidthPoints = (int)this.pageWidthAgilix;
       int thumbHeightPoints = (int)this.pageHeightAgilix;                                                     
       
       for (int i = 0; i < m_scribble.Document.Pages.Count; i++)
         m_scribble.Document.Pages[i].Size = new Size(thumbWidthPoints, thumbHeightPoints);
-      m_scribble.Document.Pages[s1 - 1].Stationery = StationeryUtils.getStationery
-          (m_scribble.Document.Pages[s1 - 1], grid, margin, this.m_bRealTime, this.receiverPlace, this, this.pageWidthAgilix, marginFactor);
+      m_scribble.Document.Pages[index - 1].Stationery = StationeryUtils.getStationery
+          (m_scribble.Document.Pages[index - 1], grid, margin, this.m_bRealTime, this.receiverPlace, this, this.pageWidthAgilix, marginFactor);
       
       addLabelItem(newPicLabel);
       addPanelItem(newPnl);
@@ -634,7 +634,7 @@ namespace PenInkEditor
       
       pageSetupForm1 = pageSetupForm.instance();
       pageSetupForm1.loadLangauge(m_languageFile);
-      pageSetupForm1.setCurrentValues(PageWidth, PageHeight, isInches, pageColor, (float)MaxPageHeight, (float)MaxPageWidth, (float)MinPageHeight, (float)MinPageWidth);
+      pageSetupForm1.setCurrentValues(PageWidth, PageHeight, isInches, pageColor, MaxPageHeight, MaxPageWidth, MinPageHeight, MinPageWidth);
       pageSetupForm1.Icon = this.Icon;
       pageSetupForm1.ShowDialog(this);
       if (pageSetupForm1.IsApply)
@@ -649,9 +649,7 @@ namespace PenInkEditor
           m_scribble.Stationery.BackgroundColor = pageColor;
           m_scribble.Stationery.BackgroundColorStyle = StationeryColorStyle.Custom;
           m_scribble.Refresh();
-          pageColorChanged = 
-
-            true;
+          pageColorChanged = true;
           
           m_scribble.Document = tmpDoc;
           m_scribble.Modified = isModified;
@@ -686,20 +684,20 @@ namespace PenInkEditor
           printQuality = pageSetupForm1.PrintQuality;
           reg.SetDWORDValue(Microsoft.Win32.Registry.CurrentUser, ProductInfo.EPOSKEY, "PrintQuality", printQuality);
         }
-        float tmp1 =((float)pageSetupForm1.numericUpDownWidth.Value/ 0.1f);
-        float tmp2 =((float)pageSetupForm1.numericUpDownHeight.Value/ 0.1f);
+        float newWidth =((float)pageSetupForm1.numericUpDownWidth.Value/ 0.1f);
+        float newHeight =((float)pageSetupForm1.numericUpDownHeight.Value/ 0.1f);
         if (pageSetupForm1.IsInches)
         {
-          tmp2 = (float)pageSetupForm.InchToMillimeter(tmp2);
-          tmp1 = (float)pageSetupForm.InchToMillimeter(tmp1);
+          newHeight = (float)pageSetupForm.InchToMillimeter(newHeight);
+          newWidth = (float)pageSetupForm.InchToMillimeter(newWidth);
         }
-        if ((m_A4Height_mm != tmp2) || (m_A4Width_mm != tmp1))
+        if ((m_A4Height_mm != newHeight) || (m_A4Width_mm != newWidth))
         {
           formatChanged = true;
         }
         if (formatChanged)
         {
-          changePageSize(tmp1 / 10, tmp2 / 10);
+          changePageSize(newWidth / 10, newHeight / 10);
           refreshPage();
 
           if (pageWidthAgilix != InitilalpageWidthAgilix)
@@ -746,7 +744,7 @@ namespace PenInkEditor
           }
           break;
         case U_RECEIVER_PLACE_RIGHT:
-          if (X > (pageWidth * 10) - (150 + CLIPS_DISTANCE + 24))
+          if (X > (pageWidth * 10) - (DEAD_ZONE_DISTANCE + CLIPS_DISTANCE + 24))
           {
             return true;
           }
@@ -770,7 +768,7 @@ namespace PenInkEditor
           }
           break;
         case U_RECEIVER_PLACE_LEFT:
-          if (X < 150 + CLIPS_DISTANCE + 24)
+          if (X < DEAD_ZONE_DISTANCE + CLIPS_DISTANCE + 24)
           {
             return true;
           }

@@ -47,7 +47,7 @@ namespace PenInkEditor
 			float scale = pageSize.Width / 100f / form.m_A4Width_mm;
 			Bitmap image = new Bitmap(Math.Max(1, pageSize.Width / 100), Math.Max(1, pageSize.Height / 100));
 			float straight = (form.STRIGHT_UP_DOWN_DEAD_ZONE_DISTANCE + form.CLIPS_DISTANCE) * scale;
-			float side = (150 + form.CLIPS_DISTANCE + 24) * scale;
+			float side = (Form1.DEAD_ZONE_DISTANCE + form.CLIPS_DISTANCE + 24) * scale;
 			float corner = 601.03925f * scale;
 			int w = image.Width, h = image.Height;
 			PointF[] zone = null;
