@@ -27,35 +27,35 @@ namespace PenInkEditor
 		private void export()
 		{
 			string ext = System.IO.Path.GetExtension(CurFileName).ToLower();
-			SaveFileDialog saveFileDialog1 = new SaveFileDialog();
-			saveFileDialog1.Filter = "Portable Document Format (*.pdf)|*.PDF|Rich text (*.rtf)|*.rtf|Plain text (*.txt)|*.txt";
-			saveFileDialog1.Title = exportDialogTitle;
-			saveFileDialog1.FilterIndex = 1;
-			saveFileDialog1.RestoreDirectory = true;
+			SaveFileDialog exportDialog = new SaveFileDialog();
+			exportDialog.Filter = "Portable Document Format (*.pdf)|*.PDF|Rich text (*.rtf)|*.rtf|Plain text (*.txt)|*.txt";
+			exportDialog.Title = exportDialogTitle;
+			exportDialog.FilterIndex = 1;
+			exportDialog.RestoreDirectory = true;
 		
 			
-			if(saveFileDialog1.ShowDialog(this) == DialogResult.OK)
+			if(exportDialog.ShowDialog(this) == DialogResult.OK)
 			{
 				try
 				{
-					FileStream f = new FileStream(saveFileDialog1.FileName, FileMode.Create, FileAccess.Write);
+					FileStream f = new FileStream(exportDialog.FileName, FileMode.Create, FileAccess.Write);
 					f.Close();
 					if (m_bRealTime)
 				    {
 					RemoveDeadZone();
 				     }
-					if(saveFileDialog1.FilterIndex == 1)
+					if(exportDialog.FilterIndex == 1)
 					{
 						pellabexFiles.FileExportPDF fExPdf = new pellabexFiles.FileExportPDF();
 						fExPdf.document = m_scribble.Document;
-						fExPdf.fileName = saveFileDialog1.FileName;
+						fExPdf.fileName = exportDialog.FileName;
 						fExPdf.Export(exportlabel);
 					}
 					else
 					{
-                        using (FileStream fileStream = new FileStream(saveFileDialog1.FileName, FileMode.Create, FileAccess.ReadWrite))
+                        using (FileStream fileStream = new FileStream(exportDialog.FileName, FileMode.Create, FileAccess.ReadWrite))
 						{
-							switch (saveFileDialog1.FilterIndex)
+							switch (exportDialog.FilterIndex)
 							{
 								case 2:
 									Agilix.Ink.Converters.RichText.ExportScribble(m_scribble.Document, fileStream);
@@ -80,7 +80,7 @@ namespace PenInkEditor
                     {
                         RestoreDeadZone();
                     }
-                    System.Windows.Forms.MessageBox.Show(this, strunableToExport + " " + saveFileDialog1.FileName + "\n" + strfileisOpen, appName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
+                    System.Windows.Forms.MessageBox.Show(this, strunableToExport + " " + exportDialog.FileName + "\n" + strfileisOpen, appName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);			
 				}		
 			}
 		}
@@ -362,10 +362,10 @@ namespace PenInkEditor
             float old_X_ratioAgilix_ToA4_Page;
             float old_Y_ratioAgilix_ToA4_Page;
 
-            old_X_ratioA4_ToAgilix_Selection = (float)m_A4Width_mm / (float)pageWidthAgilix;
-            old_Y_ratioA4_ToAgilix_Selection = (float)m_A4Height_mm / (float)pageHeightAgilix;
-            old_Y_ratioAgilix_ToA4_Page = (float)pageHeightAgilix / m_A4Heigth_PIX;
-            old_X_ratioAgilix_ToA4_Page = (float)pageWidthAgilix / m_A4Width_PIX;
+            old_X_ratioA4_ToAgilix_Selection = m_A4Width_mm / pageWidthAgilix;
+            old_Y_ratioA4_ToAgilix_Selection = m_A4Height_mm / pageHeightAgilix;
+            old_Y_ratioAgilix_ToA4_Page = pageHeightAgilix / m_A4Heigth_PIX;
+            old_X_ratioAgilix_ToA4_Page = pageWidthAgilix / m_A4Width_PIX;
 
             m_A4Width_mm = in_PageSizeXmm * 10;
             m_A4Height_mm = in_PageSizeYmm * 10;
@@ -455,12 +455,12 @@ namespace PenInkEditor
             switch (zoom)
             {
                 case 400:
-                    xSize = System.Convert.ToInt32(A4_Width_Pixel * 4);
-                    ySize = System.Convert.ToInt32(A4_Height_Pixel * 4);
+                    xSize = A4_Width_Pixel * 4;
+                    ySize = A4_Height_Pixel * 4;
                     break;
                 case 200:
-                    xSize = System.Convert.ToInt32(A4_Width_Pixel * 2);
-                    ySize = System.Convert.ToInt32(A4_Height_Pixel * 2);
+                    xSize = A4_Width_Pixel * 2;
+                    ySize = A4_Height_Pixel * 2;
                     break;
                 case 175:
                     xSize = System.Convert.ToInt32(A4_Width_Pixel * 1.75);
@@ -663,9 +663,9 @@ namespace PenInkEditor
                 {
                     updateUndoRedoSave(true);
                 }
-                catch(Exception exe)
+                catch(Exception ex)
                 {
-                    System.Console.WriteLine(exe.ToString());
+                    System.Console.WriteLine(ex.ToString());
                 }
                 
                 m_bELIFileOpen = false;
@@ -715,7 +715,7 @@ namespace PenInkEditor
                 statusBarItemConnection.Text = notConnectedLabel;
             }
 
-            if ((short)ProductInfo.m_ProductNumber == 0)
+            if (ProductInfo.m_ProductNumber == ProductInfo.PRODUCT_NUMBER.PRODUCT_ELITOUCH_REAL)
             {
                 
                 if (m_language.ToLower().Equals("japanese"))
@@ -755,18 +755,11 @@ namespace PenInkEditor
 
                 // get the full reference from DLL assemblie
                 Type t = ProductInfo.m_AboutDlgAsm.GetType(ProductInfo.langType);
-                // get Methods
-                System.Reflection.MethodInfo[] m = t.GetMethods();
-                   
-               
-                object obj1 = Activator.CreateInstance(t);
-                int x = 0;
-                foreach (object obj in ProductInfo.languagesArrayList)
+                foreach (object language in ProductInfo.languagesArrayList)
                 {
                     // use reflection to get the language name of each entry
-                    obj1 = obj;
                     System.Reflection.MethodInfo methodName = t.GetMethod("get_LangName");
-                    string title = (string)methodName.Invoke(obj1, null);
+                    string title = (string)methodName.Invoke(language, null);
                     
                     TD.SandBar.MenuButtonItem item = new TD.SandBar.MenuButtonItem(title);
                     languagesListButtons.Add(item);
@@ -781,12 +774,11 @@ namespace PenInkEditor
                     {
                         item.Checked = false;
                     }
-                    x++; 
                 }
             }
-            catch (Exception eek)
+            catch (Exception ex)
             {
-                Console.WriteLine(eek.ToString());
+                Console.WriteLine(ex.ToString());
             }
             
         }
@@ -824,19 +816,19 @@ namespace PenInkEditor
                     int length = m_scribble.Ink.Strokes.Count;
                     if (length > 0)
                     {
-                        Microsoft.Ink.Strokes s1 = m_scribble.Page.Ink.CreateStrokes();
+                        Microsoft.Ink.Strokes lastStroke = m_scribble.Page.Ink.CreateStrokes();
 
-                        s1.Add(instance().m_scribble.Ink.Strokes[length - 1]);
+                        lastStroke.Add(instance().m_scribble.Ink.Strokes[length - 1]);
 
-                        m_scribble.SelectStrokes(s1);
+                        m_scribble.SelectStrokes(lastStroke);
                     }
                     else
                     {
                         m_graphicsUtils.m_ptsArr[m_graphicsUtils.m_pointsCnt++] = new Point(0, 0);
                         m_graphicsUtils.putPoints(false, inkColor, TOOL.PEN);
-                        Microsoft.Ink.Strokes s1 = m_scribble.Page.Ink.CreateStrokes();
-                        s1.Add(instance().m_scribble.Ink.Strokes[length]);
-                        m_scribble.SelectStrokes(s1);
+                        Microsoft.Ink.Strokes lastStroke = m_scribble.Page.Ink.CreateStrokes();
+                        lastStroke.Add(instance().m_scribble.Ink.Strokes[length]);
+                        m_scribble.SelectStrokes(lastStroke);
                         m_scribble.Ink.DeleteStrokes(m_scribble.Page.Ink.Strokes);
                     }
 
@@ -891,9 +883,9 @@ namespace PenInkEditor
                         vScrollBar1.Value = NewValue;
                     }
                 }
-                catch (Exception VscrollBarEx)
+                catch (Exception ex)
                 {
-                    Console.WriteLine(VscrollBarEx.ToString());
+                    Console.WriteLine(ex.ToString());
                 }
             }
 
@@ -939,9 +931,9 @@ namespace PenInkEditor
                         hScrollBar1.Value = NewValue;
                     }
                 }
-                catch (Exception VscrollBarEx)
+                catch (Exception ex)
                 {
-                    Console.WriteLine(VscrollBarEx.ToString());
+                    Console.WriteLine(ex.ToString());
                 }
             }
 
@@ -1081,9 +1073,9 @@ namespace PenInkEditor
         {
             Application.DoEvents();
             Type t = ProductInfo.m_AboutDlgAsm.GetType(ProductInfo.splashScreen);
-            object obj1 = Activator.CreateInstance(t);
-            System.Reflection.MethodInfo method1 = t.GetMethod("ShowSplashScreen");
-            method1.Invoke(obj1, null);
+            object splashScreen = Activator.CreateInstance(t);
+            System.Reflection.MethodInfo showMethod = t.GetMethod("ShowSplashScreen");
+            showMethod.Invoke(splashScreen, null);
             Thread.Sleep(250);
             Application.DoEvents();
         }
