@@ -286,49 +286,49 @@ namespace PenInkEditor
 			try
 			{
 				bool bHaveDevice = false;
-				string strEPOSWPDFileName ="";
+				string strPenDriveFolder ="";
 				m_graphicsUtils.Rotatecount = 0;
 				
 				if (ProductInfo.m_ProductNumber == ProductInfo.PRODUCT_NUMBER.PRODUCT2)
 				{
-					USBDriverInfoClass objUSBDriverInfoClass = new USBDriverInfoClass();
+					USBDriverInfoClass usbDriverInfo = new USBDriverInfoClass();
 					HardwareIDXMLParser hardwareIDXMLParser = new HardwareIDXMLParser(new FileStream(System.Windows.Forms.Application.StartupPath + "\\HardwareID.xml", System.IO.FileMode.Open, System.IO.FileAccess.Read));
-					string strDriveLetter = getDriveLetterByHW_ID(objUSBDriverInfoClass, hardwareIDXMLParser.HardwareIDList);
+					string strDriveLetter = getDriveLetterByHW_ID(usbDriverInfo, hardwareIDXMLParser.HardwareIDList);
 					if(!strDriveLetter.Trim().Equals(""))
 					{
 						bHaveDevice = true;
-						strEPOSWPDFileName = strDriveLetter;
-						strEPOSWPDFileName = strEPOSWPDFileName.Replace(@"\\?\","");
-						strEPOSWPDFileName += @"\";
+						strPenDriveFolder = strDriveLetter;
+						strPenDriveFolder = strPenDriveFolder.Replace(@"\\?\","");
+						strPenDriveFolder += @"\";
 					}
 				}
 				
-				OpenDialogPlaces op = new OpenDialogPlaces();
+				OpenDialogPlaces placesDialog = new OpenDialogPlaces();
 				if(bHaveDevice)
 				{
-					op.Places.Add(strEPOSWPDFileName);
+					placesDialog.Places.Add(strPenDriveFolder);
 				}
 
-				op.Places.Add(CSIDLPlace.Recent);
-				op.Places.Add(CSIDLPlace.Desktop);
-				op.Places.Add(CSIDLPlace.Personal);
-				op.Places.Add(CSIDLPlace.MyComputer);
+				placesDialog.Places.Add(CSIDLPlace.Recent);
+				placesDialog.Places.Add(CSIDLPlace.Desktop);
+				placesDialog.Places.Add(CSIDLPlace.Personal);
+				placesDialog.Places.Add(CSIDLPlace.MyComputer);
 				if(!bHaveDevice)
-				op.Places.Add(CSIDLPlace.MyNetworkPlaces);
-				op.Init();
+				placesDialog.Places.Add(CSIDLPlace.MyNetworkPlaces);
+				placesDialog.Init();
 
-				op.OpenDialog.Filter = appName + " files (*.ant)|*.ant|Eli files (*.eli)|*.eli";
-				op.OpenDialog.FilterIndex = ((this.m_bRealTime == true) ? 1 : 2);
-				op.OpenDialog.RestoreDirectory = true;
+				placesDialog.OpenDialog.Filter = appName + " files (*.ant)|*.ant|Eli files (*.eli)|*.eli";
+				placesDialog.OpenDialog.FilterIndex = ((this.m_bRealTime == true) ? 1 : 2);
+				placesDialog.OpenDialog.RestoreDirectory = true;
 
 				if(bHaveDevice)
 				{
-					op.OpenDialog.InitialDirectory = strEPOSWPDFileName;
+					placesDialog.OpenDialog.InitialDirectory = strPenDriveFolder;
 				}
 
-				if (op.OpenDialog.ShowDialog() == DialogResult.OK)
+				if (placesDialog.OpenDialog.ShowDialog() == DialogResult.OK)
 				{
-					string path = op.OpenDialog.FileName;
+					string path = placesDialog.OpenDialog.FileName;
 					String[] elements = path.Split('.');
 					if (elements.Length > 1)
 					{
@@ -336,13 +336,13 @@ namespace PenInkEditor
 						if (lastElement.ToUpper() == FILE_TYPE.ANT.ToString())
 						{
 							m_fileType = FILE_TYPE.ANT;
-							OpenNewFile(op.OpenDialog.FileName, FILE_TYPE.ANT);
+							OpenNewFile(placesDialog.OpenDialog.FileName, FILE_TYPE.ANT);
 							this.updateUndoRedoSave(true);
 						}
 						else if(lastElement.ToUpper() == FILE_TYPE.ELI.ToString())
 						{
 							m_fileType = FILE_TYPE.ELI;
-							OpenNewFile(op.OpenDialog.FileName, FILE_TYPE.ELI);
+							OpenNewFile(placesDialog.OpenDialog.FileName, FILE_TYPE.ELI);
 						}
 						else
 						{
@@ -355,7 +355,7 @@ namespace PenInkEditor
 					}
 				}
 
-				op.Reset();
+				placesDialog.Reset();
 				m_scribble.Focus();
 			}
 			catch (Exception e)
@@ -364,12 +364,12 @@ namespace PenInkEditor
 				Trace.WriteLine(e.Message);
 			}
 		}
-		private string getDriveLetterByHW_ID(USBDriverInfoClass cc, ArrayList hardwareIdList)
+		private string getDriveLetterByHW_ID(USBDriverInfoClass usbDriverInfo, ArrayList hardwareIdList)
 		{
 			string strDriveLetter = "";
 			for (int i = 0; i < hardwareIdList.Count; i++)
 			{
-				strDriveLetter = cc.GetDriveLetterByHW_ID((string)hardwareIdList[i]);
+				strDriveLetter = usbDriverInfo.GetDriveLetterByHW_ID((string)hardwareIdList[i]);
 				if (!strDriveLetter.Equals(""))
 				{
 					return strDriveLetter;
@@ -386,8 +386,8 @@ namespace PenInkEditor
 
 			if (m_scribble.Modified)
 			{
-				bool betOperationResults = SaveOperation();
-				if (betOperationResults == false)
+				bool canContinue = SaveOperation();
+				if (canContinue == false)
 				{
 					return;
 				}
@@ -450,7 +450,7 @@ namespace PenInkEditor
 							this.m_scribble.Refresh();
 							updateFilesRegistry(newFileName);
 							m_scribble.PageIndex = 0;
-							this.changeSelectedPage((short)m_scribble.PageIndex+1, false, true);
+							this.changeSelectedPage(m_scribble.PageIndex+1, false, true);
 							this.setPreviosNextButtons();
 							fileStream.Close();
 							
@@ -540,16 +540,16 @@ namespace PenInkEditor
 		{
 			if (m_fileType == FILE_TYPE.ELI || this.CurFileName.ToLower().EndsWith(".eli"))
 			{
-				return SaveAs1Click(); //ask for ANT format to save in
+				return SaveFileAs(); //ask for ANT format to save in
 			}
 			if ((this.CurFileName != "") && (!saveAs))
 			{
 				return SaveTheFile(this.CurFileName);
 			}
 			//FileName is "" so do Save As instead
-			return SaveAs1Click();
+			return SaveFileAs();
 		}
-		private bool SaveAs1Click()
+		private bool SaveFileAs()
 		{
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
 			saveFileDialog.Title = "Save As";
@@ -637,8 +637,8 @@ namespace PenInkEditor
 	#region PROMPT TO SAVE
 				if (m_scribble.Modified)
 				{
-					bool b = SaveOperation(); //ask to save
-					if (b == false)
+					bool canContinue = SaveOperation(); //ask to save
+					if (canContinue == false)
 					{
 						e.Cancel = true;  //they pressed cancel
 						return;
@@ -675,10 +675,10 @@ namespace PenInkEditor
 			{
 				if (element is TextElement)
 				{
-					string strEvent = (string)(element as TextElement).GetPlainText();
-					int x = strEvent.IndexOf(Environment.NewLine.ToString());
-					if (x > 0)
-						strEvent = strEvent.Substring(0, x); //this is the date
+					string strEvent = (element as TextElement).GetPlainText();
+					int lineEnd = strEvent.IndexOf(Environment.NewLine);
+					if (lineEnd > 0)
+						strEvent = strEvent.Substring(0, lineEnd); //this is the date
 					strBuild.Append(strEvent);
 					strBuild.Append(" ");
 				}
@@ -812,18 +812,18 @@ namespace PenInkEditor
 			if (m_scribble.PageIndex + 1 == PageCount)
 			{
 				Panel panel = new Panel();
-				Panel panel2 = new Panel();
+				Panel thumbBox = new Panel();
 				Label label = new Label();
-				this.AddThumbnail((short)(m_scribble.PageIndex + 1), out panel, out panel2, out label);
+				this.AddThumbnail((short)(m_scribble.PageIndex + 1), out panel, out thumbBox, out label);
 				try
 				{
 					addLabelItem(label);
 					addPanelItem(panel);
-					panel.BackColor = (bSelected ? Color.White : Color.FromArgb(0x7a, 150, 0xdf));
+					panel.BackColor = (bSelected ? Color.White : Color.FromArgb(122, 150, 223));
 					panel.MouseUp += new MouseEventHandler(page_Click);
-					panel2.MouseUp += new MouseEventHandler(page_Click);
+					thumbBox.MouseUp += new MouseEventHandler(page_Click);
 					label.MouseUp += new MouseEventHandler(page_Click);
-					panel2.Paint+= new PaintEventHandler(ThumbNail_Paint);
+					thumbBox.Paint+= new PaintEventHandler(ThumbNail_Paint);
 					
 				}
 				catch (Exception ex)
@@ -837,7 +837,7 @@ namespace PenInkEditor
 				updateAllThumbnails(true);
 			}
 			updatePagesStatusBar();
-			changeSelectedPage((short)(m_scribble.PageIndex + 1), false,true);
+			changeSelectedPage(m_scribble.PageIndex + 1, false,true);
 			
 			if (bUpdateToolBar)
 			{
