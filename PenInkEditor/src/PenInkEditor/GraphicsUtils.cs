@@ -29,7 +29,7 @@ namespace PenInkEditor
 		public bool			m_bHover				= false;
 		public bool			m_bChanged				= false;
 
-		//members for the icon to draw over erasadonic ink
+		//members for the icon to draw over the ink
 		public Point		m_previousPoint			= new Point(0, 0);
 		public Point		m_previousPointHover	= new Point(0, 0);
 		
@@ -55,9 +55,9 @@ namespace PenInkEditor
 		
 		private float		length;
 		private PointF[]	poly					= new PointF[4];
-		private PointF		a						= new PointF();
+		private PointF		lineStart				= new PointF();
 		private PointF		currMouseXY				= new PointF();
-		private PointF		b						= new PointF();
+		private PointF		lineEnd					= new PointF();
 		private PointF		norm					= new PointF();
 		private PointF		dir						= new PointF(0,0);
 		private PointF		lastDir					= new PointF(0,0);
@@ -121,7 +121,6 @@ namespace PenInkEditor
 					}
 					Color drawColor = System.Drawing.Color.FromArgb(255,color);
 					DrawingAttributes da = new DrawingAttributes();
-					da = new DrawingAttributes();
 					da.AntiAliased = true; 
 					da.Color = drawColor;
 					da.Width = inkWidth;
@@ -344,12 +343,12 @@ namespace PenInkEditor
 			}
 			if (m_pointsCnt > 1) 
 			{
-				float pX = FixPoitns(ref currentPoint, ref previousPoint, inkWidth, zoom,tool);
+				float lineHeight = FixPoitns(ref currentPoint, ref previousPoint, inkWidth, zoom,tool);
                 
-				poly = MakePolygon(new PointF(a.X - lastNorm.X,a.Y - lastNorm.Y),
-					new PointF(a.X + lastNorm.X,a.Y + lastNorm.Y),
-					new PointF(b.X + norm.X,    b.Y + norm.Y) ,
-					new PointF(b.X - norm.X,    b.Y - norm.Y) );
+				poly = MakePolygon(new PointF(lineStart.X - lastNorm.X,lineStart.Y - lastNorm.Y),
+					new PointF(lineStart.X + lastNorm.X,lineStart.Y + lastNorm.Y),
+					new PointF(lineEnd.X + norm.X,    lineEnd.Y + norm.Y) ,
+					new PointF(lineEnd.X - norm.X,    lineEnd.Y - norm.Y) );
 				lastNorm = norm;
 				Color tmpColor;
 				if (tool == Form1.TOOL.MARKER)
@@ -367,7 +366,7 @@ namespace PenInkEditor
 				}
 				myBrush = new SolidBrush(tmpColor);
 				
-				RectangleF roundRect = Utility.RectFromCenter(currMouseXY,Math.Max(pX, 0));
+				RectangleF roundRect = Utility.RectFromCenter(currMouseXY,Math.Max(lineHeight, 0));
                
 				m_graphics.SmoothingMode = SmoothingMode.AntiAlias;
 				m_graphics.CompositingMode = CompositingMode.SourceOver;
@@ -390,14 +389,14 @@ namespace PenInkEditor
 		public float FixPoitns(ref Point currentPoint, ref Point previousPoint, 
 			int inkWidth, short zoom, Form1.TOOL tool)
 		{
-			a.X = (float)(previousPoint.X + deltaX);
-			a.Y = (float)(previousPoint.Y + deltaY);
-			currMouseXY.X = (float)currentPoint.X + deltaX;
-			currMouseXY.Y = (float)currentPoint.Y + deltaY;
-			b.X = (float)currentPoint.X + deltaX;
-			b.Y = (float)currentPoint.Y + deltaY;
-			dir.X = b.X - a.X;
-			dir.Y = b.Y - a.Y;
+			lineStart.X = previousPoint.X + deltaX;
+			lineStart.Y = previousPoint.Y + deltaY;
+			currMouseXY.X = currentPoint.X + deltaX;
+			currMouseXY.Y = currentPoint.Y + deltaY;
+			lineEnd.X = currentPoint.X + deltaX;
+			lineEnd.Y = currentPoint.Y + deltaY;
+			dir.X = lineEnd.X - lineStart.X;
+			dir.Y = lineEnd.Y - lineStart.Y;
 			
 			float fLocalheight = 1;
 			// now calculate the drawable area
@@ -411,8 +410,8 @@ namespace PenInkEditor
 			else if (tool == Form1.TOOL.MARKER)
 			{
 				fLocalheight  = (float)(inkWidth * (Convert.ToDouble(zoom) / 66.0));
-				this.inkWidth = inkWidth * 75;
-				inkHeight = inkWidth * 75;
+				this.inkWidth = inkWidth * DEF_MARK_SIZE;
+				inkHeight = inkWidth * DEF_MARK_SIZE;
                 
 			}
 			lastDir = dir;
@@ -423,8 +422,8 @@ namespace PenInkEditor
 			norm.Y	 = -dir.X;
 			norm.X	*= fLocalheight;
 			norm.Y	*= fLocalheight;
-			a.X		-= dir.X * (float)0.1666;
-			a.Y		-= dir.Y * (float)0.1666;
+			lineStart.X		-= dir.X * 0.1666f;
+			lineStart.Y		-= dir.Y * 0.1666f;
 			return fLocalheight;
 		}
 		
@@ -464,19 +463,19 @@ namespace PenInkEditor
 		{
 			if (Form1.instance().m_scribble.ScrollSize.Height > 0)
 			{
-				FdeltaY =  -1 * ((float)(Form1.instance().m_scribble.ClientSize.Height) * (float)(Form1.instance().m_lastVerticalScroll) / (float)(Form1.instance().m_scribble.ScrollSize.Height)); 
+				FdeltaY =  -1 * ((float)Form1.instance().m_scribble.ClientSize.Height * Form1.instance().m_lastVerticalScroll / Form1.instance().m_scribble.ScrollSize.Height); 
 			}
 			else//put 1 st the denominator because it is impossible ,to be zero...
 			{
-				FdeltaY =  -1 * ((float)(Form1.instance().m_scribble.ClientSize.Height) * (float)(Form1.instance().m_lastVerticalScroll) / (float)(1));
+				FdeltaY =  -1 * ((float)Form1.instance().m_scribble.ClientSize.Height * Form1.instance().m_lastVerticalScroll / 1);
 			}
 			if (Form1.instance().m_scribble.ScrollSize.Width > 0)
 			{
-				FdeltaX  = -1 * ((float)((float)(Form1.instance().m_scribble.ClientSize.Width) * (float)(Form1.instance().m_lastHorizontalScroll)/(float)((Form1.instance().m_scribble.ScrollSize.Width)))); 
+				FdeltaX  = -1 * ((float)Form1.instance().m_scribble.ClientSize.Width * Form1.instance().m_lastHorizontalScroll / Form1.instance().m_scribble.ScrollSize.Width); 
 			}
 			else//put 1 st the denominator because it is impossible ,to be zero...
 			{
-				FdeltaX  = -1 * ((float)(Form1.instance().m_scribble.ClientSize.Width) * (float)(Form1.instance().m_lastHorizontalScroll) / (float)(1));
+				FdeltaX  = -1 * ((float)Form1.instance().m_scribble.ClientSize.Width * Form1.instance().m_lastHorizontalScroll / 1);
 			}
 
 			deltaX = (int)Math.Ceiling(FdeltaX);
@@ -503,32 +502,32 @@ namespace PenInkEditor
 						}
 						break;
 					case RotateInk.DocumentRotation.RANGE:
-						string tmp = pageRange;
+						string remaining = pageRange;
 						int toIndex = 0;
 					                        
 						
 						int commaIndex = 0;
-						while (tmp.Length > 0)
+						while (remaining.Length > 0)
 						{
-							toIndex = tmp.LastIndexOf("-");
-							commaIndex = tmp.LastIndexOf(",");
+							toIndex = remaining.LastIndexOf("-");
+							commaIndex = remaining.LastIndexOf(",");
 							
 							if (commaIndex > toIndex)
 							{
-								string onepage = tmp.Substring(commaIndex + 1,tmp.Length - 1 - commaIndex);
-								tmp = tmp.Substring(0,commaIndex);
+								string onepage = remaining.Substring(commaIndex + 1,remaining.Length - 1 - commaIndex);
+								remaining = remaining.Substring(0,commaIndex);
 								addPageToRotateArray(Convert.ToInt32(onepage)-1,ref rotatePagesArr);
 							}
 							else if (commaIndex < toIndex)
 							{
 								if (commaIndex == -1)
 								{
-                                    rotatePagesArr.AddRange(getPageToRotateFromRange(tmp, toIndex));
+                                    rotatePagesArr.AddRange(getPageToRotateFromRange(remaining, toIndex));
 									break;
 								}
 								else{
-									string lastPages = tmp.Substring(commaIndex + 1,tmp.Length - 1 - commaIndex);
-									tmp = tmp.Substring(0,commaIndex);
+									string lastPages = remaining.Substring(commaIndex + 1,remaining.Length - 1 - commaIndex);
+									remaining = remaining.Substring(0,commaIndex);
 									rotatePagesArr.AddRange(getPageToRotateFromRange(lastPages,lastPages.LastIndexOf("-")));
 								}
                                 
@@ -536,7 +535,7 @@ namespace PenInkEditor
 							else
 							{
 								//this index is lower
-								addPageToRotateArray(Convert.ToInt32(tmp)-1,ref rotatePagesArr);
+								addPageToRotateArray(Convert.ToInt32(remaining)-1,ref rotatePagesArr);
 								break;
 							}
 						}
@@ -545,7 +544,7 @@ namespace PenInkEditor
 				}
 				if (rotatePagesArr.Count > 0)
 				{
-					Form1.instance().m_scribble.RotateInk((float)angle,rotatePagesArr);
+					Form1.instance().m_scribble.RotateInk(angle,rotatePagesArr);
 					Form1.instance().m_scribble.SelectNone();
 				}
 				Form1.instance().updateAllThumbnails(true);
@@ -609,11 +608,9 @@ namespace PenInkEditor
 
 			Agilix.Ink.Stationery station = Form1.instance().m_scribble.Document.Pages[0].Stationery;
             		
-			short ufdOnOpenPosition = UFDPosition.instance().ufdOnOpenPosition;
+			Form1.WFR_POSITION ufdOnOpenPosition = (Form1.WFR_POSITION)UFDPosition.instance().ufdOnOpenPosition;
 			
-			Agilix.Ink.Scribble.Document doc = new Agilix.Ink.Scribble.Document();
-
-			doc = Form1.instance().m_scribble.Document;
+			Agilix.Ink.Scribble.Document doc = Form1.instance().m_scribble.Document;
 			DrawElement[] els = new DrawElement[1];
             
             int cPage = Form1.instance().m_scribble.PageIndex;
@@ -629,68 +626,68 @@ namespace PenInkEditor
 			Ink ink = Form1.instance().m_scribble.Ink;
 			ink.Strokes.Rotate(angle,new Point(0,0));
 			
-			if ((short)Form1.instance().m_WFRPosition != ufdOnOpenPosition)
+			if (Form1.instance().m_WFRPosition != ufdOnOpenPosition)
 			{   
 				switch (Form1.instance().m_WFRPosition)
 				{
                         
 					case Form1.WFR_POSITION.TOP :
-						if (ufdOnOpenPosition == 3 ) 
+						if (ufdOnOpenPosition == Form1.WFR_POSITION.LEFT) 
 						{
-							ink.Strokes.Move((float)(21600-75),(float)(0));
+							ink.Strokes.Move(21600-75,0);
 						}
-						if (ufdOnOpenPosition == 2 ) 
+						if (ufdOnOpenPosition == Form1.WFR_POSITION.BOTTOM) 
 						{
-							ink.Strokes.Move((float)station.MinWidth,(float)station.MinHeight);
+							ink.Strokes.Move(station.MinWidth,station.MinHeight);
 						}
-						if (ufdOnOpenPosition == 1 ) 
+						if (ufdOnOpenPosition == Form1.WFR_POSITION.RIGHT) 
 						{
-							ink.Strokes.Move((float)(-2475),(float)(station.MinWidth));
+							ink.Strokes.Move(-2475,station.MinWidth);
 						}
                             
 						break;
 					case Form1.WFR_POSITION.RIGHT :
-						if (ufdOnOpenPosition == 0 ) 
+						if (ufdOnOpenPosition == Form1.WFR_POSITION.TOP) 
 						{
-							ink.Strokes.Move((float)(station.MinWidth),(float)(2475));
+							ink.Strokes.Move(station.MinWidth,2475);
 						}
-						if (ufdOnOpenPosition == 3 ) 
+						if (ufdOnOpenPosition == Form1.WFR_POSITION.LEFT) 
 						{
-							ink.Strokes.Move((float)(station.MinWidth),(float)(station.MinHeight));
+							ink.Strokes.Move(station.MinWidth,station.MinHeight);
 						}
-						if (ufdOnOpenPosition == 2 ) 
+						if (ufdOnOpenPosition == Form1.WFR_POSITION.BOTTOM) 
 						{
-							ink.Strokes.Move((float)(-4950),(float)(21600-75));
+							ink.Strokes.Move(-4950,21600-75);
 						}
                             
 						break;
 					case Form1.WFR_POSITION.BOTTOM :
-						if (ufdOnOpenPosition == 1 ) 
+						if (ufdOnOpenPosition == Form1.WFR_POSITION.RIGHT) 
 						{
 							ink.Strokes.Move(21600-75,4950);
 						}
-						if (ufdOnOpenPosition == 0 ) 
+						if (ufdOnOpenPosition == Form1.WFR_POSITION.TOP) 
 						{
-							ink.Strokes.Move((float)station.MinWidth,(float)station.MinHeight);
+							ink.Strokes.Move(station.MinWidth,station.MinHeight);
 						}
-						if (ufdOnOpenPosition == 3 ) 
+						if (ufdOnOpenPosition == Form1.WFR_POSITION.LEFT) 
 						{
-							ink.Strokes.Move((float)(-2475),(float)(station.MinHeight));
+							ink.Strokes.Move(-2475,station.MinHeight);
 						}
 						break;
                             
 					case Form1.WFR_POSITION.LEFT :
-						if (ufdOnOpenPosition == 2 ) 
+						if (ufdOnOpenPosition == Form1.WFR_POSITION.BOTTOM) 
 						{
-							ink.Strokes.Move((float)(station.MinHeight),(float)(2475));
+							ink.Strokes.Move(station.MinHeight,2475);
 						}
-						if (ufdOnOpenPosition == 1 ) 
+						if (ufdOnOpenPosition == Form1.WFR_POSITION.RIGHT) 
 						{
-							ink.Strokes.Move((float)station.MinWidth,(float)(station.MinHeight));
+							ink.Strokes.Move(station.MinWidth,station.MinHeight);
 						}
-						if (ufdOnOpenPosition == 0 ) 
+						if (ufdOnOpenPosition == Form1.WFR_POSITION.TOP) 
 						{
-							ink.Strokes.Move((float)(0),(float)(21600-75));
+							ink.Strokes.Move(0,21600-75);
 						}
                             
 						break;
