@@ -723,10 +723,10 @@ namespace PenInkEditor
 				OldpageHeight,
 				OldisInches,
 				OldpageColor,
-				(float)Form1.MaxPageHeight,
-				(float)Form1.MaxPageWidth,
-				(float)Form1.MinPageHeight,
-				(float)Form1.MinPageWidth);
+				Form1.MaxPageHeight,
+				Form1.MaxPageWidth,
+				Form1.MinPageHeight,
+				Form1.MinPageWidth);
 			UpdateGUI();
 			isRestoreDefault = false;
 			this.Close();
@@ -793,13 +793,13 @@ namespace PenInkEditor
                         PageWidth = (float)InchToMillimeter((float)numericUpDownWidth.Value);
                         PageHeight = (float)InchToMillimeter((float)numericUpDownHeight.Value);
 					}
-					maxHeight = (float)InchToMillimeter((float)maxHeight);
+					maxHeight = (float)InchToMillimeter(maxHeight);
 					numericUpDownHeight.Maximum = Convert.ToDecimal(maxHeight);
-					maxWidth = (float)InchToMillimeter((float)maxWidth);
+					maxWidth = (float)InchToMillimeter(maxWidth);
 					numericUpDownWidth.Maximum = Convert.ToDecimal(maxWidth);
-					minHeight = (float)InchToMillimeter((float)minHeight);
+					minHeight = (float)InchToMillimeter(minHeight);
 					numericUpDownHeight.Minimum = Convert.ToDecimal(minHeight);
-					minWidth = (float)InchToMillimeter((float)minWidth);
+					minWidth = (float)InchToMillimeter(minWidth);
 					numericUpDownWidth.Minimum = Convert.ToDecimal(minWidth);
 					convertmmToIn = true;
 					UpdateGUI();
@@ -850,13 +850,13 @@ namespace PenInkEditor
                         PageWidth = (float)MillimeterToInch((float)numericUpDownWidth.Value);
                         PageHeight = (float)MillimeterToInch((float)numericUpDownHeight.Value);
 					}
-					maxHeight = (float)MillimeterToInch((float)maxHeight);
+					maxHeight = (float)MillimeterToInch(maxHeight);
 					numericUpDownHeight.Maximum = Convert.ToDecimal(maxHeight);
-					maxWidth = (float)MillimeterToInch((float)maxWidth);
+					maxWidth = (float)MillimeterToInch(maxWidth);
 					numericUpDownWidth.Maximum = Convert.ToDecimal(maxWidth);
-					minHeight = (float)MillimeterToInch((float)minHeight);
+					minHeight = (float)MillimeterToInch(minHeight);
 					numericUpDownHeight.Minimum = Convert.ToDecimal(minHeight);
-					minWidth = (float)MillimeterToInch((float)minWidth);
+					minWidth = (float)MillimeterToInch(minWidth);
 					numericUpDownWidth.Minimum = Convert.ToDecimal(minWidth);
 					convertmmToIn = false;
 					UpdateGUI();
@@ -881,8 +881,6 @@ namespace PenInkEditor
 			set
 			{
 				pageWidth = value;
-				
-                    pageWidth = value;
 			}						
 		}
 		public float PageHeight
@@ -894,8 +892,6 @@ namespace PenInkEditor
 			set
 			{
 				pageHeight = value;
-
-                    pageHeight = value;
 			}						
 		}
 
@@ -1057,10 +1053,10 @@ namespace PenInkEditor
 							A4mmHeight,
 							false,
 							Color.White,
-							(float)Form1.MaxPageHeight,
-							(float)Form1.MaxPageWidth,
-							(float)Form1.MinPageHeight,
-							(float)Form1.MinPageWidth);
+							Form1.MaxPageHeight,
+							Form1.MaxPageWidth,
+							Form1.MinPageHeight,
+							Form1.MinPageWidth);
 					UpdateGUI();
 			isRestoreDefault = false;
 		}
