@@ -33,7 +33,7 @@ namespace PenInkEditor
 	{
 		// WM_COPYDATA 
         [StructLayout(LayoutKind.Sequential)]
-        public struct CopyDataStruct1 : IDisposable
+        public struct CopyDataStruct : IDisposable
         {
             public IntPtr dwData;  // Any value the sender chooses.   Perhaps its main
             // window handle?
@@ -946,7 +946,7 @@ namespace PenInkEditor
                     Environment.Exit(1);
                     break;
                 case (int)WM_COPYDATA:
-                    CopyDataStruct1 cds = (CopyDataStruct1)Marshal.PtrToStructure(m.LParam, typeof(CopyDataStruct1));
+                    CopyDataStruct cds = (CopyDataStruct)Marshal.PtrToStructure(m.LParam, typeof(CopyDataStruct));
                     // here is the main code to deal with receiving mesage
 
                     Int32 dataID = cds.dwData.ToInt32();
