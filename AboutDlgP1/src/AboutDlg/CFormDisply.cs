@@ -31,10 +31,10 @@ namespace PELLABEX.AboutDlgP1
 
         public Image getSplashImage(string strApplication)
         {
-            string str = strApplication.ToLower();
-            if (str != null)
+            string application = strApplication.ToLower();
+            if (application != null)
             {
-                if (!(str == "penink"))
+                if (!(application == "penink"))
                 {
                     return null;
                 }
@@ -78,12 +78,12 @@ namespace PELLABEX.AboutDlgP1
         {
             try
             {
-                string str = strApplication.ToLower();
-                if (str != null)
+                string application = strApplication.ToLower();
+                if (application != null)
                 {
-                    if (!(str == "service"))
+                    if (!(application == "service"))
                     {
-                        if (str == "penink")
+                        if (application == "penink")
                         {
                             languagesArray.Add(new LangType("Arabic", "AboutDlgP1.Strings-penink-ar", true));
                             languagesArray.Add(new LangType("Chinese", "AboutDlgP1.Strings-penink-ch", false));
@@ -94,7 +94,7 @@ namespace PELLABEX.AboutDlgP1
                             languagesArray.Add(new LangType("Russian", "AboutDlgP1.Strings-penink-ru", false));
                             languagesArray.Add(new LangType("Spanish", "AboutDlgP1.Strings-penink-es", false));
                         }
-                        else if (str == "snapshot")
+                        else if (application == "snapshot")
                         {
                             languagesArray.Add(new LangType("Arabic", "AboutDlgP1.Strings-snapshot-ar", true));
                             languagesArray.Add(new LangType("Chinese", "AboutDlgP1.Strings-snapshot-ch", false));
@@ -105,7 +105,7 @@ namespace PELLABEX.AboutDlgP1
                             languagesArray.Add(new LangType("Russian", "AboutDlgP1.Strings-snapshot-ru", false));
                             languagesArray.Add(new LangType("Spanish", "AboutDlgP1.Strings-snapshot-es", false));
                         }
-                        else if (str == "properties")
+                        else if (application == "properties")
                         {
                             languagesArray.Add(new LangType("Arabic", "AboutDlgP1.Strings-properties-ar", true));
                             languagesArray.Add(new LangType("Chinese", "AboutDlgP1.Strings-properties-ch", false));
@@ -116,7 +116,7 @@ namespace PELLABEX.AboutDlgP1
                             languagesArray.Add(new LangType("Russian", "AboutDlgP1.Strings-properties-ru", false));
                             languagesArray.Add(new LangType("Spanish", "AboutDlgP1.Strings-properties-es", false));
                         }
-                        else if (str == "garlalia")
+                        else if (application == "garlalia")
                         {
                             languagesArray.Add(new LangType("Arabic", "AboutDlgP1.Strings-garlalia-ar", true));
                             languagesArray.Add(new LangType("Chinese", "AboutDlgP1.Strings-garlalia-ch", false));
