@@ -64,10 +64,8 @@ namespace PELLABEX.AboutDlgP1
                 this.m_form.labelVersion.Text = manager.GetString("VersionNumber");
                 this.m_form.linkLabelPellabex.Text = manager.GetString("URL");
                 this.m_form.Text = manager.GetString("AppName");
-                Assembly.GetExecutingAssembly();
                 System.IO.Stream manifestResourceStream = this.GetType().Assembly.GetManifestResourceStream("PELLABEX.AboutDlgP1.pellabex.ico");
-                Icon icon = new Icon(manifestResourceStream);
-                this.m_form.Icon = icon;
+                this.m_form.Icon = new Icon(manifestResourceStream);
             }
             catch (Exception)
             {
